@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace TFC1
+{
+    /// <summary>
+    /// User-facing status texts. These are static fields rather than const, so they are read at use
+    /// time and can be reassigned at runtime.
+    /// </summary>
+    public class Constants_TFC
+    {
+        public static string PLACE_YOUR_CHIPS = "Place your chips";
+        public static string NO_MORE_PLAY = "No More Play";
+        public static string NOT_ENOUGH_POINTS = "NOT ENOUGH POINTS AND TOP UP YOUR ACCOUNT";
+        public static string MAX_LIMIT_REACHED = "Maximum bet limit reached";
+        /// <summary>
+        /// These two are internal, so only this assembly can read them.
+        /// </summary>
+        internal static string BET_ACCEPTED = "Your bet have been accepted";
+        internal static string BET_NOT_ACCEPTED = "Your bet have not been accepted";
+        public static string YOU_WIN = "YOU WIN";
+        /// <summary>
+        /// This ends with a space so text appended directly after it stays separated.
+        /// </summary>
+        public static string TICKET_SAVED ="YOUR BET HAS BEEN ACCEPTED WITH ID: ";
+        public static string TICKET_SAVED_FAILED = "FAILED TO SAVE BET";
+        public static string TICKET_CANCEL_FAILED = "TICKET CANCEL FAILED";
+        public static string INVALID_CLAIM = "INVALID CLAIM";
+        public static string TICKET_REPRINT_FAIL = "TICKET REPRINT FAILED";
+        public static string TICKET_PRINT_FAIL = "TICKET PRINT FAILED";
+        public static string TICKET_CANCELED = "TICKET CANCELED";
+        public static string TICKET_CLAIMED = "TICKET CLAIM SUCCESSFULL";
+        public static string AUTO_CLAIM_SUCCESS = "AUTO CLAIM SUCCESSFULL";
+        public static string ALL_TICKETS_CLAIMED = "ALL TICKETS CLAIMED";
+        public static string LAST_CHANCE = "LAST CHANCE";
+    }
+}
