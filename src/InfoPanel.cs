@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Galnevio;
-using SFSLitJson;
+using LitJson;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -257,7 +257,7 @@ public class InfoPanel : MonoBehaviour {
         while (!url.isDone)
             yield return null;
 
-        data = jsonData(url);
+        data = this.jsonData(url);
         JsonData jsonData = JsonMapper.ToObject(data);
 
         // The shared list is emptied before parsing. If any cast below throws, the list keeps only
@@ -733,7 +733,7 @@ public class InfoPanel : MonoBehaviour {
 
         resulthistory.Clear();
 
-        data = jsonData(url);
+        data = this.jsonData(url);
 
 
         JsonData jsonData = JsonMapper.ToObject(data);

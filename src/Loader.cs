@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using SFSLitJson;
+using LitJson;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 

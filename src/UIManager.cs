@@ -11,7 +11,6 @@ using ABC1;
 using TFC1;
 using HR1;
 using GameUtils;
-using AB1;
 using System.Collections;
 using Sfs2X.Entities;
 
@@ -1843,7 +1842,7 @@ public class UIManager : MonoBehaviour
 		gc.SendBetRequest(betName, onError);
 	}
 
-	internal void SendClearSingleBetRequest(int lastB, string seat, bool v)
+	internal void SendClearSingleBetRequest(int lastB, string seat, bool v = false)
 	{
 		gc.SendClearSingleBetRequest(lastB, seat, v);
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Spine.Unity;
 using UnityEngine.UI;
 using System.Collections.Generic;
 namespace ABC1

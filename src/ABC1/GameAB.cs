@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using SFSLitJson;
+using LitJson;
 using Sfs2X.Entities.Data;
 using UnityEngine;
 using UnityEngine.Networking;

@@ -108,8 +108,8 @@ namespace Galnevio
 						UIManager.Instance.StopGame();
 						StopAllCoroutines();
 						SFSConnect.Instance.CancelInvoke();
-						UIManager.Instance.EnableHeader(isEnable: false);
-						UIManager.Instance.RestLoginAndLobby(toEnable: true, isLobbyActive: false);
+						UIManager.Instance.EnableHeader(enable: false);
+						UIManager.Instance.RestLoginAndLobby(enableLogin: true, enableLobby: false);
 						UIManager.Instance.frontPanel.SetActive(value: true);
 						UIManager.Instance.retryConPanel.SetActive(value: true);
 						UIManager.Instance.alertDialog.GetComponent<AlertDialog>().SetText("Unable to connect server...");
@@ -176,7 +176,7 @@ namespace Galnevio
 						}
 					}
 					bool started = dt.GetBool("started");
-					UIManager.Instance.UpdateInitResponse(userName, currentBalance, inPlay, spinNumber, seconds, rules, singleBetLimit, doubleBetLimit, tripleBetLimit, powerSpinMode, powerSpinValue, spinHistory, started, "", "", activeBonus: false);
+					UIManager.Instance.UpdateInitResponse(userName, currentBalance, inPlay, spinNumber, seconds, rules, singleBetLimit, doubleBetLimit, tripleBetLimit, powerSpinMode, powerSpinValue, spinHistory, started, "", "", autoC: false);
 					break;
 				}
 				case "reconnect":
@@ -225,7 +225,7 @@ namespace Galnevio
 						}
 					}
 					bool started = dt.GetBool("started");
-					UIManager.Instance.UpdateReconnectResponse(userName, currentBalance, inPlay, spinNumber, seconds, rules, singleBetLimit, doubleBetLimit, tripleBetLimit, powerSpinMode, powerSpinValue, spinHistory, started, "", "", activeBonus: false);
+					UIManager.Instance.UpdateReconnectResponse(userName, currentBalance, inPlay, spinNumber, seconds, rules, singleBetLimit, doubleBetLimit, tripleBetLimit, powerSpinMode, powerSpinValue, spinHistory, started, "", "", autoC: false);
 					break;
 				}
 				case "lucky":

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Sfs2X.Entities.Data;
 
 namespace GameUtils
 {
@@ -134,6 +135,127 @@ namespace GameUtils
         public int tripleWin = 0;
         public int andarWin = 0;
         public int baharWin = 0;
+    }
+
+    public enum GameType
+    {
+        TRIPLE_CHANCE, DOUBLE_CHANCE, GameS2W, GameS2W2, GameJJ, GameJJ2, GameJJ16C, GameJJ52C, RT1, ABC1, TFC1, HR1, SELTEVIO
+    }
+
+    /// <summary>
+    /// INITIATED comes first: a new game's state is INITIATED until its first round starts.
+    /// </summary>
+    public enum GameState
+    {
+        INITIATED, COUNTDOWN, LAST_WARNING, STOP_BETTING, STOP_COUNTDOWN, SPINNING, SHOWING_RESULT
+    }
+
+    public enum GameDeviceType
+    {
+        NORMAL, PRINTER, PRINT, MULTI
+    }
+
+    public enum GameSpinState
+    {
+        SESSION, SPINNING
+    }
+
+    public enum ButtonType
+    {
+        BET, CLEAR, REPEAT, DOUBLE, TRIPLE, REMOVE, INFO, ODDS, EVENS
+    }
+
+    public enum Music
+    {
+        BUTTON, BUTTON_R, CHIPS, UNDO, TAB, INFO, PLACE_BETS, FINAL_CHANCE, NO_MORE_BET, COUNTDOWN,
+        WHEEL_SPIN, WHEEL_STOP, WIN, COIN_ANIMATION, HOUSE_CARD, ANDAR, BAHAR
+    }
+
+    public enum Effects
+    {
+        COIN_ANIMATION, WIN_R, NO_WIN_R
+    }
+
+    public enum RandomBet
+    {
+        NONE, PARTIAL, FULL
+    }
+
+    public enum PrintType
+    {
+        NONE, LAST, ALL
+    }
+
+    public enum InfoPanelType
+    {
+        NORMAL, PRINTER
+    }
+
+    public enum TimeFormat
+    {
+        SEC, MIN_SEC
+    }
+
+    /// <summary>
+    /// What UIManager drives every game through: the server's responses come in through the
+    /// Update* members, and the seat buttons' bets go out through the Send* members.
+    /// </summary>
+    public interface GameCentre
+    {
+        UnityEngine.GameObject infoPanelR { get; }
+        int gameTime { get; set; }
+        bool powerSpinMode { get; set; }
+        int powerSpinValue { get; set; }
+        int curChip { get; set; }
+        Dictionary<string, int> seatBetDict { get; set; }
+        Dictionary<string, int> groupBetDict { get; set; }
+        Dictionary<string, int> previousBet { get; set; }
+        Dictionary<string, int> previousGroupBet { get; set; }
+        int tripleBetTabIndex { get; set; }
+        int inPlay { get; set; }
+
+        void Init(string gID);
+        void UpdateBalance(int bal);
+        void UpdateStatusMsg(string msg);
+        void UpdatePlayForChips(int chips);
+        void UpdateWonChips(int chips);
+        void UpdateTimer(int sec);
+        void UpdateAdjustPointResponse(int points);
+        void UpdateTransferPointResponse(int points);
+        void UpdateInitResponse(int balance, int inplay, string roomID, int gameTime, string rules,
+            int singleBetLimit, int doubleBetLimit, int tripleBetLimit, bool powerSpinMode, int powerSpinValue,
+            List<SpinHistory> spinHistory, bool gameStarted, string spinID, string nextSpin, bool autoClaim);
+        void UpdateReconnectResponse(int balance, int inplay, string roomID, int gameTime, string rules,
+            int singleBetLimit, int doubleBetLimit, int tripleBetLimit, bool powerSpinMode, int powerSpinValue,
+            List<SpinHistory> spinHistory, bool gameStarted, string spinID, string nextSpin, bool autoClaim);
+        void UpdateCurrentTimeResponse(int sec);
+        void UpdateRoundTwoResponse(int sec, Dictionary<string, int> seatBet);
+        void UpdateLuckyResponse(string luckyNumber, bool hasWin, int betAmount, int winAmount,
+            TotalWinAmount totalWin, List<SpinHistory> spinHistory, int bal, string gID, bool powerSpinM, int powerSpinV);
+        void UpdateCheckNetworkResponse(string cmd, SFSObject obj);
+        void UpdateBettingResponse(ISFSObject dt, int bal, int betInplay);
+        void UpdateDoubleResponse(int bal, int betInplay, ISFSArray seatsChipsDoubeArr);
+        void UpdateClearResponse(int bal, int betInplay);
+        void StopGame();
+        void ClearGame();
+        void UpdateStopResponse();
+        void UpdateBonusResponse(bool powerMode, int powerValue);
+        void UpdateResetResponse(ResetData rData);
+        void UpdateBetSavedResponse(global::History ticketData, int bal, string ticketID, string nextSpinHis);
+        void UpdateClaimTicketResponse(string ticketID, int bal);
+        void UpdateAutoClaimResponse(bool autoC);
+        void UpdateClaimTodayTicketResponse(int bal);
+        void UpdateNotClaimedResponse(string cmd, SFSObject obj);
+        void UpdateDeleteResponse(string tid, int bal);
+        void UpdateBetResponse(int bal, int betInplay);
+        void UpdateBetErrorResponse();
+        void UpdateBetNotSavedResponse(int bal);
+        void UpdateStopBettingResponse();
+        void SendBetRequest(string seat, Action<Exception> onError);
+        void SendClearSingleBetRequest(int lastBet, string seat, bool group = false);
+        void SendBetArrayRequest(int section, bool row, int tab, string name, Action<Exception> onError);
+        void SendUndoGroupBetRequest(ISFSArray betArray);
+        void SendGroupBetRequest(string seat, string groupName, Action<Exception> onError);
     }
 
 }

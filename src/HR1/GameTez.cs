@@ -6,7 +6,7 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using GameUtils;
 using Sfs2X.Entities.Data;
-using SFSLitJson;
+using LitJson;
 
 namespace HR1
 {

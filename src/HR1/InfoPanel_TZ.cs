@@ -3,7 +3,7 @@ namespace HR1
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using SFSLitJson;
+    using LitJson;
     using UnityEngine;
     using UnityEngine.Events;
     using UnityEngine.Networking;
@@ -148,7 +148,7 @@ namespace HR1
                 }
 
                 string json = www.downloadHandler.text;
-                JsonData dataSet = SFSLitJson.JsonMapper.ToObject(json);
+                JsonData dataSet = LitJson.JsonMapper.ToObject(json);
 
                 // Cleared before parsing so rows from an earlier request are not shown again.
                 gameS.gameHistoryList.Clear();

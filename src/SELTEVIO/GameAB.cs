@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Sfs2X.Entities.Data;
-using SFSLitJson;
+using LitJson;
 using UnityEngine.Networking;
 using System;
 using System.Globalization;

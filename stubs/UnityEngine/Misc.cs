@@ -1,0 +1,318 @@
+// Stand-in for the Unity engine: time, input, logging, player prefs, application and platform,
+// inspector attributes, audio, animation and particles (state only: nothing is heard or drawn).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get { return Engine.Time; } }
+
+        public static float unscaledTime { get { return Engine.Time; } }
+
+        public static float realtimeSinceStartup { get { return Engine.Time; } }
+
+        public static float deltaTime { get { return Engine.FrameTime; } }
+
+        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
+
+        public static float fixedDeltaTime { get { return Engine.FrameTime; } }
+
+        public static int frameCount { get { return Engine.FrameCount; } }
+
+        public static float timeScale { get; set; } = 1f;
+    }
+
+    public enum KeyCode
+    {
+        None, Escape, Home, C, D, F, I, L, R, F10, UpArrow, DownArrow, LeftArrow, RightArrow, LeftControl, Return, Space
+    }
+
+    /// <summary>Keys the host feeds: a press is down for one frame, then held until released.</summary>
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
+
+        public static void Press(KeyCode key) { held.Add(key); down.Add(key); }
+
+        public static void Release(KeyCode key) { held.Remove(key); up.Add(key); }
+
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+
+        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+
+        public static bool anyKeyDown { get { return down.Count > 0; } }
+
+        public static Vector3 mousePosition { get; set; }
+
+        internal static void EndFrame() { down.Clear(); up.Clear(); }
+
+        internal static void Clear() { held.Clear(); EndFrame(); }
+    }
+
+    public static class Debug
+    {
+        /// <summary>Whether Log writes to standard output (the host turns it off for a quiet run).</summary>
+        public static bool Enabled = true;
+
+        public static void Log(object message) { if (Enabled) Console.WriteLine(message); }
+
+        public static void LogWarning(object message) { Log(message); }
+
+        public static void LogError(object message) { Log(message); }
+
+        public static void LogException(Exception e) { Engine.Log(e); }
+    }
+
+    /// <summary>Kept in memory for the run.</summary>
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public static void SetString(string key, string value) { values[key] = value; }
+
+        public static string GetString(string key) { return GetString(key, ""); }
+
+        public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+
+        public static void SetInt(string key, int value) { values[key] = value; }
+
+        public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+
+        public static bool HasKey(string key) { return values.ContainsKey(key); }
+
+        public static void DeleteKey(string key) { values.Remove(key); }
+
+        public static void DeleteAll() { values.Clear(); }
+
+        public static void Save() { }
+    }
+
+    public static class Application
+    {
+        /// <summary>Set by the host, as the player's build settings would.</summary>
+        public static string version = "1.0";
+
+        public static string identifier = "com.games.tables";
+
+        public static string productName = "Games";
+
+        public static string persistentDataPath = System.IO.Path.GetTempPath();
+
+        public static bool runInBackground { get; set; }
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+
+        public static bool isEditor { get { return false; } }
+
+        public static void Quit() { Engine.QuitRequested = true; }
+
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+    }
+
+    public enum RuntimePlatform { LinuxPlayer, Android, WindowsPlayer }
+
+    public static class Screen
+    {
+        public static int sleepTimeout { get; set; }
+
+        public static int width { get { return 1920; } }
+
+        public static int height { get { return 1080; } }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get { return "host-device"; } }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+    public sealed class HideInInspector : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public HeaderAttribute(string header) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class SpaceAttribute : Attribute
+    {
+        public SpaceAttribute() { }
+
+        public SpaceAttribute(float height) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public RequireComponent(Type type) { }
+
+        public RequireComponent(Type type, Type type2) { }
+    }
+
+    public class AudioClip : Object
+    {
+        public AudioClip() { }
+
+        public AudioClip(string name) { this.name = name; }
+
+        public float length { get; set; } = 1f;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool mute;
+        public bool loop;
+        public float volume = 1f;
+        public bool playOnAwake;
+        public float pitch = 1f;
+
+        public bool isPlaying { get; private set; }
+
+        /// <summary>The clips played with PlayOneShot, in order (nothing is heard).</summary>
+        public readonly List<AudioClip> oneShots = new List<AudioClip>();
+
+        public void Play() { isPlaying = clip != null; }
+
+        public void Stop() { isPlaying = false; }
+
+        public void Pause() { isPlaying = false; }
+
+        public void PlayOneShot(AudioClip c) { oneShots.Add(c); }
+
+        public void PlayOneShot(AudioClip c, float volumeScale) { oneShots.Add(c); }
+    }
+
+    /// <summary>
+    /// Plays named states. A state's clip and its end event are scene data: the builder registers
+    /// them with AddClip, and when a clip ends its event method is called on the object's components.
+    /// </summary>
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, Clip> clips = new Dictionary<string, Clip>();
+        Clip playing;
+        float playingTime;
+
+        public float speed = 1f;
+
+        public string currentState { get; private set; }
+
+        public void AddClip(string state, float length, string endEvent)
+        {
+            clips[state] = new Clip { state = state, length = length, endEvent = endEvent };
+        }
+
+        public void Play(string state) { Play(state, -1, 0f); }
+
+        public void Play(string state, int layer) { Play(state, layer, 0f); }
+
+        public void Play(string state, int layer, float normalizedTime)
+        {
+            currentState = state;
+            clips.TryGetValue(state, out playing);
+            playingTime = playing == null ? 0f : playing.length * normalizedTime;
+        }
+
+        public void CrossFade(string state, float duration) { Play(state); }
+
+        public void CrossFade(string state, float duration, int layer) { Play(state); }
+
+        public void SetTrigger(string name) { Play(name); }
+
+        public void SetBool(string name, bool value) { }
+
+        public void Rebind() { currentState = null; playing = null; }
+
+        public void StopPlayback() { playing = null; }
+
+        void Update()
+        {
+            if (playing == null || speed <= 0f) return;
+            playingTime += Time.deltaTime * speed;
+            if (playingTime < playing.length) return;
+            Clip ended = playing;
+            playing = null;
+            if (ended.endEvent != null)
+                foreach (Component c in gameObject.components.ToArray()) Engine.Call(c, ended.endEvent);
+        }
+
+        class Clip
+        {
+            public string state;
+            public float length;
+            public string endEvent;
+        }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Play() { isPlaying = true; }
+
+        public void Play(bool withChildren) { isPlaying = true; }
+
+        public void Stop() { isPlaying = false; }
+
+        public void Stop(bool withChildren) { isPlaying = false; }
+
+        public void Clear() { }
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1f;
+        public bool interactable = true;
+        public bool blocksRaycasts = true;
+    }
+
+    public class Canvas : Behaviour { }
+
+    /// <summary>No Android here: calls are accepted and return defaults (objects accept calls in turn).</summary>
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject() { }
+
+        public AndroidJavaObject(string className, params object[] args) { }
+
+        public void Call(string method, params object[] args) { }
+
+        public T Call<T>(string method, params object[] args) { return Default<T>(); }
+
+        public void CallStatic(string method, params object[] args) { }
+
+        public T CallStatic<T>(string method, params object[] args) { return Default<T>(); }
+
+        public T GetStatic<T>(string field) { return Default<T>(); }
+
+        public T Get<T>(string field) { return Default<T>(); }
+
+        public void Dispose() { }
+
+        static T Default<T>()
+        {
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T);
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) { }
+    }
+}
