@@ -1,9 +1,11 @@
 // The engine's part: starts the client, runs its frames and takes a user's clicks and typing,
 // one command a line, from standard input (see README).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -34,16 +36,44 @@ public class Host
 
     public bool Quit { get { return Engine.QuitRequested; } }
 
-    /// <summary>Starts a new run at the first scene.</summary>
-    public void Start()
+    public GameServer.Server Server { get; private set; }
+
+    /// <summary>Starts a new run at the first scene, with the game server stand-in on the given settings (server.json when none).</summary>
+    public void Start(GameServer.Settings settings = null)
     {
         Engine.Reset();
+        ResetStatics();
+        Server = GameServer.Server.Start(settings ?? GameServer.Settings.Load());
         Application.version = "1.0";
         Application.identifier = "com.games.tables";
         SceneManager.Builders.Clear();
         Scenes.Register();
-        if (SceneManager.Builders.ContainsKey("Loader")) SceneManager.LoadScene("Loader");
+        SceneManager.LoadScene("Loader");
+        Engine.SendApplicationFocus(true);
         Engine.Frame();
+    }
+
+    static Dictionary<FieldInfo, object> initialStatics;
+
+    /// <summary>
+    /// The client's static fields as a new process has them: a second run in the same process
+    /// starts from the values the first one started with (collections emptied).
+    /// </summary>
+    static void ResetStatics()
+    {
+        if (initialStatics == null)
+        {
+            initialStatics = new Dictionary<FieldInfo, object>();
+            foreach (Type type in typeof(UIManager).Assembly.GetTypes())
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!f.IsLiteral && !type.ContainsGenericParameters) initialStatics[f] = f.GetValue(null);
+        }
+        foreach (KeyValuePair<FieldInfo, object> initial in initialStatics)
+        {
+            if (initial.Value is IList list) list.Clear();
+            else if (initial.Value is IDictionary dict) dict.Clear();
+            else if (!initial.Key.IsInitOnly) initial.Key.SetValue(null, initial.Value);
+        }
     }
 
     /// <summary>Runs one command and returns what it prints.</summary>

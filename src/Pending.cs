@@ -190,16 +190,7 @@ public class GameR : PendingGame
     public void ShowWindialog(string winChips) { throw new NotImplementedException(); }
 }
 
-public class Login : MonoBehaviour
-{
-    public Toggle rememberMe;
-    public void PlayLoaderAnim() { throw new NotImplementedException(); }
-    public void StopLoaderAnim() { throw new NotImplementedException(); }
-    public void EnableBtnHolderBg(bool enable) { throw new NotImplementedException(); }
-}
 
-public class Signup : MonoBehaviour { public void Init() { throw new NotImplementedException(); } }
-public class LobbyCS : MonoBehaviour { public void OnLobbyJoined() { throw new NotImplementedException(); } }
 public class Report : MonoBehaviour { public void OnReportPressed(bool history) { throw new NotImplementedException(); } }
 public class Ball : MonoBehaviour { public Transform target; }
 public class WheelSTW : MonoBehaviour { public void ShowPowerModeOnSpin(int powerSpinValue, bool powerSpinMode) { throw new NotImplementedException(); } }

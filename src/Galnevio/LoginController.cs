@@ -155,9 +155,9 @@ namespace Galnevio
 
         void OnLobbyDataRecieved(string username, string balance, string rooms)
         {
-            // An empty rooms string splits into one empty entry. Names are appended and the list
-            // is not cleared here, so each update adds every name again.
+            // An empty rooms string splits into one empty entry. The list is rebuilt on each update.
             string[] sArr = rooms.Split(',');
+            GameController.Instance.assginedGames.Clear();
 
             foreach (string str in sArr)
             {

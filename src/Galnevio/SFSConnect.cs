@@ -157,8 +157,6 @@ namespace Galnevio
             sfs.AddEventListener(SFSEvent.USER_VARIABLES_UPDATE, OnUserVarUpdate);
             sfs.AddEventListener(SFSEvent.EXTENSION_RESPONSE, OnExtensionResponse);
             sfs.AddEventListener(SFSEvent.USER_EXIT_ROOM, OnUserLeaveRoom);
-
-            sfs.AddEventListener(SFSEvent.CONNECTION_LOST, OnConnectionLost);
         }
 
         public void OnPingPong(BaseEvent evt)

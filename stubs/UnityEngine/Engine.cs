@@ -32,7 +32,7 @@ namespace UnityEngine
         static readonly List<Invocation> invocations = new List<Invocation>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>Forgets every object and restarts the clock (a new run).</summary>
+        /// <summary>Forgets every object and restarts the clock (a new run; PlayerPrefs stay, as on a device).</summary>
         public static void Reset()
         {
             foreach (GameObject root in Roots.ToArray()) root.DestroyNow();
@@ -47,7 +47,6 @@ namespace UnityEngine
             Time = 0f;
             FrameCount = 0;
             Input.Clear();
-            PlayerPrefs.DeleteAll();
         }
 
         /// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate.</summary>

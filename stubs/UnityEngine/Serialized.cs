@@ -30,13 +30,14 @@ namespace UnityEngine
         /// <summary>
         /// Each empty public or [SerializeField] field of an engine type gets a child object named
         /// after the field with that component; Sprite and AudioClip fields get a blank asset.
+        /// [HideInInspector] fields stay empty, as no scene can assign them.
         /// </summary>
         internal static void FillReferences(Component c)
         {
             if (IsEngineType(c.GetType())) return;
             foreach (FieldInfo f in Fields(c.GetType(), true))
             {
-                if (f.GetValue(c) != null || f.IsInitOnly) continue;
+                if (f.GetValue(c) != null || f.IsInitOnly || f.IsDefined(typeof(HideInInspector))) continue;
                 Type t = f.FieldType;
                 if (t == typeof(Sprite)) f.SetValue(c, new Sprite(f.Name));
                 else if (t == typeof(AudioClip)) f.SetValue(c, new AudioClip(f.Name));

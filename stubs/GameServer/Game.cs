@@ -1,0 +1,77 @@
+// Stand-in for the game server: what a game draws and what a bet wins there (chosen by room code).
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    /// <summary>One item of a `bet` request: a seat, or a group of seats, and its stake.</summary>
+    public class Bet
+    {
+        /// <summary>The group_id of a group bet; null for a plain seat bet.</summary>
+        public string Group;
+        public List<string> Seats = new List<string>();
+        public int Stake;
+    }
+
+    /// <summary>The per-game part of a round: the result's format and the win rule.</summary>
+    public abstract class Game
+    {
+        protected readonly Dictionary<string, int> Odds;
+
+        protected Game(Dictionary<string, int> odds)
+        {
+            Odds = odds;
+        }
+
+        /// <summary>The game played in the room with this code, with that room's odds from the settings.</summary>
+        public static Game For(string roomCode, Settings settings)
+        {
+            Dictionary<string, int> odds;
+            if (settings.Odds == null || !settings.Odds.TryGetValue(roomCode, out odds))
+                throw new InvalidOperationException("server.json has no odds for room " + roomCode);
+            return new DigitGame(odds);
+        }
+
+        /// <summary>A new result, in the text form the client shows (`tc`, `lucky_no`).</summary>
+        public abstract string Draw(Random random);
+
+        /// <summary>What the bet wins against this result (0 if it loses).</summary>
+        public abstract int Win(Bet bet, string result);
+
+        /// <summary>Which total a win of this bet counts in: "single", "double" or "triple".</summary>
+        public abstract string Kind(Bet bet);
+
+        /// <summary>The rules text sent with `init`, `reconnect` and `reset`.</summary>
+        public abstract string Rules { get; }
+    }
+
+    /// <summary>
+    /// The default game until each game brings its own: the result is one digit "0".."9", and a bet
+    /// on that one seat pays stake × odds.single. The payout includes the stake (the stake was
+    /// taken from the balance when the bet was placed), so odds 9 turns a stake of 10 into 90.
+    /// </summary>
+    public class DigitGame : Game
+    {
+        public DigitGame(Dictionary<string, int> odds) : base(odds) { }
+
+        public override string Draw(Random random)
+        {
+            return random.Next(10).ToString();
+        }
+
+        public override int Win(Bet bet, string result)
+        {
+            return bet.Seats.Count == 1 && bet.Seats[0] == result ? bet.Stake * Odds["single"] : 0;
+        }
+
+        public override string Kind(Bet bet)
+        {
+            return "single";
+        }
+
+        public override string Rules
+        {
+            get { return "A digit 0-9 is drawn. A bet on that digit pays " + Odds["single"] + " times its stake."; }
+        }
+    }
+}

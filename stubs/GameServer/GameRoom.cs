@@ -1,0 +1,243 @@
+// Stand-in for the game server: one game room and its rounds (betting, result, next round).
+using System.Collections.Generic;
+using Sfs2X.Entities;
+using Sfs2X.Entities.Data;
+using UnityEngine;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A round: betting for RoundSeconds (`stop_betting` 5 s before its end; bets are taken until
+    /// the end, as the clients send theirs on `stop_betting`), then the draw and `lucky`, then after
+    /// ResultSeconds `reset` opens the next round.
+    /// </summary>
+    internal class GameRoom
+    {
+        private class Result
+        {
+            public string LuckyNo;
+            public string Time;
+        }
+
+        public readonly Room Room;
+        private readonly Server server;
+        private readonly Game game;
+        private readonly List<Result> results = new List<Result>();   // newest first
+        private readonly Dictionary<Account, List<Bet>> bets = new Dictionary<Account, List<Bet>>();
+        private float roundStart;
+        private bool betting = true;
+        private bool stopSent;
+        private int spinNo;
+        private long gameId;
+
+        public GameRoom(Server server, Room room, Game game, float now)
+        {
+            this.server = server;
+            this.game = game;
+            Room = room;
+
+            // A running server has past results: draw them as if earlier rounds had been played.
+            Settings settings = server.Settings;
+            for (int k = 1; k <= settings.KeptResults; k++)
+            {
+                float drawTime = now - k * (settings.RoundSeconds + settings.ResultSeconds);
+                results.Add(new Result { LuckyNo = game.Draw(server.Random), Time = server.Clock(drawTime) });
+            }
+            spinNo = settings.KeptResults + 1;
+            gameId = server.NextGameId();
+            roundStart = now;
+        }
+
+        private Settings Settings { get { return server.Settings; } }
+
+        private float RoundEnd { get { return roundStart + Settings.RoundSeconds; } }
+
+        public void Tick(float now)
+        {
+            if (betting && !stopSent && now >= RoundEnd - 5)
+            {
+                stopSent = true;
+                foreach (Session s in server.SessionsIn(Room)) server.Respond(s, "stop_betting", new SFSObject());
+            }
+            if (betting && now >= RoundEnd)
+            {
+                betting = false;
+                Draw();
+            }
+            if (!betting && now >= RoundEnd + Settings.ResultSeconds) NextRound();
+        }
+
+        // ---- requests ----
+
+        /// <summary>Answers `spawnMe` (cmd "init") and `reconnect` (cmd "reconnect").</summary>
+        public void SendState(Session session, string cmd)
+        {
+            SFSObject data = new SFSObject();
+            data.PutInt("id", session.User.Id);
+            data.PutInt("balance", session.Account.Balance);
+            data.PutInt("inPlay", Stake(session.Account));
+            data.PutInt("sec", SecondsLeft());
+            data.PutInt("spin_no", spinNo);
+            data.PutSFSArray("result", Results());
+            PutRoundInfo(data);
+            data.PutBool("power_spin_mode", false);
+            data.PutBool("started", betting);
+            server.Respond(session, cmd, data);
+        }
+
+        /// <summary>A `bet` request: items {seat, bet} or {group_id, seats [{seat}], bet}.</summary>
+        public void Bet(Session session, ISFSArray items)
+        {
+            List<Bet> placed = new List<Bet>();
+            int total = 0;
+            bool valid = true;
+            if (items != null)
+            {
+                foreach (ISFSObject item in items)
+                {
+                    Bet bet = ReadBet(item);
+                    if (bet.Stake < 0) valid = false;
+                    total += bet.Stake;
+                    placed.Add(bet);
+                }
+            }
+
+            Account account = session.Account;
+            if (!betting || !valid || total > account.Balance)
+            {
+                SFSObject refused = new SFSObject();
+                refused.PutInt("balance", account.Balance);
+                server.Respond(session, "bet_not_saved", refused);
+                return;
+            }
+
+            account.Balance -= total;
+            if (!bets.ContainsKey(account)) bets[account] = new List<Bet>();
+            bets[account].AddRange(placed);
+
+            SFSObject data = new SFSObject();
+            data.PutInt("balance", account.Balance);
+            data.PutInt("inplay", Stake(account));
+            server.Respond(session, "bet", data);
+        }
+
+        private static Bet ReadBet(ISFSObject item)
+        {
+            Bet bet = new Bet { Stake = item.GetInt("bet") };
+            ISFSArray seats = item.GetSFSArray("seats");
+            if (seats == null)
+            {
+                bet.Seats.Add(item.GetText("seat"));
+                return bet;
+            }
+            bet.Group = item.GetText("group_id");
+            foreach (ISFSObject seat in seats) bet.Seats.Add(seat.GetText("seat"));
+            return bet;
+        }
+
+        // ---- the round ----
+
+        /// <summary>Draws the result, pays every bet of the round, and sends `lucky` to the users in the room.</summary>
+        private void Draw()
+        {
+            string result = game.Draw(server.Random);
+            results.Insert(0, new Result { LuckyNo = result, Time = server.Clock(RoundEnd) });
+            if (results.Count > Settings.KeptResults) results.RemoveRange(Settings.KeptResults, results.Count - Settings.KeptResults);
+
+            // Wins by account and kind ("single", "double", "triple"); paid even to users who left the room.
+            Dictionary<Account, Dictionary<string, int>> wins = new Dictionary<Account, Dictionary<string, int>>();
+            foreach (KeyValuePair<Account, List<Bet>> entry in bets)
+            {
+                Dictionary<string, int> byKind = new Dictionary<string, int> { { "single", 0 }, { "double", 0 }, { "triple", 0 } };
+                foreach (Bet bet in entry.Value) byKind[game.Kind(bet)] += game.Win(bet, result);
+                entry.Key.Balance += byKind["single"] + byKind["double"] + byKind["triple"];
+                wins[entry.Key] = byKind;
+            }
+
+            foreach (Session s in server.SessionsIn(Room))
+            {
+                SFSObject data = new SFSObject();
+                data.PutInt("psv", 1);
+                data.PutText("tc", result);
+                data.PutInt("gid", (int)gameId);
+                data.PutSFSArray("lucky_nos", Results());
+
+                Dictionary<string, int> byKind;
+                if (wins.TryGetValue(s.Account, out byKind))
+                {
+                    int win = byKind["single"] + byKind["double"] + byKind["triple"];
+                    if (win > 0)
+                    {
+                        data.PutInt("win", win);
+                        data.PutInt("single_bet_won", byKind["single"]);
+                        data.PutInt("double_bet_won", byKind["double"]);
+                        data.PutInt("triple_bet_won", byKind["triple"]);
+                        data.PutInt("balance", s.Account.Balance);
+                    }
+                }
+                int stake = Stake(s.Account);
+                if (stake > 0) data.PutInt("bet", stake);
+                server.Respond(s, "lucky", data);
+            }
+        }
+
+        private void NextRound()
+        {
+            roundStart = RoundEnd + Settings.ResultSeconds;
+            betting = true;
+            stopSent = false;
+            bets.Clear();
+            spinNo++;
+            gameId = server.NextGameId();
+
+            foreach (Session s in server.SessionsIn(Room))
+            {
+                SFSObject data = new SFSObject();
+                data.PutInt("spin_no", spinNo);
+                data.PutInt("sec", Settings.RoundSeconds);
+                data.PutLong("game_id", gameId);
+                PutRoundInfo(data);
+                server.Respond(s, "reset", data);
+            }
+        }
+
+        // ---- helpers ----
+
+        private void PutRoundInfo(SFSObject data)
+        {
+            data.PutText("rules", game.Rules);
+            data.PutInt("single_bet_limit", Settings.SingleBetLimit);
+            data.PutInt("double_bet_limit", Settings.DoubleBetLimit);
+            data.PutInt("triple_bet_limit", Settings.TripleBetLimit);
+        }
+
+        /// <summary>Whole seconds of betting left (rounded up), 0 after the draw.</summary>
+        private int SecondsLeft()
+        {
+            return betting ? Mathf.Max(0, Mathf.CeilToInt(RoundEnd - Time.time - 0.001f)) : 0;
+        }
+
+        private int Stake(Account account)
+        {
+            int stake = 0;
+            List<Bet> placed;
+            if (bets.TryGetValue(account, out placed))
+                foreach (Bet bet in placed) stake += bet.Stake;
+            return stake;
+        }
+
+        private ISFSArray Results()
+        {
+            SFSArray array = new SFSArray();
+            foreach (Result r in results)
+            {
+                SFSObject item = new SFSObject();
+                item.PutText("lucky_no", r.LuckyNo);
+                item.PutInt("bonus", 1);
+                item.PutText("time", r.Time);
+                array.AddSFSObject(item);
+            }
+            return array;
+        }
+    }
+}

@@ -1,0 +1,304 @@
+// Stand-in for the game server: the SmartFox server the client logs in to (lobby, game rooms, HTTP).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using System.Text.Json;
+using Sfs2X;
+using Sfs2X.Core;
+using Sfs2X.Entities;
+using Sfs2X.Entities.Data;
+using Sfs2X.Entities.Variables;
+using Sfs2X.Requests;
+using Sfs2X.Util;
+using UnityEngine;
+using UnityEngine.Networking;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Answers the clients in-process at Settings.Host:Port (SmartFox) and Host:HttpPort (HTTP).
+    /// Its clock is the engine's Time.time; a runner object ticks its rooms every frame.
+    /// </summary>
+    public class Server : IServer
+    {
+        private static Server running;
+
+        private readonly Dictionary<SmartFox, Session> sessions = new Dictionary<SmartFox, Session>();
+        private readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+        private readonly List<GameRoom> rooms = new List<GameRoom>();
+        private readonly Room lobby;
+        private readonly GameObject runner;
+        private readonly float startTime;
+        private int nextUserId = 1;
+        private long nextGameId = 1;
+
+        public Settings Settings { get; private set; }
+        public string Host { get; private set; }
+        public int Port { get; private set; }
+        internal System.Random Random { get; private set; }
+
+        /// <summary>Starts a server with these settings, replacing the one started before (if any).</summary>
+        public static Server Start(Settings settings)
+        {
+            if (running != null) running.Shutdown();
+            lock (Network.Servers)
+                Network.Servers.RemoveAll(s => s.Host == settings.Host && s.Port == settings.Port);
+
+            Server server = new Server(settings);
+            lock (Network.Servers) Network.Servers.Add(server);
+            WebHosts.Servers[settings.Host + ":" + settings.HttpPort] = server.Http;
+            running = server;
+            return server;
+        }
+
+        private Server(Settings settings)
+        {
+            Settings = settings;
+            Host = settings.Host;
+            Port = settings.Port;
+            Random = settings.Seed == 0 ? new System.Random() : new System.Random(settings.Seed);
+            startTime = Time.time;
+
+            foreach (UserSettings u in settings.Users)
+                accounts[u.Name] = new Account { Name = u.Name, Password = u.Password, Balance = u.Balance };
+
+            int roomId = 1;
+            lobby = new Room(roomId++, settings.Lobby, false);
+            foreach (string code in settings.Rooms)
+                rooms.Add(new GameRoom(this, new Room(roomId++, code, true), Game.For(code, settings), Time.time));
+
+            runner = new GameObject("~GameServer");
+            UnityEngine.Object.DontDestroyOnLoad(runner);
+            runner.AddComponent<ServerRunner>().Server = this;
+        }
+
+        private void Shutdown()
+        {
+            lock (Network.Servers) Network.Servers.Remove(this);
+            WebHosts.Servers.Remove(Host + ":" + Settings.HttpPort);
+            UnityEngine.Object.Destroy(runner);
+        }
+
+        // ---- for tests ----
+
+        /// <summary>Sends `stop` to every user in that game room.</summary>
+        public void Stop(string roomName)
+        {
+            GameRoom room = rooms.Find(r => r.Room.Name == roomName);
+            if (room == null) return;
+            foreach (Session s in SessionsIn(room.Room)) Respond(s, "stop", new SFSObject());
+        }
+
+        /// <summary>The connection is lost: every client gets CONNECTION_LOST {reason}, and the server forgets them.</summary>
+        public void DropAll(string reason)
+        {
+            foreach (SmartFox client in new List<SmartFox>(sessions.Keys)) client.Drop(reason);
+            sessions.Clear();
+        }
+
+        /// <summary>The balance the server holds for this user now.</summary>
+        public int Balance(string userName)
+        {
+            return accounts[userName].Balance;
+        }
+
+        // ---- IServer ----
+
+        public void OnConnect(SmartFox client)
+        {
+            sessions[client] = new Session(client);
+        }
+
+        public void OnDisconnect(SmartFox client)
+        {
+            sessions.Remove(client);
+        }
+
+        public void OnRequest(SmartFox client, IRequest request)
+        {
+            Session session;
+            if (!sessions.TryGetValue(client, out session)) return;
+
+            if (request is LoginRequest) Login(session, (LoginRequest)request);
+            else if (request is LogoutRequest) Logout(session);
+            else if (request is ExtensionRequest) Extension(session, (ExtensionRequest)request);
+            else Debug.Log("[GameServer] ignored " + request.GetType().Name);
+        }
+
+        // ---- login, logout ----
+
+        private void Login(Session session, LoginRequest request)
+        {
+            int error = LoginError(request);
+            if (error != 0)
+            {
+                Send(session.Client, SFSEvent.LOGIN_ERROR,
+                    "errorMessage", SFSErrorCodes.GetErrorMessage(error), "errorCode", (short)error);
+                return;
+            }
+
+            Account account = accounts[request.UserName];
+            User user = new User(nextUserId++, account.Name);
+            session.Account = account;
+            session.User = user;
+            session.Client.MySelf = user;
+            Send(session.Client, SFSEvent.LOGIN, "user", user, "zone", Settings.Zone);
+
+            // The client builds the lobby from these, so they come before the lobby join.
+            user.SetVariable(new SFSUserVariable("name", account.Name));
+            user.SetVariable(new SFSUserVariable("rooms", string.Join(",", Settings.Rooms)));
+            user.SetVariable(new SFSUserVariable("balance", account.Balance.ToString(CultureInfo.InvariantCulture)));
+            Send(session.Client, SFSEvent.USER_VARIABLES_UPDATE, "user", user);
+
+            JoinRoom(session, lobby);
+        }
+
+        /// <summary>The SmartFox login error code for this request, or 0 when it may log in.</summary>
+        private int LoginError(LoginRequest request)
+        {
+            if (string.IsNullOrEmpty(request.UserName) || string.IsNullOrEmpty(request.Password)) return 200;
+            Account account;
+            if (!accounts.TryGetValue(request.UserName, out account)) return 202;
+            if (account.Password != request.Password) return 201;
+            foreach (Session s in sessions.Values)
+                if (s.Account == account) return 203;
+            string version = request.Params == null ? null : request.Params.GetText("game_version");
+            if (version != Settings.Version) return 204;
+            return 0;
+        }
+
+        private void Logout(Session session)
+        {
+            if (!session.LoggedIn) return;
+            session.Account = null;
+            session.User = null;
+            session.Room = null;
+            Send(session.Client, SFSEvent.LOGOUT);
+        }
+
+        // ---- extension requests ----
+
+        private void Extension(Session session, ExtensionRequest request)
+        {
+            // A room extension hears only requests sent to the room the user is in.
+            if (!session.LoggedIn || request.Room != session.Room)
+            {
+                Debug.Log("[GameServer] ignored " + request.Command + ": not logged in or not in that room");
+                return;
+            }
+            GameRoom game = rooms.Find(r => r.Room == session.Room);
+
+            switch (request.Command)
+            {
+                case "join_room":
+                    if (game == null) JoinGame(session, request.Params.GetText("room_name"));
+                    break;
+                case "close_game":
+                    if (game != null) LeaveGame(session, game);
+                    break;
+                case "dummy":
+                    break;
+                case "spawnMe":
+                case "reconnect":
+                    if (game != null) game.SendState(session, request.Command == "spawnMe" ? "init" : "reconnect");
+                    break;
+                case "bet":
+                    if (game != null) game.Bet(session, request.Params.GetSFSArray("bets"));
+                    break;
+                default:
+                    Debug.Log("[GameServer] ignored command " + request.Command);
+                    break;
+            }
+        }
+
+        private void JoinGame(Session session, string roomName)
+        {
+            GameRoom game = rooms.Find(r => r.Room.Name == roomName);
+            if (game == null)
+            {
+                Send(session.Client, SFSEvent.ROOM_JOIN_ERROR, "errorMessage", "No room named " + roomName);
+                return;
+            }
+            JoinRoom(session, game.Room);
+        }
+
+        private void JoinRoom(Session session, Room room)
+        {
+            session.Room = room;
+            session.Client.LastJoinedRoom = room;
+            Send(session.Client, SFSEvent.ROOM_JOIN, "room", room);
+        }
+
+        private void LeaveGame(Session session, GameRoom game)
+        {
+            Send(session.Client, SFSEvent.USER_EXIT_ROOM, "room", game.Room, "user", session.User);
+            session.Room = lobby;
+            session.Client.LastJoinedRoom = lobby;
+        }
+
+        // ---- for the rooms ----
+
+        /// <summary>Runs every room's round clock; called by the runner each frame.</summary>
+        internal void Tick()
+        {
+            foreach (GameRoom room in rooms) room.Tick(Time.time);
+        }
+
+        internal long NextGameId()
+        {
+            return nextGameId++;
+        }
+
+        /// <summary>"HH:mm" of the server's game clock at this Time.time: 10:00 when the server started.</summary>
+        internal string Clock(float time)
+        {
+            return new DateTime(2000, 1, 1, 10, 0, 0).AddSeconds(time - startTime).ToString("HH:mm", CultureInfo.InvariantCulture);
+        }
+
+        internal List<Session> SessionsIn(Room room)
+        {
+            List<Session> found = new List<Session>();
+            foreach (Session s in sessions.Values)
+                if (s.LoggedIn && s.Room == room) found.Add(s);
+            return found;
+        }
+
+        internal void Respond(Session session, string cmd, SFSObject data)
+        {
+            Send(session.Client, SFSEvent.EXTENSION_RESPONSE, "cmd", cmd, "params", data, "room", session.Room);
+        }
+
+        private static void Send(SmartFox client, string type, params object[] keysAndValues)
+        {
+            SFSEvent evt = new SFSEvent(type);
+            for (int i = 0; i < keysAndValues.Length; i += 2) evt.Params[(string)keysAndValues[i]] = keysAndValues[i + 1];
+            client.Dispatch(evt);
+        }
+
+        // ---- HTTP ----
+
+        /// <summary>The body for this HTTP request, or null (404).</summary>
+        private byte[] Http(Uri uri)
+        {
+            switch (uri.AbsolutePath)
+            {
+                case "/games/gameHistoryREST/getversion":
+                    return Encoding.UTF8.GetBytes(JsonSerializer.Serialize(new { P = "", D = "", M = Settings.Version }));
+                case "/games/update.apk":
+                    return UpdatePackage();
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>Stands in for the update package: 2 MiB of the version string repeated.</summary>
+        private byte[] UpdatePackage()
+        {
+            byte[] version = Encoding.UTF8.GetBytes(Settings.Version);
+            byte[] body = new byte[2 * 1024 * 1024];
+            for (int i = 0; i < body.Length; i++) body[i] = version[i % version.Length];
+            return body;
+        }
+    }
+}
