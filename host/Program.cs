@@ -115,6 +115,16 @@ public class Host
             case "wait":
                 Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
                 return "";
+            case "leave":
+                float away = float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture);
+                Engine.SendApplicationFocus(false);
+                Engine.SendApplicationPause(true);
+                System.Threading.Thread.Sleep((int)(away * 1000));
+                Engine.Skip(away);
+                Engine.SendApplicationPause(false);
+                Engine.SendApplicationFocus(true);
+                Engine.Frame();
+                return "";
             case "screen":
                 return Screen();
             case "quit":

@@ -620,7 +620,7 @@ namespace Galnevio
 				}
 				else if (secondsLeft > 0 && secondsLeft <= 90)
 				{
-					UIManager.Instance.UpdateGameTimer((int)minimizedSeconds);
+					UIManager.Instance.gameTime = secondsLeft;
 				}
 			}
 		}

@@ -70,6 +70,9 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitRequested; i++) Frame();
         }
 
+        /// <summary>Moves the clock on without running frames: time the application spends in the background.</summary>
+        public static void Skip(float seconds) { Time += seconds; }
+
         public static void SendApplicationFocus(bool focus) { BroadcastArg("OnApplicationFocus", focus); }
 
         public static void SendApplicationPause(bool pause) { BroadcastArg("OnApplicationPause", pause); }

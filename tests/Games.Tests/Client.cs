@@ -8,10 +8,11 @@ using UnityEngine;
 public class Client
 {
     public readonly Host Host = new Host();
+    public readonly GameServer.Settings Settings = GameServer.Settings.Load();
 
     public Client(Action<GameServer.Settings> configure = null)
     {
-        GameServer.Settings settings = GameServer.Settings.Load();
+        GameServer.Settings settings = Settings;
         settings.RoundSeconds = 20;
         settings.ResultSeconds = 10;
         settings.Seed = 7;

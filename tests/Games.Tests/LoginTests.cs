@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class LoginTests
@@ -23,5 +24,56 @@ public class LoginTests
         string screen = client.LogIn(name, password);
         Assert.Contains("loginErrorTxt \"" + message + "\"", screen);
         Assert.DoesNotContain("gameTiles", screen);
+    }
+
+    [Fact]
+    public void RememberMeRefillsTheFormAtTheNextStart()
+    {
+        Client client = new Client();
+        client.Do("wait 2\ntoggle rememberMe");
+        client.LogIn();
+        client.Host.Start(client.Settings);
+        string screen = client.Do("wait 2");
+        Assert.Contains("nameInput [input \"player1\"]", screen);
+        Assert.Contains("rememberMe [toggle on]", screen);
+    }
+
+    [Fact]
+    public void LogOutReturnsToTheLoginAndExitQuits()
+    {
+        Client client = new Client();
+        client.LogIn();
+        string screen = client.Do("click logoutBtn\nwait 0.5");
+        Assert.Contains("loginButton [button]", screen);
+        Assert.DoesNotContain("header", screen);
+        client.LogIn();
+        client.Do("click exitBtn");
+        Assert.True(client.Host.Quit);
+    }
+
+    [Fact]
+    public void MuteSilencesTheSounds()
+    {
+        Client client = new Client();
+        client.LogIn();
+        client.Do("click muteBtn");
+        Assert.True(AudioManager.Instance.effectsAudioSource.mute);
+        client.Do("click muteBtn");
+        Assert.False(AudioManager.Instance.effectsAudioSource.mute);
+    }
+
+    [Fact]
+    public void ALostConnectionBringsBackTheLoginAndReconnects()
+    {
+        Client client = new Client();
+        client.LogIn();
+        client.Host.Server.DropAll("idle");
+        string screen = client.Do("wait 0.5");
+        Assert.Contains("retryConPanel", screen);
+        Assert.Contains("loginButton", screen);
+        Assert.DoesNotContain("gameTiles", screen);
+        screen = client.Do("wait 4");
+        Assert.DoesNotContain("retryConPanel", screen);
+        Assert.Contains("loginButton [button]", screen);
     }
 }
