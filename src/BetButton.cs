@@ -126,8 +126,8 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
         else {
             updateChip();
         }
-        // Remove mode is switched off only while both number and group bets remain.
-        if ( UIManager.Instance.seatBetDict.Count > 0 && UIManager.Instance.groupBetDict.Count > 0) {
+        // Remove mode ends once no number or group bet remains.
+        if ( UIManager.Instance.seatBetDict.Count <= 0 && UIManager.Instance.groupBetDict.Count <= 0) {
             UIManager.Instance.RemoveMode = false;
         }
         if(wheelPlaceHolder) {

@@ -64,7 +64,7 @@ public class Button52C : MonoBehaviour, IPointerClickHandler
             // Each direct bet pushes "S", so UndoBet can tell it apart from bets placed through a
             // group.
             groupBetCount++;
-            parentName.Add("S");
+            parentName.Insert(groupBetCount - 1, "S");
         }
     }
 

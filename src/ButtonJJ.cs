@@ -74,7 +74,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
             UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.REPEAT, false);
             UIManager.Instance.SendBetRequest(this.gameObject.name, OnError);
             groupBetCount++;
-            parentName.Add("S");
+            parentName.Insert(groupBetCount - 1, "S");
         }
 	}
 
@@ -143,6 +143,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
         switch(UIManager.Instance.gameType)
         {
             case GameUtils.GameType.GameJJ:
+            case GameUtils.GameType.GameJJ16C:
                 transform.GetChild(1).GetComponent<Image>().sprite = UIManager.Instance.normalSprite;
                 break;
             case GameUtils.GameType.GameJJ2:
@@ -233,6 +234,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
             switch (UIManager.Instance.gameType)
             {
                 case GameUtils.GameType.GameJJ:
+                case GameUtils.GameType.GameJJ16C:
                     transform.GetChild(1).GetComponent<Image>().sprite = UIManager.Instance.betSprite;
                     break;
                 case GameUtils.GameType.GameJJ2:

@@ -46,7 +46,7 @@ public class Button_STW : MonoBehaviour, IPointerClickHandler
     public void numberSelection()
     {
         // In remove mode, a click undoes the last increment instead of placing a bet.
-        if (UIManager.Instance.game.GetComponent<GameSpin>().RemoveMode)
+        if (UIManager.Instance.game.GetComponent<STW2.GameSpin>().RemoveMode)
         {
             UndoBet();
             return;
@@ -174,7 +174,7 @@ public class Button_STW : MonoBehaviour, IPointerClickHandler
             UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.REMOVE, false);
             UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.CLEAR, false);
             UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.DOUBLE, false);
-            manager.game.GetComponent<GameSpin>().chipHighLight.SetActive(true);
+            manager.game.GetComponent<STW2.GameSpin>().chipHighLight.SetActive(true);
         }
     
     }

@@ -462,43 +462,16 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
     }
     
     /// <summary>
-    /// A row checks the first three ConnectButtons and a square the first four, so ConnectButtons
-    /// needs at least that many entries. A spot counts only if it is in seatBetDict with a value
-    /// above zero.
+    /// True when every connected spot is in seatBetDict with a value above zero.
     /// </summary>
     bool hasAllConnectbuttons() {
-        bool finalrst = false;
-        if (row) {
-            int temp1, temp2, temp3;
-            UIManager.Instance.seatBetDict.TryGetValue(ConnectButtons[0], out temp1);
-            UIManager.Instance.seatBetDict.TryGetValue(ConnectButtons[1], out temp2);
-            UIManager.Instance.seatBetDict.TryGetValue(ConnectButtons[2], out temp3);
-            if (UIManager.Instance.seatBetDict.ContainsKey(ConnectButtons[0]) && UIManager.Instance.seatBetDict.ContainsKey(ConnectButtons[1]) && UIManager.Instance.seatBetDict.ContainsKey(ConnectButtons[2])) {
-                if (temp1 > 0 && temp2 > 0 && temp3 > 0) {
-                    finalrst = true;
-                } else {
-                    finalrst = false;
-                }
-            } else {
-                finalrst = false;
-            }
-        } else {
-            int temp1, temp2, temp3,temp4;
-            UIManager.Instance.seatBetDict.TryGetValue(ConnectButtons[0], out temp1);
-            UIManager.Instance.seatBetDict.TryGetValue(ConnectButtons[1], out temp2);
-            UIManager.Instance.seatBetDict.TryGetValue(ConnectButtons[2], out temp3);
-            UIManager.Instance.seatBetDict.TryGetValue(ConnectButtons[3], out temp4);
-            if (UIManager.Instance.seatBetDict.ContainsKey(ConnectButtons[0]) && UIManager.Instance.seatBetDict.ContainsKey(ConnectButtons[1]) && UIManager.Instance.seatBetDict.ContainsKey(ConnectButtons[2]) && UIManager.Instance.seatBetDict.ContainsKey(ConnectButtons[3])) {
-                if (temp1 > 0 && temp2 > 0 && temp3 > 0 && temp4 > 0) {
-                    finalrst = true;
-                } else {
-                    finalrst = false;
-                }
-            } else {
-                finalrst = false;
+        foreach (string button in ConnectButtons) {
+            int bet;
+            if (!UIManager.Instance.seatBetDict.TryGetValue(button, out bet) || bet <= 0) {
+                return false;
             }
         }
-        return finalrst;
+        return true;
     }
 
     /// <summary>

@@ -31,6 +31,7 @@ public class Highlight : MonoBehaviour
             case GameUtils.GameType.GameJJ:
                 break;
             case GameUtils.GameType.DOUBLE_CHANCE:
+            case GameUtils.GameType.SELTEVIO:
                 midHighlight.SetActive(false);
                 // Each highlight's first child must carry a Text, or this throws.
                 midHighlight.transform.GetChild(0).GetComponent<Text>().text = "";
@@ -63,6 +64,7 @@ public class Highlight : MonoBehaviour
             case GameUtils.GameType.GameJJ:
                 break;
             case GameUtils.GameType.DOUBLE_CHANCE:
+            case GameUtils.GameType.SELTEVIO:
                 // Double chance replaces the cached animator with HighlightG's. Later triple
                 // chance or S2W calls use that animator until Start runs again.
                 animator = HighlightG.GetComponent<Animator>();

@@ -108,28 +108,6 @@ public class HoverButton : HandCursorButton, IPointerEnterHandler,IEventSystemHa
                     break;
                 }
             case GameUtils.GameType.GameS2W:
-                {
-                    UIManager.Instance.game.GetComponent<GameSpin>().RemoveMode = false;
-
-                    if (UIManager.Instance.seatBetDict.Count > 0)
-                        UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.REMOVE, true);
-                    AudioManager.Instance.PlayMusic(GameUtils.Music.CHIPS);
-                    int count = transform.parent.childCount;
-
-                    for (int i = 0; i < count; i++)
-                    {
-                        transform.parent.GetChild(i).transform.localScale = new Vector3(1f, 1f, 1f);
-                        if (transform.parent.GetChild(i).GetComponent<HoverButton>())
-                            transform.parent.GetChild(i).GetComponent<HoverButton>().selected = false;
-                    }
-                    UIManager.Instance.curChip = chip;
-                    transform.localScale = new Vector3(1f, 1f, 1f);
-
-                    UIManager.Instance.game.GetComponent<GameSpin>().chipHighLight.SetActive(true);
-                    UIManager.Instance.game.GetComponent<GameSpin>().chipHighLight.transform.position = transform.position;
-                    selected = true;
-                    break;
-                }
             case GameUtils.GameType.GameS2W2:
                 {
                     UIManager.Instance.game.GetComponent<STW2.GameSpin>().RemoveMode = false;

@@ -23,10 +23,6 @@ public class InnerWheel : MonoBehaviour {
                 break;
 
                 case GameUtils.GameType.GameS2W:
-                    WheelSTW wheelSTW=transform.parent.parent.GetComponent<WheelSTW>();
-                    wheelSTW.ShowPowerModeOnSpin(UIManager.Instance.powerSpinValue, UIManager.Instance.powerSpinMode);
-                    break;
-
                     case GameUtils.GameType.GameS2W2:
                         STW2.WheelSTW wheelSTW2=transform.parent.parent.GetComponent<STW2.WheelSTW>();
                         wheelSTW2.ShowPowerModeOnSpin(UIManager.Instance.powerSpinValue, UIManager.Instance.powerSpinMode);
@@ -34,15 +30,10 @@ public class InnerWheel : MonoBehaviour {
                         case GameUtils.GameType.GameJJ:
                         case GameUtils.GameType.GameJJ16C:
             case GameUtils.GameType.GameJJ2:
+            case GameUtils.GameType.GameJJ52C:
                 WheelJJ wheelJJ=transform.parent.GetComponent<WheelJJ>();
-                    // The JJ and 52C wheels take mode before value, the reverse of the other
-                    // wheels.
+                    // The JJ wheel takes mode before value, the reverse of the other wheels.
                     wheelJJ.ShowPowerModeOnSpin(UIManager.Instance.powerSpinMode,UIManager.Instance.powerSpinValue);
-                    break;
-
-                case GameUtils.GameType.GameJJ52C:
-                    Wheel52C wheel52C=transform.parent.GetComponent<Wheel52C>();
-                    wheel52C.ShowPowerModeOnSpin(UIManager.Instance.powerSpinMode,UIManager.Instance.powerSpinValue);
                     break;
                     case GameUtils.GameType.ABC1:
                         case GameUtils.GameType.TFC1:

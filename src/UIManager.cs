@@ -112,8 +112,6 @@ public class UIManager : MonoBehaviour
 					_retVal = game.GetComponent<Game>().RemoveMode;
 					break;
 				case GameType.GameS2W:
-					_retVal = game.GetComponent<GameSpin>().RemoveMode;
-					break;
 				case GameType.GameS2W2:
 					_retVal = game.GetComponent<STW2.GameSpin>().RemoveMode;
 					break;
@@ -144,8 +142,6 @@ public class UIManager : MonoBehaviour
 					game.GetComponent<Game>().RemoveMode = value;
 					break;
 				case GameType.GameS2W:
-					game.GetComponent<GameSpin>().RemoveMode = value;
-					break;
 				case GameType.GameS2W2:
 					game.GetComponent<STW2.GameSpin>().RemoveMode = value;
 					break;
@@ -340,8 +336,6 @@ public class UIManager : MonoBehaviour
 					game.GetComponent < Game52C >().MuteBtnPressed(mute);
 					break;
 				case GameType.GameS2W:
-					game.GetComponent < GameSpin >().MuteButtonPressed(mute);
-					break;
 				case GameType.GameS2W2:
 					game.GetComponent < STW2.GameSpin >().MuteButtonPressed(mute);
 					break;
@@ -368,8 +362,6 @@ public class UIManager : MonoBehaviour
 						_tempChip = game.GetComponent<GameDCPrint>().selectedChip;
 						break;
 					case GameType.GameS2W:
-						_tempChip = game.GetComponent<GameSpin>().selectedChip;
-						break;
 					case GameType.GameS2W2:
 						_tempChip = game.GetComponent<STW2.GameSpin>().selectedChip;
 						break;
@@ -653,8 +645,6 @@ public class UIManager : MonoBehaviour
 					game.GetComponent < GameDCPrint >().OnClearLeftRandom();
 					break;
 				case GameType.GameS2W:
-					game.GetComponent < GameSpin >().OnClearLeftRandom();
-					break;
 				case GameType.GameS2W2:
 					game.GetComponent < STW2.GameSpin >().OnClearLeftRandom();
 					break;
@@ -810,8 +800,6 @@ public class UIManager : MonoBehaviour
 				game.GetComponent < Game >().SwitchDoubleBtn(s);
 				break;
 			case GameType.GameS2W:
-				game.GetComponent < GameSpin >().SwitchDoubleBtn(s);
-				break;
 			case GameType.GameS2W2:
 				game.GetComponent < STW2.GameSpin >().SwitchDoubleBtn(s);
 				break;
@@ -836,8 +824,6 @@ public class UIManager : MonoBehaviour
 					game.GetComponent < Game >().EnablePlayButton(bttonType, enable);
 					break;
 				case GameType.GameS2W:
-					game.GetComponent < GameSpin >().EnablePlayButton(bttonType, enable);
-					break;
 				case GameType.GameS2W2:
 					game.GetComponent < STW2.GameSpin >().EnablePlayButton(bttonType, enable);
 					break;
@@ -1296,9 +1282,6 @@ public class UIManager : MonoBehaviour
 				gc = game.GetComponent<Game>();
 				break;
 			case GameType.GameS2W:
-				gc = new GameSpin(); 
-				gc = game.GetComponent<GameSpin>();
-				break;
 			case GameType.GameS2W2:
 				gc = new STW2.GameSpin(); 
 				gc = game.GetComponent<STW2.GameSpin>();
@@ -1355,8 +1338,6 @@ public class UIManager : MonoBehaviour
 				_tempResultTxt = game.GetComponent<Game>().Result;
 				break;
 			case GameType.GameS2W:
-				_tempResultTxt = game.GetComponent<GameSpin>().Result;
-				break;
 			case GameType.GameS2W2:
 				_tempResultTxt = game.GetComponent<STW2.GameSpin>().Result;
 				break;
@@ -1464,8 +1445,6 @@ public class UIManager : MonoBehaviour
 					game.GetComponent < Game >().CloseWinDialog();
 					break;
 				case GameType.GameS2W:
-					game.GetComponent < GameSpin >().CloseWinDialog();
-					break;
 				case GameType.GameS2W2:
 					game.GetComponent < STW2.GameSpin >().CloseWinDialog();
 					break;
@@ -1589,8 +1568,6 @@ public class UIManager : MonoBehaviour
 					game.GetComponent < Game >().infoPanel.GetComponent < InfoPanel >().OnCloseInfoDialog();
 					break;
 				case GameType.GameS2W:
-					game.GetComponent<GameSpin>().infoPanel.GetComponent < InfoPanel >().OnCloseInfoDialog();
-					break;
 				case GameType.GameS2W2:
 					game.GetComponent < STW2.GameSpin >().infoPanel.GetComponent < InfoPanel >().OnCloseInfoDialog();
 					break;

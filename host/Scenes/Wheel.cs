@@ -86,6 +86,15 @@ public static partial class Scenes
         ui.popUpMsg.SetActive(false);
 
         // Games: the prefabs UIManager instantiates under "Canvas".
+        Object.Destroy(ui.gameAB); ui.gameAB = BuildAB1(prefabs.transform);
+        Object.Destroy(ui.gameABC); ui.gameABC = BuildABC1(prefabs.transform);
+        Object.Destroy(ui.gameJJ); Object.Destroy(ui.gameJJ2); ui.gameJJ = BuildJJ(prefabs.transform); ui.gameJJ2 = BuildJJ(prefabs.transform);
+        Object.Destroy(ui.gameS2W2); ui.gameS2W2 = BuildSTW1(prefabs.transform);
+        Object.Destroy(ui.gameTFC); ui.gameTFC = BuildTFC1(prefabs.transform);
+        Object.Destroy(ui.game90); ui.game90 = BuildTC1(prefabs.transform);
+        Object.Destroy(ui.gameHR); ui.gameHR = BuildHR1(prefabs.transform);
+        Object.Destroy(ui.gameR); ui.gameR = BuildRT1(prefabs.transform);
+        Object.Destroy(ui.game16C); Object.Destroy(ui.game52C); ui.game16C = BuildCards(prefabs.transform, 16); ui.game52C = BuildCards(prefabs.transform, 52);
         GameObject[] games = { ui.game90, ui.gameS2W, ui.gameS2W2, ui.gameJJ, ui.gameJJ2, ui.game16C, ui.game52C, ui.gameDC1, ui.gameR, ui.gameABC, ui.gameTFC, ui.gameHR, ui.gameAB };
         foreach (GameObject game in games) Under(prefabs, game);
 

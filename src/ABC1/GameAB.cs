@@ -751,6 +751,7 @@ namespace ABC1
 				EnableWinLabel(true);
 				UpdateStatusMsg(Constants_AB.YOU_WIN);
 				balanceAnim.SetActive(false);
+				UpdateBalance(balance);
 				winDialog.SetWinData(totalBetWinChips.ToString(), powerSpinValue);
 
 				if (powerSpinValue > 1)
@@ -1029,6 +1030,7 @@ namespace ABC1
 			if (hasWin)
 			{
 				UpdateWonChips(winAmount);
+				balance = bal;
 			}
 			else
 			{
@@ -1388,11 +1390,12 @@ namespace ABC1
 			UpdatePlayForChips(inPlay);
 			if (lastBet > 0)
 			{
-				// When lastBet is positive the seat must already be in groupBetDict, otherwise the
-				// indexer throws.
-				int chip = groupBetDict[seat];
+				// When lastBet is positive the seat must already be in seatBetDict or groupBetDict,
+				// otherwise the indexer throws.
+				Dictionary<string, int> bets = seatBetDict.ContainsKey(seat) ? seatBetDict : groupBetDict;
+				int chip = bets[seat];
 				chip = chip - lastBet;
-				groupBetDict[seat] = chip;
+				bets[seat] = chip;
 				OnUndo(seat, chip);
 			}
 		}
@@ -2502,6 +2505,10 @@ namespace ABC1
 			if (GameObject.Find(seatNo).GetComponent<GroupButtonAB>())
 			{
 				GameObject.Find(seatNo).GetComponent<GroupButtonAB>().OnUndo(chip);
+			}
+			else if (GameObject.Find(seatNo).GetComponent<BetButtonAB>())
+			{
+				GameObject.Find(seatNo).GetComponent<BetButtonAB>().OnUndo(chip);
 			}
 		}
 

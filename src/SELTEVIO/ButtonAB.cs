@@ -204,6 +204,7 @@ namespace SELTEVIO
                     break;
             }
             transform.GetChild(1).GetComponent<Text>().text = "";
+            transform.GetChild(2).GetComponent<Text>().text = "";
 
             switch (buttonSection)
             {

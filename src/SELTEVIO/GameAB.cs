@@ -138,7 +138,7 @@ namespace SELTEVIO
 
 		public GameObject wheel;
 		public Text winTxt;
-		public HighLightAB highlight;
+		public Highlight highlight;
 		private Animator infoAnimator;
 
 		public UnityEngine.UI.Text txtInPlay;
@@ -237,7 +237,7 @@ namespace SELTEVIO
 		public int powerSpinValue { get; set; }
 
 		public Toggle autoClaimToggleR { get { return autoClaimToggle; } set { autoClaimToggle = value; } }
-		public GameObject infoPanelR { get; set; }
+		public GameObject infoPanelR { get { return infoPanel.gameObject; } }
 		public GameObject winDialog { get; set; }
 		public int andarBetWinChips { get; set; }
 		public int baharBetWinChips { get; set; }
@@ -272,7 +272,7 @@ namespace SELTEVIO
 			if (open)
 			{
 				wheel.GetComponent<WheelAB>().CancelTweens();
-				highlight.GetComponent<HighLightAB>().Reset();
+				highlight.GetComponent<Highlight>().Reset();
 				this.UpdateResult("");
 				this.EnableWinLabel(false);
 				wheelPanel.GetComponent<CanvasGroup>().alpha = 1;
@@ -470,7 +470,7 @@ namespace SELTEVIO
 			spinScriptCS3 = (SpinWheelnew)spinWheelCtrl3.GetComponent(typeof(SpinWheelnew));
 
 			winDialog = winDialogPrefab;
-			winDialog.GetComponent<WinDialogAB>().EnableDialog(false);
+			winDialog.GetComponent<WinDialog>().EnableDialog(false);
 			winDialog.transform.SetParent(betSlotInfoLayer.transform);
 
 			SwitchDoubleBtn(true);
@@ -824,7 +824,7 @@ namespace SELTEVIO
 		{
 			winDialog.SetActive(false);
 
-			WinDialogAB w = winDialog.GetComponent<WinDialogAB>();
+			WinDialog w = winDialog.GetComponent<WinDialog>();
 			w.SetWinData(totalBetWinChips.ToString(), andarBetWinChips.ToString(), baharBetWinChips.ToString(), doubleBetWinChips.ToString());
 
 			w.EnableDialog(true);
@@ -845,7 +845,7 @@ namespace SELTEVIO
 		{
 			LeanTween.scale(winDialog, new Vector3(0.1f, 0.1f, 1), 0.4f).setOnComplete(() =>
 			{
-				winDialog.GetComponent<WinDialogAB>().EnableDialog(false);
+				winDialog.GetComponent<WinDialog>().EnableDialog(false);
 			});
 		}
 
@@ -2223,7 +2223,7 @@ namespace SELTEVIO
 					UpdateBalance(balance);
 					UpdatePlayForChips(inPlay);
 
-					GroupBtnAB.RefreshInfoUI();
+					GroupBtn.RefreshInfoUI();
 				}
 				catch (Exception e)
 				{
@@ -2537,7 +2537,7 @@ namespace SELTEVIO
 			UpdateBalance(balance);
 			UpdatePlayForChips(inPlay);
 
-			GroupBtnAB.RefreshInfoUI();
+			GroupBtn.RefreshInfoUI();
 
 			if (seatBetDict.Count <= 0)
 			{

@@ -151,11 +151,11 @@ namespace STW2
         {
             temp = chipValue;
             int[] numberOfChips = new int[UIManager.Instance.game.GetComponent<GameSpin>().selectedChip.Length];
-            // Walks the denominations from the last index down and takes each one at most once.
-            // With chips 1, 5 and 10, a value of 16 shows one chip of each.
+            // Walks the denominations from the last index down, taking each as often as it fits.
+            // With chips 1, 5 and 10, a value of 20 shows two chips of 10.
             for (int i = UIManager.Instance.game.GetComponent<GameSpin>().selectedChip.Length - 1; i > -1; i--)
             {
-                if (temp >= UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<HoverButton>().chips)
+                while (temp >= UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<HoverButton>().chips)
                 {
                     numberOfChips[i]++;
                     temp = temp - (UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<HoverButton>().chips);

@@ -180,7 +180,7 @@ namespace TFC1
                                 // the group's childBetValue.
                                 if (parent.childBetValue[int.Parse(seat.Substring(0, 1))] > 0)
                                 {
-                                    parent.childBetValue[int.Parse(seat.Substring(1, 1))] = parent.childBetValue[int.Parse(seat.Substring(1, 1))] - 1;
+                                    parent.childBetValue[int.Parse(seat.Substring(0, 1))] = parent.childBetValue[int.Parse(seat.Substring(0, 1))] - 1;
                                     if (parent.chipValueHistory.Count > 0)
                                     {
                                         parent.chipValueHistory.RemoveAt(parent.chipValueHistory.Count - 1);

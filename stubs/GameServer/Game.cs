@@ -29,6 +29,15 @@ namespace GameServer
             Dictionary<string, int> odds;
             if (settings.Odds == null || !settings.Odds.TryGetValue(roomCode, out odds))
                 throw new InvalidOperationException("server.json has no odds for room " + roomCode);
+            if (roomCode == "AB1") return new AB1Game(odds);
+            if (roomCode == "ABC1") return new ABC1Game(odds);
+            if (roomCode == "JJ1" || roomCode == "JJ2") return new JJGame(odds);
+            if (roomCode == "STW1") return new STW1Game(odds);
+            if (roomCode == "TC1") return new TC1Game(odds);
+            if (roomCode == "TFC1") return new TFC1Game(odds);
+            if (roomCode == "HR1") return new HR1Game(odds);
+            if (roomCode == "RT1") return new RT1Game(odds);
+            if (roomCode == "SC1" || roomCode == "FC1") return new CardsGame(odds, roomCode == "SC1" ? 16 : 52);
             return new DigitGame(odds);
         }
 
@@ -38,7 +47,10 @@ namespace GameServer
         /// <summary>What the bet wins against this result (0 if it loses).</summary>
         public abstract int Win(Bet bet, string result);
 
-        /// <summary>Which total a win of this bet counts in: "single", "double" or "triple".</summary>
+        /// <summary>
+        /// Which total a win of this bet counts in: "single", "double", "triple" or a game's own
+        /// (sent in `lucky` as kind + "_bet_won").
+        /// </summary>
         public abstract string Kind(Bet bet);
 
         /// <summary>The rules text sent with `init`, `reconnect` and `reset`.</summary>

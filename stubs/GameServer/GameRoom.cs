@@ -1,5 +1,6 @@
 // Stand-in for the game server: one game room and its rounds (betting, result, next round).
 using System.Collections.Generic;
+using System.Linq;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
 using UnityEngine;
@@ -144,13 +145,18 @@ namespace GameServer
             results.Insert(0, new Result { LuckyNo = result, Time = server.Clock(RoundEnd) });
             if (results.Count > Settings.KeptResults) results.RemoveRange(Settings.KeptResults, results.Count - Settings.KeptResults);
 
-            // Wins by account and kind ("single", "double", "triple"); paid even to users who left the room.
+            // Wins by account and kind ("single", "double", "triple" and the game's own); paid even
+            // to users who left the room.
             Dictionary<Account, Dictionary<string, int>> wins = new Dictionary<Account, Dictionary<string, int>>();
             foreach (KeyValuePair<Account, List<Bet>> entry in bets)
             {
                 Dictionary<string, int> byKind = new Dictionary<string, int> { { "single", 0 }, { "double", 0 }, { "triple", 0 } };
-                foreach (Bet bet in entry.Value) byKind[game.Kind(bet)] += game.Win(bet, result);
-                entry.Key.Balance += byKind["single"] + byKind["double"] + byKind["triple"];
+                foreach (Bet bet in entry.Value)
+                {
+                    byKind.TryGetValue(game.Kind(bet), out int won);
+                    byKind[game.Kind(bet)] = won + game.Win(bet, result);
+                }
+                entry.Key.Balance += byKind.Values.Sum();
                 wins[entry.Key] = byKind;
             }
 
@@ -165,13 +171,11 @@ namespace GameServer
                 Dictionary<string, int> byKind;
                 if (wins.TryGetValue(s.Account, out byKind))
                 {
-                    int win = byKind["single"] + byKind["double"] + byKind["triple"];
+                    int win = byKind.Values.Sum();
                     if (win > 0)
                     {
                         data.PutInt("win", win);
-                        data.PutInt("single_bet_won", byKind["single"]);
-                        data.PutInt("double_bet_won", byKind["double"]);
-                        data.PutInt("triple_bet_won", byKind["triple"]);
+                        foreach (KeyValuePair<string, int> kind in byKind) data.PutInt(kind.Key + "_bet_won", kind.Value);
                         data.PutInt("balance", s.Account.Balance);
                     }
                 }

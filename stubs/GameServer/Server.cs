@@ -235,6 +235,9 @@ namespace GameServer
             Send(session.Client, SFSEvent.USER_EXIT_ROOM, "room", game.Room, "user", session.User);
             session.Room = lobby;
             session.Client.LastJoinedRoom = lobby;
+            // Back in the lobby the user's balance variable shows what the rounds left.
+            session.User.SetVariable(new SFSUserVariable("balance", session.Account.Balance.ToString(CultureInfo.InvariantCulture)));
+            Send(session.Client, SFSEvent.USER_VARIABLES_UPDATE, "user", session.User);
         }
 
         // ---- for the rooms ----

@@ -27,10 +27,11 @@ namespace UnityEngine
 
         static readonly HashSet<Component> awoken = new HashSet<Component>();
         static readonly List<Component> pendingStart = new List<Component>();
+        static readonly HashSet<Component> pending = new HashSet<Component>();
         static readonly HashSet<Component> started = new HashSet<Component>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Invocation> invocations = new List<Invocation>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>Forgets every object and restarts the clock (a new run; PlayerPrefs stay, as on a device).</summary>
         public static void Reset()
@@ -39,9 +40,11 @@ namespace UnityEngine
             Roots.Clear();
             awoken.Clear();
             pendingStart.Clear();
+            pending.Clear();
             started.Clear();
             routines.Clear();
             invocations.Clear();
+            doomed.Clear();
             Errors.Clear();
             QuitRequested = false;
             Time = 0f;
@@ -55,11 +58,13 @@ namespace UnityEngine
             FrameCount++;
             Time += FrameTime;
             RunStarts();
-            Broadcast("FixedUpdate");
-            Broadcast("Update");
+            List<Component> live = Live();
+            Broadcast(live, "FixedUpdate");
+            Broadcast(live, "Update");
             RunInvocations();
             RunRoutines();
-            Broadcast("LateUpdate");
+            Broadcast(Live(), "LateUpdate");
+            DestroyDoomed();
             Input.EndFrame();
         }
 
@@ -79,6 +84,26 @@ namespace UnityEngine
 
         public static void SendApplicationQuit() { Broadcast("OnApplicationQuit"); }
 
+        static readonly List<Object> doomed = new List<Object>();
+
+        /// <summary>Objects are destroyed after the frame's LateUpdate, as Unity does.</summary>
+        internal static void DestroyAtEndOfFrame(Object obj)
+        {
+            if (!doomed.Contains(obj)) doomed.Add(obj);
+        }
+
+        static void DestroyDoomed()
+        {
+            Object[] now = doomed.ToArray();
+            doomed.Clear();
+            foreach (Object obj in now)
+            {
+                if (obj is GameObject go) go.DestroyNow();
+                else if (obj is Component c && !c.destroyed) c.gameObject.RemoveComponent(c);
+                else obj.destroyed = true;
+            }
+        }
+
         internal static void After(float seconds, Action action)
         {
             invocations.Add(new Invocation { due = Time + seconds, action = action, rate = -1f });
@@ -92,12 +117,15 @@ namespace UnityEngine
             if (c.gameObject.activeInHierarchy) Activate(c);
         }
 
+        /// <summary>The object became active or inactive in the hierarchy: its active subtree wakes or sleeps.</summary>
         internal static void ActiveChanged(GameObject go, bool active)
         {
-            foreach (GameObject g in go.SelfAndDescendants().ToArray())
+            Stack<GameObject> stack = new Stack<GameObject>();
+            stack.Push(go);
+            while (stack.Count > 0)
             {
-                if (g != go && !g.activeSelf) continue;
-                if (g != go && !Ancestors(g, go).All(a => a.activeSelf)) continue;
+                GameObject g = stack.Pop();
+                if (g.destroyed || (g != go && !g.activeSelf)) continue;
                 foreach (Component c in g.components.ToArray())
                 {
                     if (c is Transform || c.destroyed) continue;
@@ -108,12 +136,9 @@ namespace UnityEngine
                         if (awoken.Contains(c) && (!(c is Behaviour b) || b.enabled)) Call(c, "OnDisable");
                     }
                 }
+                List<Transform> children = g.transform.children;
+                for (int i = children.Count - 1; i >= 0; i--) stack.Push(children[i].gameObject);
             }
-        }
-
-        static IEnumerable<GameObject> Ancestors(GameObject g, GameObject upTo)
-        {
-            for (Transform t = g.transform.parent; t != null && t.gameObject != upTo; t = t.parent) yield return t.gameObject;
         }
 
         static void Activate(Component c)
@@ -126,48 +151,63 @@ namespace UnityEngine
             }
             if (c is Behaviour b && !b.enabled) return;
             Call(c, "OnEnable");
-            if (!started.Contains(c) && !pendingStart.Contains(c)) pendingStart.Add(c);
+            if (!started.Contains(c) && pending.Add(c)) pendingStart.Add(c);
         }
 
         static void RunStarts()
         {
-            foreach (Component c in pendingStart.ToArray())
+            Component[] due = pendingStart.ToArray();
+            pendingStart.Clear();
+            foreach (Component c in due)
             {
-                if (c.destroyed) { pendingStart.Remove(c); continue; }
-                if (!c.gameObject.activeInHierarchy || (c is Behaviour b && !b.enabled)) continue;
-                pendingStart.Remove(c);
+                if (c.destroyed) { pending.Remove(c); continue; }
+                if (!c.gameObject.activeInHierarchy || (c is Behaviour b && !b.enabled)) { pendingStart.Add(c); continue; }
+                pending.Remove(c);
                 started.Add(c);
                 object result = Call(c, "Start");
                 if (result is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
             }
         }
 
-        static IEnumerable<Component> Live()
+        /// <summary>The started, enabled components of active objects, in hierarchy order.</summary>
+        static List<Component> Live()
         {
-            return Roots.ToArray().SelectMany(r => r.SelfAndDescendants()).Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.ToArray())
-                .Where(c => !(c is Transform) && !c.destroyed && (!(c is Behaviour b) || b.enabled) && started.Contains(c));
+            List<Component> live = new List<Component>();
+            Stack<Transform> stack = new Stack<Transform>();
+            for (int i = Roots.Count - 1; i >= 0; i--) stack.Push(Roots[i].transform);
+            while (stack.Count > 0)
+            {
+                GameObject g = stack.Pop().gameObject;
+                if (g.destroyed || !g.activeSelf) continue;
+                foreach (Component c in g.components)
+                    if (!(c is Transform) && (!(c is Behaviour b) || b.enabled) && started.Contains(c)) live.Add(c);
+                List<Transform> children = g.transform.children;
+                for (int i = children.Count - 1; i >= 0; i--) stack.Push(children[i]);
+            }
+            return live;
         }
 
-        static void Broadcast(string message)
+        static void Broadcast(List<Component> live, string message)
         {
-            foreach (Component c in Live().ToArray())
-                if (!c.destroyed && c.gameObject.activeInHierarchy) Call(c, message);
+            foreach (Component c in live)
+                if (Find(c.GetType(), message, 0) != null && !c.destroyed && c.gameObject.activeInHierarchy) Call(c, message);
         }
+
+        static void Broadcast(string message) { Broadcast(Live(), message); }
 
         static void BroadcastArg(string message, bool arg)
         {
-            foreach (Component c in Live().ToArray())
+            foreach (Component c in Live())
                 if (!c.destroyed && c.gameObject.activeInHierarchy) Call(c, message, arg);
         }
 
         static MethodInfo Find(Type type, string name, int args)
         {
-            if (methods.TryGetValue((type, name + args), out MethodInfo m)) return m;
+            if (methods.TryGetValue((type, name, args), out MethodInfo m)) return m;
             for (Type t = type; t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args);
-            methods[(type, name + args)] = m;
+            methods[(type, name, args)] = m;
             return m;
         }
 

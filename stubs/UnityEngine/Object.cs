@@ -38,13 +38,9 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             if (obj == null) return;
-            if (t > 0f) { Engine.After(t, () => Destroy(obj)); return; }
-            if (obj is GameObject go) go.DestroyNow();
-            else if (obj is Component c) c.gameObject.RemoveComponent(c);
-            else obj.destroyed = true;
+            if (t > 0f) Engine.After(t, () => Destroy(obj));
+            else Engine.DestroyAtEndOfFrame(obj);
         }
-
-        public static void DestroyImmediate(Object obj) { Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -102,66 +102,55 @@ namespace UnityEngine
             {
                 if (f.IsInitOnly && !engine) continue;
                 if (engine && (f.Name.Contains("children") || f.Name.Contains("parentValue"))) continue;
-                f.SetValue(to, Remap(f.GetValue(from), map, engine));
+                f.SetValue(to, Remap(f.GetValue(from), map));
             }
         }
 
-        internal static object Remap(object value, Dictionary<object, object> map, bool shallow)
+        internal static object Remap(object value, Dictionary<object, object> map)
         {
             if (value == null) return null;
             if (map.TryGetValue(value, out object mapped)) return mapped;
             Type t = value.GetType();
-            if (value is Object || t.IsPrimitive || t.IsEnum || value is string || t.IsValueType && !IsStructWithRefs(t)) return value;
+            if (value is Object || t.IsPrimitive || t.IsEnum || value is string || t.IsValueType) return value;
             if (value is Delegate d) return RemapDelegate(d, map);
             if (value is Array a)
             {
                 Array copy = Array.CreateInstance(t.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map, shallow), i);
+                for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
                 return copy;
             }
             if (value is IList list && t.IsGenericType)
             {
                 IList copy = (IList)Activator.CreateInstance(t);
-                foreach (object item in list) copy.Add(Remap(item, map, shallow));
+                foreach (object item in list) copy.Add(Remap(item, map));
                 return copy;
             }
             if (value is IDictionary dict)
             {
                 IDictionary copy = (IDictionary)Activator.CreateInstance(t);
-                foreach (DictionaryEntry e in dict) copy[Remap(e.Key, map, shallow)] = Remap(e.Value, map, shallow);
+                foreach (DictionaryEntry e in dict) copy[Remap(e.Key, map)] = Remap(e.Value, map);
                 return copy;
             }
-            if (t.Assembly == typeof(Object).Assembly || t.IsDefined(typeof(SerializableAttribute), false))
+            if (t.Assembly == typeof(Object).Assembly || t.IsDefined(typeof(SerializableAttribute), false)
+                || t.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false))
             {
                 object copy = Activator.CreateInstance(t, true) ?? value;
                 map[value] = copy;
-                foreach (FieldInfo f in Serialized.Fields(t, false)) f.SetValue(copy, Remap(f.GetValue(value), map, shallow));
+                foreach (FieldInfo f in Serialized.Fields(t, false)) f.SetValue(copy, Remap(f.GetValue(value), map));
                 return copy;
             }
             return value;
         }
 
-        static bool IsStructWithRefs(Type t) { return false; }
 
+        /// <summary>Listeners on copied objects, and the closures they carry, point into the copy.</summary>
         static Delegate RemapDelegate(Delegate d, Dictionary<object, object> map)
         {
             Delegate result = null;
             foreach (Delegate part in d.GetInvocationList())
             {
-                object target = part.Target;
-                Delegate copy = part;
-                if (target != null)
-                {
-                    object newTarget = map.TryGetValue(target, out object m) ? m : target;
-                    if (!(target is Object) && target.GetType().IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false))
-                    {
-                        newTarget = Activator.CreateInstance(target.GetType(), true);
-                        foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                            f.SetValue(newTarget, Remap(f.GetValue(target), map, true));
-                    }
-                    if (newTarget != target) copy = Delegate.CreateDelegate(part.GetType(), newTarget, part.Method);
-                }
-                result = Delegate.Combine(result, copy);
+                object target = part.Target == null ? null : Remap(part.Target, map);
+                result = Delegate.Combine(result, target == part.Target ? part : Delegate.CreateDelegate(part.GetType(), target, part.Method));
             }
             return result;
         }
