@@ -104,7 +104,7 @@ public class Game : MonoBehaviour, GameCentre
         SwitchDoubleBtn(true);
         highlight.Reset();
         CloseWinDialog();
-        wheel.coinPS = Instantiate(wheel.coinPSPrefab, wheel.transform).GetComponent<ParticleSystem>();
+        InitWheel();
 
         // The first chip is selected, as a click on it would select it.
         HoverButton chip = selectedChip[0].GetComponent<HoverButton>();
@@ -473,7 +473,7 @@ public class Game : MonoBehaviour, GameCentre
     /// Clears the tabs' bet marks once the board is empty. It must not call UISetup.clear(), which
     /// calls it.
     /// </summary>
-    public void ResetInplayBets()
+    public virtual void ResetInplayBets()
     {
         triple.Reset();
     }
@@ -601,8 +601,8 @@ public class Game : MonoBehaviour, GameCentre
     }
 
     /// <summary>
-    /// Waits for the countdown to end, runs the wheel for 5 s, then shows the three digits, the
-    /// result strip, the new balance and the wins.
+    /// Waits for the countdown to end, runs the wheel for 5 s, then shows the digits, the result
+    /// strip, the new balance and the wins.
     /// </summary>
     private IEnumerator ShowResult(string lucky)
     {
@@ -611,11 +611,31 @@ public class Game : MonoBehaviour, GameCentre
             yield return null;
         }
         Result.text = "";
+        StartWheel();
+        yield return new WaitForSeconds(5f);
+
+        Result.text = lucky;
+        ShowLucky(lucky);
+        ShowSpinHistory();
+        UpdateBalance(balance);
+        HighlightWonNumber(lucky);
+    }
+
+    // The wheel's part of the round, which GameDCPrint plays on its WheelDC.
+    protected virtual void InitWheel()
+    {
+        wheel.coinPS = Instantiate(wheel.coinPSPrefab, wheel.transform).GetComponent<ParticleSystem>();
+    }
+
+    protected virtual void StartWheel()
+    {
         wheel.StartCenterWheelRotation("XAnim");
         wheel.centerWheel.GetComponent<Animator>().CrossFade("XAnim", 0);
         highlight.gameObject.SetActive(true);
-        yield return new WaitForSeconds(5f);
+    }
 
+    protected virtual void ShowLucky(string lucky)
+    {
         for (int i = 0; i < 3; i++)
         {
             highlight.HighlightG.transform.GetChild(i).GetComponent<Text>().text = lucky.Substring(i, 1);
@@ -623,16 +643,17 @@ public class Game : MonoBehaviour, GameCentre
         highlight.HighlightG.SetActive(true);
         highlight.frame.SetActive(true);
         highlight.PlayHighlightAnim();
-        Result.text = lucky;
         wheel.ShowPowerModeAfterSpin(powerSpinValue, powerSpinMode);
-        ShowSpinHistory();
-        UpdateBalance(balance);
-        HighlightWonNumber(lucky);
+    }
+
+    protected virtual void ThrowCoins()
+    {
+        wheel.ThrowCoins();
     }
 
     /// <summary>
-    /// Each kind's win shows on its winning seat: the last digit, the last two digits and the
-    /// whole number.
+    /// Each kind's win shows on its winning seat: the last digit, the last two digits and, for
+    /// three digits, the whole number.
     /// </summary>
     private void HighlightWonNumber(string lucky)
     {
@@ -641,18 +662,18 @@ public class Game : MonoBehaviour, GameCentre
             return;
         }
         int[] wins = { totalWinAmount.singleWin, totalWinAmount.doubleWin, totalWinAmount.tripleWin };
-        for (int n = 1; n <= 3; n++)
+        for (int n = 1; n <= lucky.Length; n++)
         {
             if (wins[n - 1] > 0)
             {
-                Seat(lucky.Substring(3 - n)).transform.GetChild(1).GetComponent<Text>().text = wins[n - 1].ToString();
+                Seat(lucky.Substring(lucky.Length - n)).transform.GetChild(1).GetComponent<Text>().text = wins[n - 1].ToString();
             }
         }
         UpdateStatusMsg(Constants.YOU_WIN);
         ShowWinDialog();
         if (totalBetWinChips >= 900)
         {
-            wheel.ThrowCoins();
+            ThrowCoins();
         }
     }
 

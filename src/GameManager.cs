@@ -13,7 +13,6 @@ public class GameManager : MonoBehaviour
     public static List<UISetup> clearbtn = new List<UISetup>();
     public static List<Button_STW> clearbtnSTW = new List<Button_STW>();
     public static List<STW2.ButtonSTW> clearbtnSTW2 = new List<STW2.ButtonSTW>();
-    public static List<ButtonDC> clearbtnDC = new List<ButtonDC>();
     public static List<ButtonJJ> clearbtnJJ = new List<ButtonJJ>();
     public static List<GroupButtonJJ> clearbtnCJJ = new List<GroupButtonJJ>();
     public static List<Button52C> clearbtn52C = new List<Button52C>();

@@ -229,7 +229,7 @@ public class GameR : MonoBehaviour, GameCentre
     /// </summary>
     public void UpdateInitResponse(int balance, int inplay, string roomID, int gameTime, string rules, int singleBetLimit, int doubleBetLimit, int tripleBetLimit, bool powerSpinMode, int powerSpinValue, List<SpinHistory> spinHistory, bool gameStarted, string spinID, string nextSpin, bool autoClaim)
     {
-        // A number is a single bet, a group spot covers several numbers.
+        // A number takes the single bet limit, a group spot (several numbers) the double one.
         this.singleBetLimit = singleBetLimit;
         this.doubleBetLimit = doubleBetLimit;
         this.gameTime = gameTime;

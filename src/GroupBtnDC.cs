@@ -99,10 +99,10 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 // Only seats that already hold a bet go into the request.
                 if (UIManager.Instance.seatBetDict.ContainsKey(seatName))
                 {
-                    ButtonDC btn = null;
-                    if (GameObject.Find(seatName).GetComponent<ButtonDC>())
+                    UISetup btn = null;
+                    if (GameObject.Find(seatName).GetComponent<UISetup>())
                     {
-                        btn = GameObject.Find(seatName).GetComponent<ButtonDC>();
+                        btn = GameObject.Find(seatName).GetComponent<UISetup>();
                     }
                     // If the seat's bet history is empty, this yields 0.
                     int value = btn.betHistory.LastOrDefault();
@@ -154,10 +154,10 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
 
             if (UIManager.Instance.seatBetDict.ContainsKey(seatName))
             {
-                ButtonDC btn = null;
-                if (GameObject.Find(seatName).GetComponent<ButtonDC>())
+                UISetup btn = null;
+                if (GameObject.Find(seatName).GetComponent<UISetup>())
                 {
-                    btn = GameObject.Find(seatName).GetComponent<ButtonDC>();
+                    btn = GameObject.Find(seatName).GetComponent<UISetup>();
                 }
                 int value = btn.betHistory.LastOrDefault();
                 ISFSObject obj = new SFSObject();

@@ -60,34 +60,6 @@ public abstract class PendingGame : MonoBehaviour, GameCentre
     public void SendGroupBetRequest(string seat, string groupName, Action<Exception> onError) { throw new NotImplementedException(); }
 }
 
-public class GameDCPrint : PendingGame
-{
-    public Sprite redImg;
-    public Sprite greenImg;
-    public Sprite redSelectedImg;
-    public Sprite greenSelectedImg;
-    public GameObject[] selectedChip;
-    public GameObject chipHighLight;
-    public GameObject centreImage;
-    public Text HandIDTxt;
-    public Text Result;
-    public bool RemoveMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-    public void MuteButtonPressed(bool mute) { throw new NotImplementedException(); }
-    public void RandBet(int section, int randomChip, Button button) { throw new NotImplementedException(); }
-    public void OnClearLeftRandom() { throw new NotImplementedException(); }
-    public void SwitchDoubleBtn(bool switchs) { throw new NotImplementedException(); }
-    public void EnablePlayButton(ButtonType bttonType, bool enable) { throw new NotImplementedException(); }
-    public void UpdateButtonControlInplay(int seat, int curbet, bool enable) { throw new NotImplementedException(); }
-    public void ResetInplayBets() { throw new NotImplementedException(); }
-    public void CloseActiveTrays() { throw new NotImplementedException(); }
-}
-
 public class Report : MonoBehaviour { public void OnReportPressed(bool history) { throw new NotImplementedException(); } }
-
-public class ButtonDC : MonoBehaviour
-{
-    public LinkedList<int> betHistory;
-    public void clear() { throw new NotImplementedException(); }
-}
 
 public class CalendarController : MonoBehaviour { public string date; }

@@ -88,9 +88,7 @@ public static partial class Scenes
     {
         GameObject seat = Obj(name, parent);
         Obj("face", seat.transform, typeof(Image)).GetComponent<Image>().sprite = face;
-        Image chip = Obj("chip", Obj("bet", seat.transform).transform, typeof(Image)).GetComponent<Image>();
-        chip.enabled = false;
-        Label(chip.transform, "amount", "");
+        Label(Obj("chip", Obj("bet", seat.transform).transform, typeof(Image)).transform, "amount", "");
         return seat;
     }
 }

@@ -3,6 +3,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using GroupBetType = ButtonConnecter.GroupBetType;
 
 public static partial class Scenes
 {
@@ -29,27 +30,25 @@ public static partial class Scenes
         {
             GameObject cell = Obj("cell" + n, table.transform, typeof(Image));
             cell.GetComponent<Image>().sprite = new Sprite("winGlow");
-            GameObject seat = Obj(n.ToString(), cell.transform, typeof(Image), typeof(Button), typeof(BetButton));
-            seat.GetComponent<BetButton>().red = reds.Contains(n);
-            Label(seat.transform, "label", n.ToString());
+            Label(Obj(n.ToString(), cell.transform, typeof(Image), typeof(Button), typeof(BetButton)).transform, "label", n.ToString());
         }
 
         // Group spots: the splits of neighbours in a column of the board, then the outside bets.
-        GameObject groups = Obj("groups", root.transform);
+        Transform groups = Obj("groups", root.transform).transform;
         for (int n = 1; n < 36; n++)
-            if (n % 3 != 0) GroupSpotR(groups.transform, n + "-" + (n + 1), ButtonConnecter.GroupBetType.Connecter, m => m == n || m == n + 1);
-        GroupSpotR(groups.transform, "R1", ButtonConnecter.GroupBetType.R1, n => n % 3 == 1);
-        GroupSpotR(groups.transform, "R2", ButtonConnecter.GroupBetType.R2, n => n % 3 == 2);
-        GroupSpotR(groups.transform, "R3", ButtonConnecter.GroupBetType.R3, n => n % 3 == 0);
-        GroupSpotR(groups.transform, "C1", ButtonConnecter.GroupBetType.C1, n => n <= 12);
-        GroupSpotR(groups.transform, "C2", ButtonConnecter.GroupBetType.C2, n => n > 12 && n <= 24);
-        GroupSpotR(groups.transform, "C3", ButtonConnecter.GroupBetType.C3, n => n > 24);
-        GroupSpotR(groups.transform, "FH", ButtonConnecter.GroupBetType.FH, n => n <= 18);
-        GroupSpotR(groups.transform, "SH", ButtonConnecter.GroupBetType.SH, n => n > 18);
-        GroupSpotR(groups.transform, "EVEN", ButtonConnecter.GroupBetType.EVEN, n => n % 2 == 0);
-        GroupSpotR(groups.transform, "ODD", ButtonConnecter.GroupBetType.ODD, n => n % 2 == 1);
-        GroupSpotR(groups.transform, "RED", ButtonConnecter.GroupBetType.RED, n => reds.Contains(n));
-        GroupSpotR(groups.transform, "BLACK", ButtonConnecter.GroupBetType.BLACK, n => !reds.Contains(n));
+            if (n % 3 != 0) GroupSpotR(groups, GroupBetType.Connecter, m => m == n || m == n + 1, n + "-" + (n + 1));
+        GroupSpotR(groups, GroupBetType.R1, n => n % 3 == 1);
+        GroupSpotR(groups, GroupBetType.R2, n => n % 3 == 2);
+        GroupSpotR(groups, GroupBetType.R3, n => n % 3 == 0);
+        GroupSpotR(groups, GroupBetType.C1, n => n <= 12);
+        GroupSpotR(groups, GroupBetType.C2, n => n > 12 && n <= 24);
+        GroupSpotR(groups, GroupBetType.C3, n => n > 24);
+        GroupSpotR(groups, GroupBetType.FH, n => n <= 18);
+        GroupSpotR(groups, GroupBetType.SH, n => n > 18);
+        GroupSpotR(groups, GroupBetType.EVEN, n => n % 2 == 0);
+        GroupSpotR(groups, GroupBetType.ODD, n => n % 2 == 1);
+        GroupSpotR(groups, GroupBetType.RED, n => reds.Contains(n));
+        GroupSpotR(groups, GroupBetType.BLACK, n => !reds.Contains(n));
 
         // Chips, each selecting itself.
         GameObject chips = Obj("chips", root.transform);
@@ -89,13 +88,13 @@ public static partial class Scenes
         return root;
     }
 
-    /// <summary>A group spot over the numbers 1..36 it covers; it has no wheel slot.</summary>
-    static void GroupSpotR(Transform parent, string name, ButtonConnecter.GroupBetType type, System.Func<int, bool> covers)
+    /// <summary>A group spot over the numbers 1..36 it covers, named after its type unless named.</summary>
+    static void GroupSpotR(Transform parent, GroupBetType type, System.Func<int, bool> covers, string name = null)
     {
-        ButtonConnecter spot = Obj(name, parent, typeof(Image), typeof(ButtonConnecter)).GetComponent<ButtonConnecter>();
+        ButtonConnecter spot = Obj(name ?? type.ToString(), parent, typeof(Image), typeof(ButtonConnecter)).GetComponent<ButtonConnecter>();
         spot._groupBetTypes = type;
         spot.ConnectButtons = Enumerable.Range(1, 36).Where(covers).Select(n => n.ToString()).ToArray();
-        Object.Destroy(spot.wheelPlaceHolder);
-        Label(spot.transform, "label", name);
+        Object.Destroy(spot.wheelPlaceHolder); // no wheel slot
+        Label(spot.transform, "label", spot.name);
     }
 }

@@ -95,6 +95,7 @@ public static partial class Scenes
         Object.Destroy(ui.gameHR); ui.gameHR = BuildHR1(prefabs.transform);
         Object.Destroy(ui.gameR); ui.gameR = BuildRT1(prefabs.transform);
         Object.Destroy(ui.game16C); Object.Destroy(ui.game52C); ui.game16C = BuildCards(prefabs.transform, 16); ui.game52C = BuildCards(prefabs.transform, 52);
+        Object.Destroy(ui.gameDC1); ui.gameDC1 = BuildDC1(prefabs.transform);
         GameObject[] games = { ui.game90, ui.gameS2W, ui.gameS2W2, ui.gameJJ, ui.gameJJ2, ui.game16C, ui.game52C, ui.gameDC1, ui.gameR, ui.gameABC, ui.gameTFC, ui.gameHR, ui.gameAB };
         foreach (GameObject game in games) Under(prefabs, game);
 

@@ -450,9 +450,9 @@ namespace Galnevio
 				{
 					return;
 				}
-				if ((bool)GameObject.Find("Container/" + seatNo).GetComponent<ButtonDC>())
+				if ((bool)GameObject.Find("Container/" + seatNo).GetComponent<UISetup>())
 				{
-					GameObject.Find("Container/" + seatNo).GetComponent<ButtonDC>().clear();
+					GameObject.Find("Container/" + seatNo).GetComponent<UISetup>().clear();
 					return;
 				}
 				int buttonIndex = 0;
@@ -489,7 +489,7 @@ namespace Galnevio
 					buttonIndex = 9;
 					break;
 				}
-				notResBtns[buttonIndex].GetComponent<ButtonDC>().clear();
+				notResBtns[buttonIndex].GetComponent<UISetup>().clear();
 			}
 		}
 

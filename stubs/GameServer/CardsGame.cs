@@ -5,10 +5,10 @@ using System.Collections.Generic;
 namespace GameServer
 {
     /// <summary>
-    /// The result is a card code of two parts, 0-3 then 0 to cards / 4 - 1: in SC1 rank (A, J, Q,
-    /// K) then suit (H, S, D, C), e.g. "02" for the ace of diamonds; in FC1 suit then rank (A, 2 ..
-    /// 10, J, Q, K), e.g. "011" for the queen of hearts. Bets are {seat, bet} on one card (a
-    /// group's chips come as its cards' bets); the drawn card pays stake × odds.single.
+    /// The result is a card code: in SC1 rank 0-3 (A, J, Q, K) then suit 0-3 (H, S, D, C), e.g.
+    /// "02" for the ace of diamonds; in FC1 suit 0-3 then rank 0-12 (A, 2 .. 10, J, Q, K), e.g.
+    /// "011" for the queen of hearts. Bets are {seat, bet} on one card (a group's chips come as its
+    /// cards' bets); the drawn card pays stake × odds.single.
     /// </summary>
     public class CardsGame : Game
     {

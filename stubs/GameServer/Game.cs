@@ -34,6 +34,7 @@ namespace GameServer
             if (roomCode == "JJ1" || roomCode == "JJ2") return new JJGame(odds);
             if (roomCode == "STW1") return new STW1Game(odds);
             if (roomCode == "TC1") return new TC1Game(odds);
+            if (roomCode == "DC1") return new DC1Game(odds);
             if (roomCode == "TFC1") return new TFC1Game(odds);
             if (roomCode == "HR1") return new HR1Game(odds);
             if (roomCode == "RT1") return new RT1Game(odds);

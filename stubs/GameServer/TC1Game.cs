@@ -21,7 +21,7 @@ namespace GameServer
         public override int Win(Bet bet, string result)
         {
             string seat = bet.Seats[0];
-            return result.Substring(3 - seat.Length) == seat ? bet.Stake * Odds[Kind(bet)] : 0;
+            return result.Substring(result.Length - seat.Length) == seat ? bet.Stake * Odds[Kind(bet)] : 0;
         }
 
         public override string Kind(Bet bet)

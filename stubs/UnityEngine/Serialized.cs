@@ -61,6 +61,7 @@ namespace UnityEngine
             if (source == null) return original;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyTree(source, map);
+            copy.name = source.name + "(Clone)";
             copy.transform.ResetRoot();
             Engine.Roots.Add(copy);
             foreach (KeyValuePair<object, object> pair in map.ToArray())

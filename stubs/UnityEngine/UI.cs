@@ -36,8 +36,10 @@ namespace UnityEngine.UI
 
         public Sprite sprite;
         public Type type;
-        public float fillAmount = 1f;
+        float fill = 1f;
         public bool preserveAspect;
+
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 
         public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
 

@@ -41,7 +41,7 @@ public class AB1Tests
         Assert.Equal("2500", Client.Text("txtInPlay"));
         Assert.Equal("20", Client.Text("A0/chips"));
 
-        screen = client.Do("click gameAB/exitBtn\nwait 3");
+        screen = client.Do("click gameAB(Clone)/exitBtn\nwait 3");
         Assert.Contains("AB1 <", screen);
     }
 

@@ -21,9 +21,9 @@ public class HR1Tests
         Client client = Enter();
         client.Do("click chip50\nclick 1\nclick 1\nclick 3\nrclick 1\nclick removeBtn\nclick 3\nclick doubleBtn");
         Assert.Equal("100", Client.Text("1/stake/amount"));
-        Assert.Equal("4900", Client.Text("gameHR/balTxt"));
+        Assert.Equal("4900", Client.Text("gameHR(Clone)/balTxt"));
         client.Do("click clearBtn\nclick chip100\nclick 5\nclick 2");
-        Assert.Equal("4800", Client.Text("gameHR/balTxt"));
+        Assert.Equal("4800", Client.Text("gameHR(Clone)/balTxt"));
 
         string screen = client.Do("wait 13");
         Assert.Contains("clearBtn [button disabled]", screen);
@@ -34,7 +34,7 @@ public class HR1Tests
         Assert.Contains("his0\n        horse \"Horse 5\"", screen);
 
         client.Do("wait 10\nclick repeatBtn");
-        Assert.Equal("5100", Client.Text("gameHR/balTxt"));
+        Assert.Equal("5100", Client.Text("gameHR(Clone)/balTxt"));
         Assert.Equal("100", Client.Text("2/stake/amount"));
         Assert.Contains("gameTiles", client.Do("click exitBtn\nwait 1"));
     }
@@ -46,8 +46,8 @@ public class HR1Tests
         client.Do("click chip10\nclick 2\nclick chip50\nclick 2\nclick doubleBtn\nrclick 2");
         Assert.Equal("60", Client.Text("2/stake/amount"));
         client.Do("rclick 2\nclick removeBtn\nclick 2\nrclick 2");
-        Assert.Equal("5000", Client.Text("gameHR/balTxt"));
-        Assert.Equal("0", Client.Text("gameHR/inplayTxt"));
+        Assert.Equal("5000", Client.Text("gameHR(Clone)/balTxt"));
+        Assert.Equal("0", Client.Text("gameHR(Clone)/inplayTxt"));
         client.Do("click 2");
         Assert.Equal("50", Client.Text("2/stake/amount"));
     }
@@ -62,7 +62,7 @@ public class HR1Tests
         Client client = Enter(name, password, limit);
         client.Do(clicks);
         Assert.Equal(stake, Client.Text("1/stake/amount"));
-        Assert.Equal(balance, Client.Text("gameHR/balTxt"));
+        Assert.Equal(balance, Client.Text("gameHR(Clone)/balTxt"));
         Assert.Equal(message, Client.Text("statusMsgTxt"));
     }
 }

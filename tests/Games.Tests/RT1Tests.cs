@@ -24,7 +24,7 @@ public class RT1Tests
         // 50 twice on 28, one taken back by a right click; 50 on EVEN taken back in remove mode;
         // 10 on 5 cleared; then 10 on 28 and on BLACK doubled, and 100 more on 28 past its limit.
         string screen = client.Do("click chip50\nclick 28\nclick 28\nclick EVEN\nrclick 28\nclick removeBtn\nclick EVEN\nclick chip10\nclick 5\nclick clearBtn\nclick 28\nclick BLACK\nclick doubleUpBtn\nclick chip100\nclick 28");
-        Assert.Equal("20", Client.Text("28/betChip/value"));
+        Assert.Equal("20", Client.Text("28/betChip(Clone)/value"));
         Assert.Equal("20", Client.Text("BLACK/BLACKCV/value"));
         Assert.Contains("balanceTxt \"4960\"", screen);
         Assert.Contains("txtMsg \"Maximum bet limit reached\"", screen);
@@ -43,7 +43,7 @@ public class RT1Tests
 
         screen = client.Do("wait 5\nclick rebetBtn");
         Assert.Contains("txtTimer \"20\"", screen);
-        Assert.Equal("20", Client.Text("28/betChip/value"));
+        Assert.Equal("20", Client.Text("28/betChip(Clone)/value"));
         Assert.Contains("balanceTxt \"5680\"", screen);
 
         screen = client.Do("click closeBtn\nwait 3");
@@ -59,7 +59,7 @@ public class RT1Tests
     {
         Client client = Enter();
         string screen = client.Do("click chip50\nclick 17\nclick RED\nclick BLACK\nclick doubleUpBtn\nrclick 17\nrclick RED");
-        Assert.Equal("50", Client.Text("17/betChip/value"));
+        Assert.Equal("50", Client.Text("17/betChip(Clone)/value"));
         Assert.Equal("50", Client.Text("RED/REDCV/value"));
         Assert.Equal("100", Client.Text("BLACK/BLACKCV/value"));
         Assert.Contains("balanceTxt \"4800\"", screen);
@@ -70,7 +70,7 @@ public class RT1Tests
 
         screen = client.Do("click BLACK\nclick 17\nclick 17");
         Assert.DoesNotContain("BLACKCV", screen);
-        Assert.Equal("50", Client.Text("17/betChip/value"));
+        Assert.Equal("50", Client.Text("17/betChip(Clone)/value"));
         Assert.Contains("balanceTxt \"4950\"", screen);
     }
 
@@ -85,7 +85,7 @@ public class RT1Tests
         Assert.Equal(message, Client.Text("txtMsg"));
         string screen = client.Do("click chip10\nclick doubleUpBtn");
         Assert.Equal(message, Client.Text("txtMsg"));
-        Assert.Equal("100", Client.Text("17/betChip/value"));
+        Assert.Equal("100", Client.Text("17/betChip(Clone)/value"));
         Assert.Contains("balanceTxt \"" + balance + "\"", screen);
     }
 }

@@ -36,7 +36,7 @@ public class STW1Tests
         Assert.Contains("clearBtn [button disabled]", screen);
 
         screen = client.Do("wait 10.5");
-        string lucky = Client.Text("gameS2W2/Result");
+        string lucky = Client.Text("gameS2W2(Clone)/Result");
         Assert.Equal("180", Client.Text("Container/" + lucky + "/bet/amount"));
         Assert.Contains("winTxt \"180.00\"", screen);
         Assert.Contains("gameBalTxt \"4980\"", screen);

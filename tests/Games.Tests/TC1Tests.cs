@@ -23,7 +23,7 @@ public class TC1Tests
     public void ARoundFromBetsToTheWinsAndTheRepeatedBetsOfTheNextRound()
     {
         Client client = Enter(NewClient());
-        string screen = client.Do("click chips/chip10\nclick game90/rows/4\nclick LeftRandom/random5");
+        string screen = client.Do("click chips/chip10\nclick game90(Clone)/rows/4\nclick LeftRandom/random5");
         Assert.Contains("txtInPlay \"50\"", screen);
         Assert.Equal("", Client.Text("Container/45/amount"));
 
@@ -63,11 +63,11 @@ public class TC1Tests
         Assert.Equal("10", Client.Text("Container/5/amount"));
         Assert.Equal("4990", Client.Text("gameBalTxt"));
 
-        client.Do("click game90/rows/4\nclick chips/chip10\nclick game90/rows/4\nrclick game90/rows/4\nclick Container/45");
+        client.Do("click game90(Clone)/rows/4\nclick chips/chip10\nclick game90(Clone)/rows/4\nrclick game90(Clone)/rows/4\nclick Container/45");
         Assert.Equal("15", Client.Text("Container/45/amount"));
         Assert.Equal("5", Client.Text("Container/44/amount"));
 
-        string screen = client.Do("click removeBtn\nclick game90/rows/4\nclick Container/45\nclick Container/5");
+        string screen = client.Do("click removeBtn\nclick game90(Clone)/rows/4\nclick Container/45\nclick Container/5");
         Assert.Equal("", Client.Text("Container/44/amount"));
         Assert.Contains("gameBalTxt \"5000\"", screen);
         Assert.Contains("removeBtn [button disabled]", screen);
