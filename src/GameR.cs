@@ -38,6 +38,7 @@ public class GameR : MonoBehaviour, GameCentre
     public CanvasGroup wheelPanel;
     public WheelR1 wheel;
     public WindialogR winDialog;
+    public GameObject infoPanel;
 
     private GameState gameState;
     private List<SpinHistory> spinHistory = new List<SpinHistory>();
@@ -54,7 +55,10 @@ public class GameR : MonoBehaviour, GameCentre
     }
 
     public bool RemoveMode { get; set; }
-    public GameObject infoPanelR { get; }
+    public GameObject infoPanelR
+    {
+        get { return this.infoPanel; }
+    }
     public int gameTime { get; set; }
     public bool powerSpinMode { get; set; }
     public int powerSpinValue { get; set; }

@@ -46,8 +46,8 @@ public class InfoPanel : MonoBehaviour {
     public string selectedTicket;
 
     /// <summary>
-    /// totalPages is recomputed by loadData from totalCount in blocks of 200, while currentOffset
-    /// moves in steps of 100 per page change.
+    /// totalPages is recomputed by loadData from totalCount in blocks of 100, the steps
+    /// currentOffset moves in per page change.
     /// </summary>
     public int totalPages;
     public int currentpageNumber;
@@ -270,17 +270,17 @@ public class InfoPanel : MonoBehaviour {
         int playedChips, winChips, gameID;
         string luckyNo;
 
-        // totalPages is the number of 200-entry blocks, rounded up. 450 runs the loop twice (450,
-        // 250), leaves 50 and gives 3. Exactly 400 leaves 200 and gives 2. 0 gives 0.
+        // totalPages is the number of 100-entry blocks, rounded up. 250 runs the loop twice (250,
+        // 150), leaves 50 and gives 3. Exactly 200 leaves 100 and gives 2. 0 gives 0.
         int playerGamesCountTotal = (int)jsonData["totalCount"];
 
         totalPages = 0;
 
         Debug.Log(playerGamesCountTotal + " total entrys");
 
-        while (playerGamesCountTotal > 200 ) {
+        while (playerGamesCountTotal > 100 ) {
             totalPages++;
-            playerGamesCountTotal -= 200;
+            playerGamesCountTotal -= 100;
         }
 
         if (playerGamesCountTotal > 0) {
@@ -402,9 +402,9 @@ public class InfoPanel : MonoBehaviour {
         }
 
         
-        // The paging buttons follow the page state only when this page holds more than one round.
-        // With zero or one round both stay disabled.
-        if (GameController.Instance.gameHistoryList.Count > 1) {
+        // The paging buttons follow the page state only when this page holds a round. With none
+        // both stay disabled.
+        if (GameController.Instance.gameHistoryList.Count > 0) {
             
 
             // Page 1 of several allows next only. A single page allows neither. The last of
@@ -455,8 +455,8 @@ public class InfoPanel : MonoBehaviour {
 
     /// <summary>
     /// Opens the history tab on page 1 and requests the first page for the current game type.
-    /// GameS2W and GameS2W2 both query STW1. Types with no case here switch to the history tab
-    /// without a request.
+    /// GameS2W and GameS2W2 both query STW1. Types with no case here (SELTEVIO) open the history
+    /// tab without a request.
     /// </summary>
     public void OnHistoryPressed() {
 
@@ -666,6 +666,7 @@ public class InfoPanel : MonoBehaviour {
                 StartCoroutine(loadData(wwwHR1));
                 break;
             default:
+                gameObject.SetActive(true);
                 break;
         }
         TabsActivate(false, true, false,false,false);       
@@ -691,7 +692,8 @@ public class InfoPanel : MonoBehaviour {
 
         switch (UIManager.Instance.gameType) {
             case GameUtils.GameType.TRIPLE_CHANCE:
-                mURL = "http://203.0.113.10:9097/gameserver/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1&fromDate=" + date + "&toDate=" + date+"&time="+time;
+            default:
+                mURL = "http://203.0.113.10:9097/gameserver/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=" + SFSConnect.Instance.GetLastJoinedRoomName() + "&fromDate=" + date + "&toDate=" + date+"&time="+time;
                 break;
             case GameUtils.GameType.GameS2W:
             case GameUtils.GameType.GameS2W2:
@@ -782,12 +784,12 @@ public class InfoPanel : MonoBehaviour {
 
         switch (UIManager.Instance.gameType) {
             case GameUtils.GameType.TRIPLE_CHANCE:
-            // default shares this branch, so any game type without its own case requests TC1
-            // results. buttonBG must be assigned here, because it is used before the null check
-            // below.
+            // default shares this branch, so any game type without its own case requests the
+            // results of the room it is in. buttonBG must be assigned here, because it is used
+            // before the null check below.
             default:
                 buttonBG.transform.position = resultBtn.transform.position;
-                mURL = "http://203.0.113.10:9097/gameserver/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=TC1"+"&time="+time;
+                mURL = "http://203.0.113.10:9097/gameserver/printerGameResultREST/listTodayGames?username=" + GameController.Instance.userName + "&game=" + SFSConnect.Instance.GetLastJoinedRoomName() + "&time="+time;
                 break;
             case GameUtils.GameType.GameS2W:
             case GameUtils.GameType.GameS2W2:
@@ -1089,8 +1091,8 @@ public class InfoPanel : MonoBehaviour {
             detailsNo += 1;
         }
 
-        // Group bets show a card sprite in child 0 for the JJ types. Other game types leave child
-        // 0 of the prefab unchanged.
+        // Group bets show a card sprite in child 0 for the JJ types and the group id for the
+        // others.
         foreach (GroupBets _gh in GameController.Instance.gameHistoryList[selectedBetNumber].GroupBs) {
             GameObject newRTSlot = Instantiate(BetDetailsItem);
             newRTSlot.transform.SetParent(betDetailsConstant.transform.GetChild(0).GetChild(0), false);
@@ -1103,6 +1105,9 @@ public class InfoPanel : MonoBehaviour {
                     break;
                 case GameUtils.GameType.GameJJ52C:
                     newRTSlot.transform.GetChild(0).GetComponent<Image>().sprite = ResultProcess52C(_gh.seatNo);
+                    break;
+                default:
+                    newRTSlot.transform.GetChild(0).GetComponent<Text>().text = groupID;
                     break;
             }
 
@@ -1399,7 +1404,7 @@ public class InfoPanel : MonoBehaviour {
                 break;
             case GameUtils.GameType.RT1:
                 // RT1, ABC1, TFC1 and HR1 size the content at 60 × 2 per row with zero width, so
-                // 10 rows give 1200. Their rows are not renamed.
+                // 10 rows give 1200.
                 rtCont = new Vector2(0, 60);
 
 
@@ -1425,6 +1430,7 @@ public class InfoPanel : MonoBehaviour {
 
                     newHistorySlot.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
                     newHistorySlot.transform.localPosition = new Vector3(600, -(gameHistoryObjCount * (newHistorySlot.GetComponent<RectTransform>().sizeDelta.y) + gameHistoryObjCount * 10) - 45, 0f);
+                    newHistorySlot.name = gameHistoryObjCount + "H";
                     gameHistoryObjCount += 1;
                 }
 
@@ -1463,6 +1469,7 @@ public class InfoPanel : MonoBehaviour {
 
                     newHistorySlot.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
                     newHistorySlot.transform.localPosition = new Vector3(600, -(gameHistoryObjCount * (newHistorySlot.GetComponent<RectTransform>().sizeDelta.y) + gameHistoryObjCount * 10) - 45, 0f);
+                    newHistorySlot.name = gameHistoryObjCount + "H";
                     gameHistoryObjCount += 1;
                 }
 
@@ -1501,6 +1508,7 @@ public class InfoPanel : MonoBehaviour {
 
                     newHistorySlot.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
                     newHistorySlot.transform.localPosition = new Vector3(600, -(gameHistoryObjCount * (newHistorySlot.GetComponent<RectTransform>().sizeDelta.y) + gameHistoryObjCount * 10) - 45, 0f);
+                    newHistorySlot.name = gameHistoryObjCount + "H";
                     gameHistoryObjCount += 1;
                 }
 
@@ -1539,6 +1547,7 @@ public class InfoPanel : MonoBehaviour {
 
                     newHistorySlot.gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
                     newHistorySlot.transform.localPosition = new Vector3(600, -(gameHistoryObjCount * (newHistorySlot.GetComponent<RectTransform>().sizeDelta.y) + gameHistoryObjCount * 10) - 45, 0f);
+                    newHistorySlot.name = gameHistoryObjCount + "H";
                     gameHistoryObjCount += 1;
                 }
 

@@ -71,7 +71,7 @@ public static partial class Scenes
             game.spinTime[i] = Label(row, "time", "");
         }
 
-        game.infoPanel = Obj("infoPanel", root.transform, typeof(InfoPanel)).GetComponent<InfoPanel>();
+        game.infoPanel = BuildInfoPanel(Obj("infoPanel", root.transform));
         game.winDialogPrefab.AddComponent<WinDialog>();
         game.winDialogPrefab.name = "winDialog";
         return root;

@@ -79,7 +79,7 @@ public static partial class Scenes
         }
 
         game.winDialog = Obj("winDialog", root.transform, typeof(Windialog2X)).GetComponent<Windialog2X>();
-        game.infoPanel.AddComponent<InfoPanel>();
+        BuildInfoPanel(game.infoPanel);
 
         // The dealer: the house card and three slots a side; a card shows when its CanvasGroup does.
         CardDealer dealer = Obj("cardDealer", root.transform, typeof(CardDealer)).GetComponent<CardDealer>();

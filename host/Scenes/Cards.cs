@@ -80,6 +80,7 @@ public static partial class Scenes
             game.gamePlayHis[i] = Obj("his" + i, history.transform, typeof(Image)).GetComponent<Image>();
 
         game.winDialog = Obj("winDialog", root.transform).AddComponent<WinDialog>();
+        Btn(root.transform, "infoBtn", BuildInfoPanel(game.infoPanel).OnInfoPressed);
         return root;
     }
 

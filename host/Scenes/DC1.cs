@@ -76,6 +76,7 @@ public static partial class Scenes
         Obj("timer", root.transform, typeof(Image), typeof(Timer));
         game.winDialog = Obj("winDialog", root.transform, typeof(WinDialog)).GetComponent<WinDialog>();
         Object.Destroy(game.winDialog.winTripleTxt.gameObject);
+        Btn(root.transform, "infoBtn", BuildInfoPanel(game.infoPanel).OnInfoPressed);
         return root;
     }
 }

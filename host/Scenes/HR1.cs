@@ -90,10 +90,8 @@ public static partial class Scenes
         Obj("picture", win.finishPanel.transform, typeof(Image));
         game.winDialog = win;
 
-        // The info panel carries both panels GameTez asks for; rows go under child 0's child 0.
-        game.infoPanel.AddComponent<InfoPanel>();
-        game.infoPanel.AddComponent<InfoPanel_TZ>();
-        Obj("content", Obj("viewport", game.infoPanel.GetComponent<InfoPanel>().gameHistoryCont.transform).transform);
+        // The info panel carries both panels GameTez asks for.
+        BuildInfoPanel(game.infoPanel, true);
         return root;
     }
 }

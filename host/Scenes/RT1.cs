@@ -85,6 +85,7 @@ public static partial class Scenes
         Under(game.wheelPanel, game.Result);
 
         game.winDialog = Obj("winDialog", root.transform, typeof(WindialogR)).GetComponent<WindialogR>();
+        Btn(root.transform, "infoBtn", BuildInfoPanel(game.infoPanel).OnInfoPressed);
         return root;
     }
 

@@ -58,6 +58,7 @@ public static partial class Scenes
         {
             game.gamePlayHis[i] = Label(strip, "his" + i, "");
         }
+        Btn(root.transform, "infoBtn", BuildInfoPanel(game.infoPanel).OnInfoPressed);
         return root;
     }
 }

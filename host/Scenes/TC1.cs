@@ -106,6 +106,7 @@ public static partial class Scenes
         for (int i = 0; i < 10; i++) game.gamePlayHis[i] = Label(history.transform, "his" + i, "");
         Obj("timer", root.transform, typeof(Image), typeof(Timer));
         game.winDialog = Obj("winDialog", root.transform, typeof(WinDialog)).GetComponent<WinDialog>();
+        Btn(root.transform, "infoBtn", BuildInfoPanel(game.infoPanel).OnInfoPressed);
         return root;
     }
 }

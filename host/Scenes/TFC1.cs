@@ -77,6 +77,7 @@ public static partial class Scenes
         }
 
         game.winDialog = Obj("winDialog", root.transform, typeof(Windialog_TFC)).GetComponent<Windialog_TFC>();
+        Btn(root.transform, "infoBtn", BuildInfoPanel(game.infoPanel).OnInfoPressed);
         return root;
     }
 

@@ -238,6 +238,7 @@ namespace HR1
                         GroupBets tempGroupBet = new GroupBets(m_group, m_seatNo, m_chipPerSeat, m_prizePerSeat);
                         m_groupBet.Add(tempGroupBet);
                     }
+                    gameS.gameHistoryList.Add(new History(sGameid, (int)totalWinChips, (int)totalPlayedChips, (int)(totalPlayedChips - totalWinChips), luckyNo.ToString(), OneBets10xSeats, FiveBets50xSeats, FourBets100xSeats, m_groupBet));
                 }
 
                 PrepareGameHistory();

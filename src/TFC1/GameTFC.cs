@@ -25,6 +25,7 @@ namespace TFC1
         public BetChipController_TFC betChipsController;
         public WheelController_TFC wheelController;
         public Windialog_TFC winDialog;
+        public GameObject infoPanel;
 
         [Header("Buttons")]
         public Button clearBtn;
@@ -58,7 +59,10 @@ namespace TFC1
         private TotalWinAmount winTotal;
         private IEnumerator countdownTimerCo;
 
-        public GameObject infoPanelR { get; }
+        public GameObject infoPanelR
+        {
+            get { return this.infoPanel; }
+        }
         public int gameTime { get; set; }
         public bool powerSpinMode { get; set; }
         public int powerSpinValue { get; set; }

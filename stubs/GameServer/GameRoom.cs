@@ -1,5 +1,7 @@
 // Stand-in for the game server: one game room and its rounds (betting, result, next round).
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
@@ -14,16 +16,28 @@ namespace GameServer
     /// </summary>
     internal class GameRoom
     {
-        private class Result
+        internal class Result
         {
             public string LuckyNo;
-            public string Time;
+            public DateTime Time;
+        }
+
+        /// <summary>A round a user bet in: the bets, what each won, and the balance it left.</summary>
+        internal class Round
+        {
+            public Account Account;
+            public long GameId;
+            public string LuckyNo;
+            public List<Bet> Bets;
+            public List<int> Wins;
+            public int EndChips;
         }
 
         public readonly Room Room;
+        public readonly List<Result> Draws = new List<Result>();   // newest first
+        public readonly List<Round> Rounds = new List<Round>();    // newest first
         private readonly Server server;
         private readonly Game game;
-        private readonly List<Result> results = new List<Result>();   // newest first
         private readonly Dictionary<Account, List<Bet>> bets = new Dictionary<Account, List<Bet>>();
         private float roundStart;
         private bool betting = true;
@@ -42,7 +56,7 @@ namespace GameServer
             for (int k = 1; k <= settings.KeptResults; k++)
             {
                 float drawTime = now - k * (settings.RoundSeconds + settings.ResultSeconds);
-                results.Add(new Result { LuckyNo = game.Draw(server.Random), Time = server.Clock(drawTime) });
+                Draws.Add(new Result { LuckyNo = game.Draw(server.Random), Time = server.Clock(drawTime) });
             }
             spinNo = settings.KeptResults + 1;
             gameId = server.NextGameId();
@@ -142,8 +156,7 @@ namespace GameServer
         private void Draw()
         {
             string result = game.Draw(server.Random);
-            results.Insert(0, new Result { LuckyNo = result, Time = server.Clock(RoundEnd) });
-            if (results.Count > Settings.KeptResults) results.RemoveRange(Settings.KeptResults, results.Count - Settings.KeptResults);
+            Draws.Insert(0, new Result { LuckyNo = result, Time = server.Clock(RoundEnd) });
 
             // Wins by account and kind ("single", "double", "triple" and the game's own); paid even
             // to users who left the room.
@@ -151,13 +164,16 @@ namespace GameServer
             foreach (KeyValuePair<Account, List<Bet>> entry in bets)
             {
                 Dictionary<string, int> byKind = new Dictionary<string, int> { { "single", 0 }, { "double", 0 }, { "triple", 0 } };
+                List<int> wonByBet = new List<int>();
                 foreach (Bet bet in entry.Value)
                 {
                     byKind.TryGetValue(game.Kind(bet), out int won);
                     byKind[game.Kind(bet)] = won + game.Win(bet, result);
+                    wonByBet.Add(game.Win(bet, result));
                 }
                 entry.Key.Balance += byKind.Values.Sum();
                 wins[entry.Key] = byKind;
+                if (entry.Value.Count > 0) Rounds.Insert(0, new Round { Account = entry.Key, GameId = gameId, LuckyNo = result, Bets = entry.Value, Wins = wonByBet, EndChips = entry.Key.Balance });
             }
 
             foreach (Session s in server.SessionsIn(Room))
@@ -233,12 +249,12 @@ namespace GameServer
         private ISFSArray Results()
         {
             SFSArray array = new SFSArray();
-            foreach (Result r in results)
+            foreach (Result r in Draws.Take(Settings.KeptResults))
             {
                 SFSObject item = new SFSObject();
                 item.PutText("lucky_no", r.LuckyNo);
                 item.PutInt("bonus", 1);
-                item.PutText("time", r.Time);
+                item.PutText("time", r.Time.ToString("HH:mm", CultureInfo.InvariantCulture));
                 array.AddSFSObject(item);
             }
             return array;

@@ -1,9 +1,13 @@
 // Stand-in for the game server: the SmartFox server the client logs in to (lobby, game rooms, HTTP).
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Text.Json;
+using System.Web;
+using LitJson;
 using Sfs2X;
 using Sfs2X.Core;
 using Sfs2X.Entities;
@@ -30,6 +34,7 @@ namespace GameServer
         private readonly Room lobby;
         private readonly GameObject runner;
         private readonly float startTime;
+        private readonly DateTime startDay = DateTime.Today;
         private int nextUserId = 1;
         private long nextGameId = 1;
 
@@ -253,10 +258,10 @@ namespace GameServer
             return nextGameId++;
         }
 
-        /// <summary>"HH:mm" of the server's game clock at this Time.time: 10:00 when the server started.</summary>
-        internal string Clock(float time)
+        /// <summary>The server's game clock at this Time.time: 10:00 today when the server started.</summary>
+        internal DateTime Clock(float time)
         {
-            return new DateTime(2000, 1, 1, 10, 0, 0).AddSeconds(time - startTime).ToString("HH:mm", CultureInfo.InvariantCulture);
+            return startDay.AddHours(10).AddSeconds(time - startTime);
         }
 
         internal List<Session> SessionsIn(Room room)
@@ -281,18 +286,120 @@ namespace GameServer
 
         // ---- HTTP ----
 
+        /// <summary>Rounds a history page holds: InfoPanel moves its offset by this many a page.</summary>
+        private const int HistoryPage = 100;
+
         /// <summary>The body for this HTTP request, or null (404).</summary>
         private byte[] Http(Uri uri)
         {
+            NameValueCollection query = HttpUtility.ParseQueryString(uri.Query);
             switch (uri.AbsolutePath)
             {
                 case "/games/gameHistoryREST/getversion":
                     return Encoding.UTF8.GetBytes(JsonSerializer.Serialize(new { P = "", D = "", M = Settings.Version }));
                 case "/games/update.apk":
                     return UpdatePackage();
+                case "/gameserver/gameHistoryREST/index":
+                    return History(query["username"], rooms.Find(r => r.Room.Name == query["gameName"]), int.Parse(query["offset"]), false);
+                case "/gameserver/gameHistoryREST/gameHistoryREST/playerGamesNew":
+                    // The next pages name no game: they are of the room the user is in.
+                    return History(query["username"], RoomOf(query["username"]), int.Parse(query["offset"]), false);
+                case "/history/gameHistoryREST/gameHistoryREST/index":
+                    return History(query["username"], rooms.Find(r => r.Room.Name == query["gameName"]), 0, true);
+                case "/gameserver/printerGameResultREST/listTodayGames":
+                    return Results(rooms.Find(r => r.Room.Name == query["game"]), query["fromDate"], query["toDate"]);
                 default:
                     return null;
             }
+        }
+
+        private GameRoom RoomOf(string userName)
+        {
+            foreach (Session s in sessions.Values)
+                if (s.LoggedIn && s.Account.Name == userName) return rooms.Find(r => r.Room == s.Room);
+            return null;
+        }
+
+        /// <summary>
+        /// A page of the user's rounds in the room, newest first: {totalCount, data [{playedChips,
+        /// winChips, gameId, luckyNo, bets [{seatNo, chips, prize}], groupBets [{group, seatNo,
+        /// chips, prize}]}]}, a group bet's seats joined by ",". Written with LitJson as the client
+        /// reads it: counts and chips are integers, prizes doubles ("90.0"). HR1's own panel (tz)
+        /// reads playedChips, winChips and luckyNo as doubles, and also bonusSpinVal and the balance
+        /// before and after the round (startChips, endChips).
+        /// </summary>
+        private byte[] History(string userName, GameRoom room, int offset, bool tz)
+        {
+            List<GameRoom.Round> played = room.Rounds.FindAll(r => r.Account.Name == userName);
+            JsonData page = new JsonData();
+            page.SetJsonType(JsonType.Array);
+            foreach (GameRoom.Round round in played.Skip(offset).Take(HistoryPage))
+            {
+                int playedChips = round.Bets.Sum(b => b.Stake);
+                int winChips = round.Wins.Sum();
+                JsonData game = new JsonData();
+                if (tz)
+                {
+                    game["playedChips"] = (double)playedChips;
+                    game["winChips"] = (double)winChips;
+                    game["luckyNo"] = double.Parse(round.LuckyNo, CultureInfo.InvariantCulture);
+                    game["bonusSpinVal"] = 1.0;
+                    game["startChips"] = (double)(round.EndChips - winChips + playedChips);
+                    game["endChips"] = (double)round.EndChips;
+                }
+                else
+                {
+                    game["playedChips"] = playedChips;
+                    game["winChips"] = winChips;
+                    game["luckyNo"] = round.LuckyNo;
+                }
+                game["gameId"] = (int)round.GameId;
+                game["bets"] = new JsonData();
+                game["bets"].SetJsonType(JsonType.Array);
+                game["groupBets"] = new JsonData();
+                game["groupBets"].SetJsonType(JsonType.Array);
+                for (int i = 0; i < round.Bets.Count; i++)
+                {
+                    JsonData bet = new JsonData();
+                    if (round.Bets[i].Group != null) bet["group"] = round.Bets[i].Group;
+                    bet["seatNo"] = string.Join(",", round.Bets[i].Seats);
+                    bet["chips"] = round.Bets[i].Stake;
+                    bet["prize"] = (double)round.Wins[i];
+                    game[round.Bets[i].Group == null ? "bets" : "groupBets"].Add(bet);
+                }
+                page.Add(game);
+            }
+            JsonData history = new JsonData();
+            history["totalCount"] = played.Count;
+            history["data"] = page;
+            return Encoding.UTF8.GetBytes(history.ToJson());
+        }
+
+        /// <summary>
+        /// The room's draws of the server's day, or of the days fromDate..toDate (each the day's
+        /// midnight in milliseconds since 1970), newest first: [{spinTime, luckyNo, bonusSpinVal}].
+        /// </summary>
+        private byte[] Results(GameRoom room, string fromDate, string toDate)
+        {
+            DateTime from = fromDate == null ? Clock(Time.time).Date : Day(fromDate);
+            DateTime to = toDate == null ? from : Day(toDate);
+            JsonData results = new JsonData();
+            results.SetJsonType(JsonType.Array);
+            foreach (GameRoom.Result r in room.Draws)
+            {
+                if (r.Time.Date < from || r.Time.Date > to) continue;
+                JsonData result = new JsonData();
+                result["spinTime"] = r.Time.ToString("HH:mm", CultureInfo.InvariantCulture);
+                result["luckyNo"] = r.LuckyNo;
+                result["bonusSpinVal"] = 1;
+                results.Add(result);
+            }
+            return Encoding.UTF8.GetBytes(results.ToJson());
+        }
+
+        private static DateTime Day(string milliseconds)
+        {
+            return new DateTime(1970, 1, 1).AddMilliseconds(double.Parse(milliseconds, CultureInfo.InvariantCulture));
         }
 
         /// <summary>Stands in for the update package: 2 MiB of the version string repeated.</summary>

@@ -21,7 +21,7 @@ namespace GameServer
         public string Lobby;
         public int RoundSeconds;
         public int ResultSeconds;
-        /// <summary>How many past results a room keeps (and starts with).</summary>
+        /// <summary>How many past results a room sends (and starts with).</summary>
         public int KeptResults;
         /// <summary>Seed of the server's draws; 0 = time-based.</summary>
         public int Seed;

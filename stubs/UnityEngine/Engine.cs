@@ -21,7 +21,10 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested;
 
-        public static float Time { get; private set; }
+        static double clock;
+
+        /// <summary>Kept as a double, so that long runs do not drift.</summary>
+        public static float Time { get { return (float)clock; } }
 
         public static int FrameCount { get; private set; }
 
@@ -47,7 +50,7 @@ namespace UnityEngine
             doomed.Clear();
             Errors.Clear();
             QuitRequested = false;
-            Time = 0f;
+            clock = 0;
             FrameCount = 0;
             Input.Clear();
         }
@@ -56,7 +59,7 @@ namespace UnityEngine
         public static void Frame()
         {
             FrameCount++;
-            Time += FrameTime;
+            clock += FrameTime;
             RunStarts();
             List<Component> live = Live();
             Broadcast(live, "FixedUpdate");
@@ -76,7 +79,7 @@ namespace UnityEngine
         }
 
         /// <summary>Moves the clock on without running frames: time the application spends in the background.</summary>
-        public static void Skip(float seconds) { Time += seconds; }
+        public static void Skip(float seconds) { clock += seconds; }
 
         public static void SendApplicationFocus(bool focus) { BroadcastArg("OnApplicationFocus", focus); }
 
