@@ -58,36 +58,17 @@ public class LTDescr
 
     public LTDescr setOrientToPath(bool doesOrient) { return this; }
 
-    public LTDescr setEase(LeanTweenType type) { return this; }
-
-    public LTDescr setEaseOutQuad() { return this; }
-
-    public LTDescr setEaseInQuad() { return this; }
-
-    public LTDescr setEaseInOutQuad() { return this; }
-
-    public LTDescr setEaseOutBack() { return this; }
-
-    public LTDescr setEaseLinear() { return this; }
-
     public LTDescr setEasePunch() { return this; }
 
     public LTDescr setEaseOutBounce() { return this; }
 
     public LTDescr setEaseShake() { return this; }
 
-    public LTDescr setDelay(float delay)
-    {
-        passed = -delay;
-        return this;
-    }
-
     /// <summary>Advances the tween by one frame; true once it has ended.</summary>
     internal bool Step(float dt)
     {
         if (target == null) return true;
         passed += dt;
-        if (passed < 0f) return false;
         if (!begun) { begun = true; begin?.Invoke(); }
         float ratio = time <= 0f ? 1f : Mathf.Clamp01(passed / time);
         apply(ratio);
@@ -159,8 +140,6 @@ public class LeanTween : MonoBehaviour
     public static void cancel(int id) { tweens.RemoveAll(d => d.id == id); }
 
     public static void cancelAll() { tweens.Clear(); }
-
-    public static bool isTweening(GameObject target) { return tweens.Any(d => d.target == target); }
 
     public static LTDescr scale(GameObject target, Vector3 to, float time)
     {

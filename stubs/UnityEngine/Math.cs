@@ -11,8 +11,6 @@ namespace UnityEngine
 
         public static Vector2 zero { get { return new Vector2(0, 0); } }
 
-        public static Vector2 one { get { return new Vector2(1, 1); } }
-
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -62,13 +60,6 @@ namespace UnityEngine
             return a + (b - a) * t;
         }
 
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 d = target - current;
-            float m = d.magnitude;
-            return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
-        }
-
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -105,8 +96,6 @@ namespace UnityEngine
 
         public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis) { return Euler(axis.normalized * angle); }
-
         public static Quaternion operator *(Quaternion a, Quaternion b) { return Euler(a.euler + b.euler); }
 
         public static Vector3 operator *(Quaternion q, Vector3 v)
@@ -137,17 +126,9 @@ namespace UnityEngine
 
         public static Color black { get { return new Color(0, 0, 0); } }
 
-        public static Color red { get { return new Color(1, 0, 0); } }
-
         public static Color green { get { return new Color(0, 1, 0); } }
 
-        public static Color blue { get { return new Color(0, 0, 1); } }
-
         public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
-
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public static Color Lerp(Color x, Color y, float t)
         {
@@ -175,11 +156,7 @@ namespace UnityEngine
 
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
-        public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-
         public static float Floor(float f) { return (float)Math.Floor(f); }
-
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 
         public static float Abs(float f) { return Math.Abs(f); }
 
@@ -203,13 +180,6 @@ namespace UnityEngine
 
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
 
-        public static float Sin(float f) { return (float)Math.Sin(f); }
-
-        public static float Cos(float f) { return (float)Math.Cos(f); }
-
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
-        public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
     }
 
     public static class Random
@@ -224,6 +194,5 @@ namespace UnityEngine
 
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 
-        public static float value { get { return (float)random.NextDouble(); } }
     }
 }

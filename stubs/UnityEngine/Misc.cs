@@ -10,24 +10,13 @@ namespace UnityEngine
     {
         public static float time { get { return Engine.Time; } }
 
-        public static float unscaledTime { get { return Engine.Time; } }
-
-        public static float realtimeSinceStartup { get { return Engine.Time; } }
-
         public static float deltaTime { get { return Engine.FrameTime; } }
 
-        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-
-        public static float fixedDeltaTime { get { return Engine.FrameTime; } }
-
-        public static int frameCount { get { return Engine.FrameCount; } }
-
-        public static float timeScale { get; set; } = 1f;
     }
 
     public enum KeyCode
     {
-        None, Escape, Home, C, D, F, I, L, R, F10, UpArrow, DownArrow, LeftArrow, RightArrow, LeftControl, Return, Space
+        Escape, Home, C, D, F, I, L, R, F10, UpArrow, DownArrow, LeftArrow, RightArrow
     }
 
     /// <summary>Keys the host feeds: a press is down for one frame, then held until released.</summary>
@@ -47,10 +36,6 @@ namespace UnityEngine
 
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
-        public static bool anyKeyDown { get { return down.Count > 0; } }
-
-        public static Vector3 mousePosition { get; set; }
-
         internal static void EndFrame() { down.Clear(); up.Clear(); }
 
         internal static void Clear() { held.Clear(); EndFrame(); }
@@ -67,7 +52,6 @@ namespace UnityEngine
 
         public static void LogError(object message) { Log(message); }
 
-        public static void LogException(Exception e) { Engine.Log(e); }
     }
 
     /// <summary>Kept in memory for the run.</summary>
@@ -80,8 +64,6 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
 
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-
-        public static void SetInt(string key, int value) { values[key] = value; }
 
         public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 
@@ -107,16 +89,9 @@ namespace UnityEngine
 
         public static bool runInBackground { get; set; }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-
-        public static bool isEditor { get { return false; } }
-
         public static void Quit() { Engine.QuitRequested = true; }
 
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
-
-    public enum RuntimePlatform { LinuxPlayer, Android, WindowsPlayer }
 
     public static class Screen
     {
@@ -125,11 +100,6 @@ namespace UnityEngine
         public static int width { get { return 1920; } }
 
         public static int height { get { return 1080; } }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
     }
 
     public static class SystemInfo
@@ -179,9 +149,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
         public bool loop;
-        public float volume = 1f;
-        public bool playOnAwake;
-        public float pitch = 1f;
 
         public bool isPlaying { get; private set; }
 
@@ -191,8 +158,6 @@ namespace UnityEngine
         public void Play() { isPlaying = clip != null; }
 
         public void Stop() { isPlaying = false; }
-
-        public void Pause() { isPlaying = false; }
 
         public void PlayOneShot(AudioClip c) { oneShots.Add(c); }
 
@@ -232,12 +197,6 @@ namespace UnityEngine
         public void CrossFade(string state, float duration) { Play(state); }
 
         public void CrossFade(string state, float duration, int layer) { Play(state); }
-
-        public void SetTrigger(string name) { Play(name); }
-
-        public void SetBool(string name, bool value) { }
-
-        public void Rebind() { currentState = null; playing = null; }
 
         public void StopPlayback() { playing = null; }
 

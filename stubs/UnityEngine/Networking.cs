@@ -96,10 +96,6 @@ namespace UnityEngine.Networking
 
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
 
-        public CertificateHandler certificateHandler { get; set; }
-
-        public int timeout { get; set; }
-
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest { url = uri }; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -112,8 +108,6 @@ namespace UnityEngine.Networking
 
         public string error { get { return isDone ? downloadHandler.transfer.error : null; } }
 
-        public long responseCode { get { return isDone ? downloadHandler.transfer.code : 0; } }
-
         public bool isNetworkError { get { return isDone && downloadHandler.transfer.code == 0; } }
 
         public bool isHttpError { get { return isDone && downloadHandler.transfer.code >= 400; } }
@@ -122,10 +116,6 @@ namespace UnityEngine.Networking
         {
             get { return !isDone ? Result.InProgress : isNetworkError ? Result.ConnectionError : isHttpError ? Result.ProtocolError : Result.Success; }
         }
-
-        public float downloadProgress { get { return downloadHandler.transfer == null ? 0f : downloadHandler.transfer.progress; } }
-
-        public void SetRequestHeader(string name, string value) { }
 
         public void Dispose() { }
     }

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        public int GetInstanceID() { return id; }
-
         public override string ToString() { return name; }
 
         public static bool operator ==(Object a, Object b)
@@ -130,8 +128,6 @@ namespace UnityEngine
             if (was != now) Engine.ActiveChanged(this, now);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -162,8 +158,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -191,15 +185,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInParent<T>()
-        {
-            List<T> found = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent) found.AddRange(t.gameObject.GetComponents<T>());
-            return found.ToArray();
-        }
-
-        public void SendMessage(string methodName) { foreach (Component c in components.ToArray()) Engine.Call(c, methodName); }
-
         public static GameObject Find(string name)
         {
             string[] parts = name.Trim('/').Split('/');
@@ -224,11 +209,6 @@ namespace UnityEngine
                         if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                     }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return Engine.Roots.SelectMany(r => r.SelfAndDescendants()).FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
         }
 
         internal IEnumerable<GameObject> SelfAndDescendants()
@@ -268,8 +248,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
-        public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
-
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -282,11 +260,6 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
 
-        public T[] GetComponentsInParent<T>() { return gameObject.GetComponentsInParent<T>(); }
-
-        public bool CompareTag(string t) { return gameObject.CompareTag(t); }
-
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
@@ -345,19 +318,6 @@ namespace UnityEngine
 
         public Sprite(string name) { this.name = name; }
 
-        public Texture2D texture { get; set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite("sprite") { texture = texture }; }
     }
 
-    public class Texture2D : Object
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-
-        public int width { get; }
-
-        public int height { get; }
-    }
-
-    public class Material : Object { }
 }

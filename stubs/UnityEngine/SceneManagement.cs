@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
 
     public struct Scene
     {
@@ -23,8 +22,6 @@ namespace UnityEngine.SceneManagement
         public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
 
         static string active;
-
-        public static Scene GetActiveScene() { return new Scene { name = active, isLoaded = active != null }; }
 
         public static Scene GetSceneByName(string name) { return new Scene { name = name, isLoaded = name == active }; }
 

@@ -8,16 +8,12 @@ namespace UnityEngine.UI
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -27,7 +23,6 @@ namespace UnityEngine.UI
         public string text = "";
         public int fontSize = 14;
         public TextAnchor alignment;
-        public FontStyle fontStyle;
     }
 
     public class Image : MaskableGraphic
@@ -37,22 +32,14 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public Type type;
         float fill = 1f;
-        public bool preserveAspect;
 
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 
-        public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
-
-        public void SetNativeSize() { }
     }
-
-    public class RawImage : MaskableGraphic { }
 
     public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler
     {
         public bool interactable = true;
-
-        public Graphic targetGraphic;
 
         public Image image { get { return GetComponent<Image>(); } }
 
@@ -90,7 +77,6 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public ToggleGroup group;
         public Graphic graphic;
         bool isOnValue;
 
@@ -105,15 +91,11 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetIsOnWithoutNotify(bool value) { isOnValue = value; }
-
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button == PointerEventData.InputButton.Left && IsInteractable()) isOn = !isOn;
         }
     }
-
-    public class ToggleGroup : UIBehaviour { }
 
     public class InputField : Selectable
     {
@@ -123,9 +105,7 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
-        public Text textComponent;
         public Graphic placeholder;
-        public int characterLimit;
         string textValue = "";
 
         public string text
@@ -148,9 +128,6 @@ namespace UnityEngine.UI
             onEndEdit.Invoke(textValue);
         }
 
-        public bool isFocused { get; private set; }
-
-        public void ActivateInputField() { isFocused = true; }
     }
 
     public class Slider : Selectable
@@ -178,29 +155,10 @@ namespace UnityEngine.UI
     public class Shadow : UIBehaviour
     {
         public Color effectColor = Color.black;
-        public Vector2 effectDistance = new Vector2(1, -1);
     }
 
     public class Outline : Shadow { }
 
-    public class ScrollRect : UIBehaviour
-    {
-        public RectTransform content;
-        public float verticalNormalizedPosition;
-        public float horizontalNormalizedPosition;
-    }
-
-    public class Mask : UIBehaviour { }
-
-    public class LayoutElement : UIBehaviour { }
-
-    public class GridLayoutGroup : UIBehaviour { }
-
-    public class VerticalLayoutGroup : UIBehaviour { }
-
-    public class HorizontalLayoutGroup : UIBehaviour { }
-
-    public class ContentSizeFitter : UIBehaviour { }
 }
 
 namespace UnityEngine.EventSystems
@@ -224,16 +182,6 @@ namespace UnityEngine.EventSystems
         void OnPointerExit(PointerEventData eventData);
     }
 
-    public interface IPointerDownHandler : IEventSystemHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
-
-    public interface IPointerUpHandler : IEventSystemHandler
-    {
-        void OnPointerUp(PointerEventData eventData);
-    }
-
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
@@ -249,11 +197,8 @@ namespace UnityEngine.EventSystems
 
         public GameObject pointerPress { get; set; }
 
-        public GameObject pointerEnter { get; set; }
-
         public Vector2 position { get; set; }
 
-        public int clickCount { get; set; } = 1;
     }
 
     public class EventSystem : UIBehaviour
@@ -262,7 +207,6 @@ namespace UnityEngine.EventSystems
 
         public GameObject currentSelectedGameObject { get; private set; }
 
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
     }
 
     public static class ExecuteEvents
@@ -333,8 +277,6 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { listeners -= call; }
 
         public void RemoveAllListeners() { listeners = null; }
-
-        public int GetListenerCount() { return listeners == null ? 0 : listeners.GetInvocationList().Length; }
 
         public void Invoke() { Run(listeners); }
     }

@@ -23,14 +23,6 @@ namespace Sfs2X.Entities
         /// <summary>A copy of the variables, in the order they were first set.</summary>
         public List<UserVariable> GetVariables() { return new List<UserVariable>(variables); }
 
-        /// <summary>The variable with this name, or null.</summary>
-        public UserVariable GetVariable(string name)
-        {
-            foreach (UserVariable v in variables)
-                if (v.Name == name) return v;
-            return null;
-        }
-
         /// <summary>Adds the variable, or replaces the one with the same name.</summary>
         public void SetVariable(UserVariable variable)
         {
@@ -43,11 +35,6 @@ namespace Sfs2X.Entities
                 }
             }
             variables.Add(variable);
-        }
-
-        public void SetVariables(IEnumerable<UserVariable> vars)
-        {
-            foreach (UserVariable v in vars) SetVariable(v);
         }
 
         public override string ToString() { return "[User: " + Name + ", Id: " + Id + ", isMe: " + IsItMe + "]"; }

@@ -17,8 +17,6 @@ namespace Sfs2X.Entities.Managers
         /// <summary>Adds the user, or replaces the one with the same id.</summary>
         public void AddUser(User user) { users[user.Id] = user; }
 
-        public void RemoveUser(User user) { users.Remove(user.Id); }
-
         internal void Clear() { users.Clear(); }
     }
 }
