@@ -16,7 +16,8 @@ public static partial class Scenes
         GameObject camera = Root("Main Camera");
         camera.AddComponent<AudioSource>();
         LoginController loginController = camera.AddComponent<LoginController>();
-        camera.AddComponent<GameController>();
+        // Set in the inspector: the player sees power spins and bonus marks.
+        camera.AddComponent<GameController>().playerBonus = true;
 
         GameObject canvas = Root("Canvas");
         GameManager gameManager = canvas.AddComponent<GameManager>();

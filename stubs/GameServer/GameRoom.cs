@@ -19,6 +19,8 @@ namespace GameServer
         internal class Result
         {
             public string LuckyNo;
+            /// <summary>The round's power spin multiplier; 1 when it was no power spin.</summary>
+            public int Bonus;
             public DateTime Time;
         }
 
@@ -28,6 +30,7 @@ namespace GameServer
             public Account Account;
             public long GameId;
             public string LuckyNo;
+            public int Bonus;
             public List<Bet> Bets;
             public List<int> Wins;
             public int EndChips;
@@ -44,6 +47,7 @@ namespace GameServer
         private bool stopSent;
         private int spinNo;
         private long gameId;
+        private int powerSpin;
 
         public GameRoom(Server server, Room room, Game game, float now)
         {
@@ -56,10 +60,11 @@ namespace GameServer
             for (int k = 1; k <= settings.KeptResults; k++)
             {
                 float drawTime = now - k * (settings.RoundSeconds + settings.ResultSeconds);
-                Draws.Add(new Result { LuckyNo = game.Draw(server.Random), Time = server.Clock(drawTime) });
+                Draws.Add(new Result { LuckyNo = game.Draw(server.Random), Bonus = DrawPowerSpin(), Time = server.Clock(drawTime) });
             }
             spinNo = settings.KeptResults + 1;
             gameId = server.NextGameId();
+            powerSpin = DrawPowerSpin();
             roundStart = now;
         }
 
@@ -95,7 +100,8 @@ namespace GameServer
             data.PutInt("spin_no", spinNo);
             data.PutSFSArray("result", Results());
             PutRoundInfo(data);
-            data.PutBool("power_spin_mode", false);
+            data.PutBool("power_spin_mode", powerSpin > 1);
+            data.PutInt("power_spin_value", powerSpin);
             data.PutBool("started", betting);
             server.Respond(session, cmd, data);
         }
@@ -152,11 +158,14 @@ namespace GameServer
 
         // ---- the round ----
 
-        /// <summary>Draws the result, pays every bet of the round, and sends `lucky` to the users in the room.</summary>
+        /// <summary>
+        /// Draws the result, pays every bet of the round (times the multiplier in a power spin), and
+        /// sends `lucky` to the users in the room.
+        /// </summary>
         private void Draw()
         {
             string result = game.Draw(server.Random);
-            Draws.Insert(0, new Result { LuckyNo = result, Time = server.Clock(RoundEnd) });
+            Draws.Insert(0, new Result { LuckyNo = result, Bonus = powerSpin, Time = server.Clock(RoundEnd) });
 
             // Wins by account and kind ("single", "double", "triple" and the game's own); paid even
             // to users who left the room.
@@ -168,18 +177,18 @@ namespace GameServer
                 foreach (Bet bet in entry.Value)
                 {
                     byKind.TryGetValue(game.Kind(bet), out int won);
-                    byKind[game.Kind(bet)] = won + game.Win(bet, result);
-                    wonByBet.Add(game.Win(bet, result));
+                    byKind[game.Kind(bet)] = won + game.Win(bet, result) * powerSpin;
+                    wonByBet.Add(game.Win(bet, result) * powerSpin);
                 }
                 entry.Key.Balance += byKind.Values.Sum();
                 wins[entry.Key] = byKind;
-                if (entry.Value.Count > 0) Rounds.Insert(0, new Round { Account = entry.Key, GameId = gameId, LuckyNo = result, Bets = entry.Value, Wins = wonByBet, EndChips = entry.Key.Balance });
+                if (entry.Value.Count > 0) Rounds.Insert(0, new Round { Account = entry.Key, GameId = gameId, LuckyNo = result, Bonus = powerSpin, Bets = entry.Value, Wins = wonByBet, EndChips = entry.Key.Balance });
             }
 
             foreach (Session s in server.SessionsIn(Room))
             {
                 SFSObject data = new SFSObject();
-                data.PutInt("psv", 1);
+                data.PutInt("psv", powerSpin);
                 data.PutText("tc", result);
                 data.PutInt("gid", (int)gameId);
                 data.PutSFSArray("lucky_nos", Results());
@@ -209,6 +218,7 @@ namespace GameServer
             bets.Clear();
             spinNo++;
             gameId = server.NextGameId();
+            powerSpin = DrawPowerSpin();
 
             foreach (Session s in server.SessionsIn(Room))
             {
@@ -222,6 +232,16 @@ namespace GameServer
         }
 
         // ---- helpers ----
+
+        /// <summary>
+        /// A new round's multiplier: at PowerSpinChance one of PowerSpinValues, else 1. With the
+        /// chance 0 nothing is drawn, so the results stay those of the seed alone.
+        /// </summary>
+        private int DrawPowerSpin()
+        {
+            if (Settings.PowerSpinChance <= 0 || server.Random.NextDouble() >= Settings.PowerSpinChance) return 1;
+            return Settings.PowerSpinValues[server.Random.Next(Settings.PowerSpinValues.Count)];
+        }
 
         private void PutRoundInfo(SFSObject data)
         {
@@ -253,7 +273,7 @@ namespace GameServer
             {
                 SFSObject item = new SFSObject();
                 item.PutText("lucky_no", r.LuckyNo);
-                item.PutInt("bonus", 1);
+                item.PutInt("bonus", r.Bonus);
                 item.PutText("time", r.Time.ToString("HH:mm", CultureInfo.InvariantCulture));
                 array.AddSFSObject(item);
             }

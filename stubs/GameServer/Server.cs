@@ -343,7 +343,7 @@ namespace GameServer
                     game["playedChips"] = (double)playedChips;
                     game["winChips"] = (double)winChips;
                     game["luckyNo"] = double.Parse(round.LuckyNo, CultureInfo.InvariantCulture);
-                    game["bonusSpinVal"] = 1.0;
+                    game["bonusSpinVal"] = (double)round.Bonus;
                     game["startChips"] = (double)(round.EndChips - winChips + playedChips);
                     game["endChips"] = (double)round.EndChips;
                 }
@@ -391,7 +391,7 @@ namespace GameServer
                 JsonData result = new JsonData();
                 result["spinTime"] = r.Time.ToString("HH:mm", CultureInfo.InvariantCulture);
                 result["luckyNo"] = r.LuckyNo;
-                result["bonusSpinVal"] = 1;
+                result["bonusSpinVal"] = r.Bonus;
                 results.Add(result);
             }
             return Encoding.UTF8.GetBytes(results.ToJson());

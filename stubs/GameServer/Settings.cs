@@ -28,6 +28,9 @@ namespace GameServer
         public int SingleBetLimit;
         public int DoubleBetLimit;
         public int TripleBetLimit;
+        /// <summary>Chance (0 to 1) that a round is a power spin; its multiplier is one of PowerSpinValues (2 or more).</summary>
+        public double PowerSpinChance;
+        public List<int> PowerSpinValues;
         /// <summary>Per room code: odds by bet kind, e.g. {"single": 9}.</summary>
         public Dictionary<string, Dictionary<string, int>> Odds;
 

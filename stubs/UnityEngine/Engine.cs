@@ -144,7 +144,7 @@ namespace UnityEngine
             }
         }
 
-        static void Activate(Component c)
+        internal static void Activate(Component c)
         {
             if (!awoken.Contains(c))
             {

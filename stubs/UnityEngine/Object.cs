@@ -273,8 +273,10 @@ namespace UnityEngine
             {
                 if (enabledValue == value) return;
                 enabledValue = value;
-                if (gameObject != null && gameObject.activeInHierarchy && Engine.Awoken(this))
-                    Engine.Call(this, value ? "OnEnable" : "OnDisable");
+                // Enabled again, it gets OnEnable, and its Start if it has not had one yet.
+                if (gameObject == null || !gameObject.activeInHierarchy || !Engine.Awoken(this)) return;
+                if (value) Engine.Activate(this);
+                else Engine.Call(this, "OnDisable");
             }
         }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A run of the client through the host, as a user drives it: commands in, screen out. The game
-/// server stand-in runs on short rounds and a fixed seed.
+/// server stand-in runs on short rounds and a fixed seed, without power spins.
 /// </summary>
 public class Client
 {
@@ -16,6 +16,7 @@ public class Client
         settings.RoundSeconds = 20;
         settings.ResultSeconds = 10;
         settings.Seed = 7;
+        settings.PowerSpinChance = 0;
         configure?.Invoke(settings);
         UnityEngine.Random.InitState(7);
         PlayerPrefs.DeleteAll();
