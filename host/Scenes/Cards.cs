@@ -17,7 +17,7 @@ public static partial class Scenes
         game.wheel = Obj("wheel", game.wheelPanel.transform).AddComponent<WheelJJ>();
         game.wheel.centerWheel.AddComponent<Animator>().AddClip("spin", 3f, "OnXAnimComplete");
         game.wheel.centerWheel.AddComponent<InnerWheel>();
-        game.wheel.powerValSprite = new[] { new Sprite("1x") };
+        game.wheel.powerValSprite = new[] { new Sprite("1x"), new Sprite("2x"), new Sprite("3x") };
         game.highlight = Obj("highlight", game.wheelPanel.transform).AddComponent<HighLightJJ>();
         game.highlight.frame.AddComponent<Image>().sprite = new Sprite("frame");
         game.highlight.frame.AddComponent<Animator>();
