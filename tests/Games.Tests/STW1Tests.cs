@@ -50,6 +50,18 @@ public class STW1Tests
         Assert.Contains("gameTiles", client.Do("click gameBar/closeBtn\nwait 3"));
     }
 
+    /// <summary>Every round a power spin: seed 7 draws a multiplier of 3 for the first.</summary>
+    [Fact]
+    public void APowerSpinRoundPaysTheWinTimesItsMultiplier()
+    {
+        Client client = Enter(new Client(s => s.PowerSpinChance = 1));
+        string screen = client.Do("click chip10\n" + AllSeats() + "\nwait 21.5");
+        Assert.Contains("powerSpinImg <x3>", screen);
+        Assert.Contains("winDialog2\n        winAmout \"90.00\"\n        totalWinAmout \"270.00\"\n        powerSpinImage <x3>", screen);
+        Assert.Contains("gameBalTxt \"5170\"", screen);
+        Assert.Equal(5170, client.Host.Server.Balance("player1"));
+    }
+
     [Fact]
     public void TakingAChipBackRefundsTheLastIncrementWhileBettingIsOpen()
     {
