@@ -311,8 +311,8 @@ public class InfoPanel : MonoBehaviour {
             
             // The numeric gameId is shown split at the middle with a two-letter game code
             // inserted. On odd lengths the second half takes the extra digit, so 12345 under
-            // TRIPLE_CHANCE becomes 12TC345. Types without a case here (ABC1, TFC1, HR1) keep the
-            // plain digits.
+            // TRIPLE_CHANCE becomes 12TC345. Types without a case here (ABC1, SELTEVIO, TFC1, HR1)
+            // keep the plain digits.
             string strGameID = (gameID).ToString();
 
             int gameIdDiv = strGameID.Length / 2;
@@ -370,8 +370,7 @@ public class InfoPanel : MonoBehaviour {
                 
             }
 
-            // Each list is sorted in place, and the returned list is the same instance. Every
-            // seatNo must parse as an int here, or int.Parse throws.
+            // Each list is sorted in place, and the returned list is the same instance.
             sort(s1bs);
             sort(sdbs);
             sort(stbs);
@@ -439,11 +438,14 @@ public class InfoPanel : MonoBehaviour {
     /// <summary>
     /// Bubble sort ascending by the integer value of seatNo, done in place. Equal values are never
     /// swapped, so their order from the response is kept. Seats "7", "2", "5" end as "2", "5", "7".
+    /// A pair in which a seat is not a number (AB1's "A3", "B7") goes by name.
     /// </summary>
     public List<Bets> sort(List<Bets> array) {
         for (int i = 1; i <= array.Count; i++) {
             for (int j = 0; j < array.Count - i; j++) {
-                if (int.Parse(array[j].seatNo) > int.Parse(array[j + 1].seatNo)) {
+                int seat, nextSeat;
+                if (int.TryParse(array[j].seatNo, out seat) && int.TryParse(array[j + 1].seatNo, out nextSeat) ? seat > nextSeat
+                    : string.CompareOrdinal(array[j].seatNo, array[j + 1].seatNo) > 0) {
                     Bets gdbs = array[j];
                     array[j] = array[j + 1];
                     array[j + 1] = gdbs;
@@ -455,8 +457,7 @@ public class InfoPanel : MonoBehaviour {
 
     /// <summary>
     /// Opens the history tab on page 1 and requests the first page for the current game type.
-    /// GameS2W and GameS2W2 both query STW1. Types with no case here (SELTEVIO) open the history
-    /// tab without a request.
+    /// GameS2W and GameS2W2 both query STW1; ABC1 and SELTEVIO query the room they are in.
     /// </summary>
     public void OnHistoryPressed() {
 
@@ -603,6 +604,7 @@ public class InfoPanel : MonoBehaviour {
                 WWW wwwRT1 = new WWW(rtURL);
                 StartCoroutine(loadData(wwwRT1));
                 break;
+            case GameUtils.GameType.SELTEVIO:
             case GameUtils.GameType.ABC1:
 
                 historyBtn.GetComponent<Image>().sprite = PressedSprite;
@@ -618,7 +620,7 @@ public class InfoPanel : MonoBehaviour {
                 AudioManager.Instance.PlayMusic(GameUtils.Music.CHIPS);
                 gameObject.SetActive(true);
 
-                string ABC2URL = "http://203.0.113.10:9097/gameserver/gameHistoryREST/index?username=" + GameController.Instance.userName + "&gameName=ABC1" + "&offset=" + currentOffset;
+                string ABC2URL = "http://203.0.113.10:9097/gameserver/gameHistoryREST/index?username=" + GameController.Instance.userName + "&gameName=" + SFSConnect.Instance.GetLastJoinedRoomName() + "&offset=" + currentOffset;
 
                 Debug.Log(ABC2URL);
                 WWW wwwABC2 = new WWW(ABC2URL);
@@ -1403,8 +1405,8 @@ public class InfoPanel : MonoBehaviour {
                 totalWinTxt.text = totalWin.ToString();
                 break;
             case GameUtils.GameType.RT1:
-                // RT1, ABC1, TFC1 and HR1 size the content at 60 × 2 per row with zero width, so
-                // 10 rows give 1200.
+                // RT1, ABC1, SELTEVIO, TFC1 and HR1 size the content at 60 × 2 per row with zero
+                // width, so 10 rows give 1200.
                 rtCont = new Vector2(0, 60);
 
 
@@ -1443,6 +1445,7 @@ public class InfoPanel : MonoBehaviour {
                     totalWinTxt.text = totalWin.ToString();
                 }
                 break;
+            case GameUtils.GameType.SELTEVIO:
             case GameUtils.GameType.ABC1:
                 rtCont = new Vector2(0, 60);
 

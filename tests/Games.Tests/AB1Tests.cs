@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -43,6 +44,26 @@ public class AB1Tests
 
         screen = client.Do("click gameAB(Clone)/exitBtn\nwait 3");
         Assert.Contains("AB1 <", screen);
+    }
+
+    /// <summary>
+    /// AB1 alone, so that seed 7 draws 74 and then 56: 10 on B9, A7 and 45 in the first round (A7
+    /// wins 90), 50 on 56 in the second (wins 4500); the panel opens in the third.
+    /// </summary>
+    [Fact]
+    public void TheInfoPanelListsTheRoundsWithTheirSeatsAndTheReportSumsThem()
+    {
+        Client client = new Client(s => s.Rooms = new List<string> { "AB1" });
+        client.LogIn();
+        string screen = client.Do("click AB1\nwait 2\nclick chip10\nclick B9\nclick A7\nclick 45\nwait 30\nclick chip50\nclick 56\nwait 30\nclick infoBtn\nwait 1");
+        Assert.Contains("0H [button]\n                SNOTxt \"1\"\n                GameIdTxt \"2\"\n                BetTxt \"50\"\n                WonTxt \"4500\"\n                BalTxt \"-4450\"\n                ResultTxt \"56\"", screen);
+        Assert.Contains("1H [button]\n                SNOTxt \"2\"\n                GameIdTxt \"1\"\n                BetTxt \"30\"\n                WonTxt \"90\"\n                BalTxt \"-60\"\n                ResultTxt \"74\"", screen);
+
+        screen = client.Do("click content/1H\nclick detailsBtn");
+        Assert.Contains("45D\n                bet \"Double : 45\"\n                chips \"10\"\n                prize \"0\"\n              A7D\n                bet \"Double : A7\"\n                chips \"10\"\n                prize \"90\"\n              B9D\n                bet \"Double : B9\"\n                chips \"10\"\n                prize \"0\"", screen);
+
+        screen = client.Do("click reportBtn");
+        Assert.Contains("reportTab\n        playedTxt \"80\"\n        wonTxt \"4590\"", screen);
     }
 
     [Fact]
