@@ -1,6 +1,7 @@
 // The AB1 game prefab (SELTEVIO.GameAB, two-digit wheel): the slot prefabs its boards are built
 // from, the chips, the random bet buttons, the wheel panel, the result strip and the win dialog.
 using SELTEVIO;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,7 +18,7 @@ public static partial class Scenes
         {
             slot.transform.SetParent(prefabs, false);
             slot.AddComponent<Image>();
-            slot.AddComponent<Button>().onClick.AddListener(slot.AddComponent<ButtonAB>().numberSelection);
+            UnityEventTools.AddPersistentListener(slot.AddComponent<Button>().onClick, slot.AddComponent<ButtonAB>().numberSelection);
             Label(slot.transform, "label", "").gameObject.AddComponent<Outline>();
             Label(slot.transform, "chips", "");
             Label(slot.transform, "win", "");

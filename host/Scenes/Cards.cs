@@ -1,6 +1,7 @@
 // The 16- and 52-card game prefabs (Game16C, Game52C, both GameJoker): the cards (the 52 with
 // their twins on the wheel), the groups, the chips, the play and random buttons, the wheel panel,
 // the result strip and the win dialog.
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,7 +40,7 @@ public static partial class Scenes
                 if (full)
                 {
                     Button52C card = CardSeat(table.transform, s + "" + r, game.cardSprites[i]).AddComponent<Button52C>();
-                    card.gameObject.AddComponent<Button>().onClick.AddListener(card.ButtonClick);
+                    UnityEventTools.AddPersistentListener(card.gameObject.AddComponent<Button>().onClick, card.ButtonClick);
                     Object.Destroy(card.betChip.gameObject);
                     card.betChip = card.transform.GetChild(1).GetChild(0);
                     Object.Destroy(card.wheelButton.gameObject);
@@ -50,7 +51,7 @@ public static partial class Scenes
                 {
                     GameObject card = JJSpot(table.transform, r + "" + s, game.cardSprites[i], game);
                     card.AddComponent<Animator>();
-                    card.AddComponent<Button>().onClick.AddListener(card.AddComponent<ButtonJJ>().numberSelection);
+                    UnityEventTools.AddPersistentListener(card.AddComponent<Button>().onClick, card.AddComponent<ButtonJJ>().numberSelection);
                 }
             }
         for (int r = 0; r < ranks.Length; r++)

@@ -1,6 +1,7 @@
 // The DC1 game prefab (GameDCPrint, Double Chance): seats "0".."9" and "00".."99" under
 // "Container", the row and column buttons, the chips, the random bet buttons, the wheel with its
 // highlight rings, the result strip and the win dialog.
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +22,7 @@ public static partial class Scenes
             UISetup seat = Obj(name, container.transform, typeof(Image), typeof(Button), typeof(UISetup)).GetComponent<UISetup>();
             seat.redBtn = int.Parse(name) % 2 == 1;
             seat.GetComponent<Image>().sprite = seat.redBtn ? game.redImg : game.greenImg;
-            seat.GetComponent<Button>().onClick.AddListener(seat.numberSelection);
+            UnityEventTools.AddPersistentListener(seat.GetComponent<Button>().onClick, seat.numberSelection);
             Label(seat.transform, "label", name);
             Label(seat.transform, "amount", "");
         }
@@ -35,7 +36,7 @@ public static partial class Scenes
                 GroupBtnDC group = Obj(i.ToString(), line.transform, typeof(Image), typeof(Button), typeof(GroupBtnDC)).GetComponent<GroupBtnDC>();
                 group.section = 2;
                 group.row = row;
-                group.GetComponent<Button>().onClick.AddListener(group.btnClick);
+                UnityEventTools.AddPersistentListener(group.GetComponent<Button>().onClick, group.btnClick);
             }
         }
 

@@ -3,6 +3,7 @@
 // picker of the results.
 using System.Collections.Generic;
 using HR1;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,19 +18,19 @@ public static partial class Scenes
         InfoPanel info = panel.AddComponent<InfoPanel>();
         foreach (Button tab in new[] { info.rulesBtn, info.historyBtn, info.resultBtn, info.reportBtn })
             tab.gameObject.AddComponent<Image>();
-        info.rulesBtn.onClick.AddListener(info.OnRulesPressed);
-        info.historyBtn.onClick.AddListener(info.OnHistoryPressed);
-        info.resultBtn.onClick.AddListener(info.OnResultPressed);
-        info.reportBtn.onClick.AddListener(info.OnReportPressed);
+        UnityEventTools.AddPersistentListener(info.rulesBtn.onClick, info.OnRulesPressed);
+        UnityEventTools.AddPersistentListener(info.historyBtn.onClick, info.OnHistoryPressed);
+        UnityEventTools.AddPersistentListener(info.resultBtn.onClick, info.OnResultPressed);
+        UnityEventTools.AddPersistentListener(info.reportBtn.onClick, info.OnReportPressed);
         Button close = Btn(panel.transform, "closeBtn", info.OnCloseInfoDialog);
         info.rulesTab.AddComponent<Image>().sprite = new Sprite("rulesPage");
 
         // History: the rows, the page buttons and number, the totals and the Details button.
         Under(info.historyTab, info.gameHistoryCont, info.historyLoadingPanel, info.pageNumberTxt.gameObject, info.increaseBtn.gameObject, info.decreaseBtn.gameObject,
             info.detailsBtn.gameObject, info.totalPlayTxt.gameObject, info.totalWinTxt.gameObject, info.totalEndpointTxt.gameObject);
-        info.increaseBtn.onClick.AddListener(() => info.ChangeReportPage(true));
-        info.decreaseBtn.onClick.AddListener(() => info.ChangeReportPage(false));
-        info.detailsBtn.onClick.AddListener(info.DetailsPressed);
+        UnityEventTools.AddPersistentListener(info.increaseBtn.onClick, () => info.ChangeReportPage(true));
+        UnityEventTools.AddPersistentListener(info.decreaseBtn.onClick, () => info.ChangeReportPage(false));
+        UnityEventTools.AddPersistentListener(info.detailsBtn.onClick, info.DetailsPressed);
         info.detailsBtn.interactable = false;
 
         // Bet details of the selected round, over the history, with its own close button.
@@ -39,7 +40,7 @@ public static partial class Scenes
 
         // Results: the rows, the View button and the day picker, whose popup (child 0) steps the day.
         Under(info.resultTab, info.resultCont, info.resultLoadingPanel, info.resultViewBtn.gameObject);
-        info.resultViewBtn.onClick.AddListener(() => info.viewResultPressed(true));
+        UnityEventTools.AddPersistentListener(info.resultViewBtn.onClick, () => info.viewResultPressed(true));
         GameObject calendar = Obj("resultCalendar", info.resultTab.transform);
         GameObject popup = Obj("popup", calendar.transform);
         info.resultCalendar = calendar.AddComponent<CalendarController>();
@@ -67,7 +68,7 @@ public static partial class Scenes
         Under(prefabs, info.gameHistoryPrefab, info.resultPrefab, info.BetDetailsItem);
         prefabs.SetActive(false);
         info.gameHistoryPrefab.AddComponent<Image>();
-        info.gameHistoryPrefab.AddComponent<Button>().onClick.AddListener(info.gameHistoryPrefab.AddComponent<GameHistoryItem>().selectButton);
+        UnityEventTools.AddPersistentListener(info.gameHistoryPrefab.AddComponent<Button>().onClick, info.gameHistoryPrefab.AddComponent<GameHistoryItem>().selectButton);
         Obj("bg", info.gameHistoryPrefab.transform, typeof(Image));
         foreach (string name in new[] { "SNOTxt", "GameIdTxt", "BetTxt", "WonTxt", "BalTxt", "ResultTxt", "S.No", "HandID", "Play", "Won", "End" })
             Label(info.gameHistoryPrefab.transform, name, "");
@@ -92,8 +93,9 @@ public static partial class Scenes
 
         if (tz)
         {
-            // InfoPanel_TZ's own blank objects give way to the shared ones; its Awake puts its
-            // listeners on the tab buttons in place of InfoPanel's. Its rows are HistoryItem_TZ.
+            // InfoPanel_TZ's own blank objects give way to the shared ones; its Awake adds its
+            // listeners to the tab buttons after InfoPanel's, which are the prefab's and stay. Its
+            // rows are HistoryItem_TZ.
             InfoPanel_TZ panelTZ = panel.AddComponent<InfoPanel_TZ>();
             foreach (Component c in new Component[] { panelTZ.closeBtn, panelTZ.historyBtn, panelTZ.resultBtn, panelTZ.rulesBtn, panelTZ.reportBtn, panelTZ.detailsBtn,
                 panelTZ.playTotalT, panelTZ.wonTotalT, panelTZ.endPTotalT })

@@ -1,6 +1,7 @@
 // The Joker game prefab (GameJoker; the same for gameJJ and gameJJ2): the twelve cards, the suit
 // rows and rank columns, the chips, the play and random buttons, the wheel panel, the result strip
 // and the win dialog.
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +22,7 @@ public static partial class Scenes
                 game.cardSprites[r * 4 + s] = new Sprite(ranks[r] + suits[s]);
                 GameObject card = JJSpot(table.transform, r + "" + s, game.cardSprites[r * 4 + s], game);
                 card.AddComponent<Animator>();
-                card.AddComponent<Button>().onClick.AddListener(card.AddComponent<ButtonJJ>().numberSelection);
+                UnityEventTools.AddPersistentListener(card.AddComponent<Button>().onClick, card.AddComponent<ButtonJJ>().numberSelection);
             }
 
         // Groups: a suit row holds its cards by rank, a rank column by suit (the index UndoBet reads).

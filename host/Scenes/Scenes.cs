@@ -1,6 +1,7 @@
 // The scenes a Unity build would hold, built in code (see DESIGN.md "Scenes"): each builder makes
 // its objects inactive, sets the fields and listeners a scene would hold, then activates them.
 using System;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -45,7 +46,7 @@ public static partial class Scenes
     static Button Btn(Transform parent, string name, UnityAction onClick)
     {
         Button button = Obj(name, parent, typeof(Image), typeof(Button)).GetComponent<Button>();
-        button.onClick.AddListener(onClick);
+        UnityEventTools.AddPersistentListener(button.onClick, onClick);
         return button;
     }
 

@@ -1,6 +1,7 @@
 // The TC1 game prefab (Game, Triple Chance): seats "0".."9" and "00".."99" under "Container", the
 // seats "000".."999" on ten tabs under "Triple", the row and column buttons, the chips, the random
 // bet buttons, the wheel with its highlight, the result strip and the win dialog.
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,7 +19,7 @@ public static partial class Scenes
             UISetup seat = Obj(name, parent, typeof(Image), typeof(Button), typeof(UISetup)).GetComponent<UISetup>();
             seat.redBtn = int.Parse(name) % 2 == 1;
             seat.GetComponent<Image>().sprite = seat.redBtn ? game.redImg : game.greenImg;
-            seat.GetComponent<Button>().onClick.AddListener(seat.numberSelection);
+            UnityEventTools.AddPersistentListener(seat.GetComponent<Button>().onClick, seat.numberSelection);
             Label(seat.transform, "label", name);
             Label(seat.transform, "amount", "");
         }
@@ -35,7 +36,7 @@ public static partial class Scenes
                     group.section = section;
                     group.row = row;
                     group.tab = tab;
-                    group.GetComponent<Button>().onClick.AddListener(group.btnClick);
+                    UnityEventTools.AddPersistentListener(group.GetComponent<Button>().onClick, group.btnClick);
                 }
             }
         }

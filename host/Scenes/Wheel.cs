@@ -1,6 +1,7 @@
 // The "wheel" scene: the SmartFox connection, the audio, "Main Camera" with the login and game
 // controllers, "Canvas" with the UI hub and its panels, and the game prefabs.
 using Galnevio;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -33,10 +34,10 @@ public static partial class Scenes
         Under(login.gameObject, loginController.msgBox);
         Under(loginController.msgBox.transform, loginController.errorText);
         loginController.msgBox.SetActive(false);
-        loginController.loginButton.onClick.AddListener(loginController.OnLoginButtonClick);
+        UnityEventTools.AddPersistentListener(loginController.loginButton.onClick, loginController.OnLoginButtonClick);
         Object.Destroy(ui.rememberMeT.gameObject);
         ui.rememberMeT = login.rememberMe;
-        login.rememberMe.onValueChanged.AddListener(on => ui.RemeberToggle());
+        UnityEventTools.AddPersistentListener(login.rememberMe.onValueChanged, on => ui.RemeberToggle());
         ui.gameVersion = new[] { Label(login.transform, "version", "") };
         ui.signupPanel.AddComponent<Signup>();
 
@@ -53,7 +54,7 @@ public static partial class Scenes
         Header header = headerObj.AddComponent<Header>();
         ui.header = header;
         Under(lobbyBar.transform, header.keyBtn);
-        header.keyBtn.onClick.AddListener(header.OnPasswordChange);
+        UnityEventTools.AddPersistentListener(header.keyBtn.onClick, header.OnPasswordChange);
         Object.Destroy(ui.keyBtn);
         ui.keyBtn = header.keyBtn.gameObject;
         Btn(lobbyBar.transform, "logoutBtn", header.CloseLobby);
@@ -66,7 +67,7 @@ public static partial class Scenes
         ui.retryConPanel.SetActive(false);
         Label(ui.networkErrorPanel.transform, "msg", "Network error");
         Button retry = Btn(ui.networkErrorPanel.transform, "retryBtn", () => gameManager.closeGO(ui.networkErrorPanel));
-        retry.onClick.AddListener(loginController.Reconnect);
+        UnityEventTools.AddPersistentListener(retry.onClick, loginController.Reconnect);
         ui.networkErrorPanel.SetActive(false);
         GenericLoader loader = ui.gameLoader.AddComponent<GenericLoader>();
         Label(ui.passwordDialog.transform, "msg", "Change password");

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI): the state a screen would show, and the events a click
-// or an edit raises. Nothing is drawn; the host prints this state.
+// or an edit raises. Nothing is drawn; the host prints this state. Also for the editor's tool that
+// sets a prefab's listeners (UnityEditor.Events.UnityEventTools).
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -271,6 +272,8 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         UnityAction listeners;
+        /// <summary>Set on the prefab (persistent): they run first, and RemoveAllListeners keeps them.</summary>
+        internal UnityAction persistentListeners;
 
         public void AddListener(UnityAction call) { listeners += call; }
 
@@ -278,13 +281,14 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { listeners = null; }
 
-        public void Invoke() { Run(listeners); }
+        public void Invoke() { Run(persistentListeners + listeners); }
     }
 
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         UnityAction<T0> listeners;
+        internal UnityAction<T0> persistentListeners;
 
         public void AddListener(UnityAction<T0> call) { listeners += call; }
 
@@ -292,6 +296,19 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { listeners = null; }
 
-        public void Invoke(T0 arg0) { Run(listeners, arg0); }
+        public void Invoke(T0 arg0) { Run(persistentListeners + listeners, arg0); }
+    }
+}
+
+namespace UnityEditor.Events
+{
+    using UnityEngine.Events;
+
+    /// <summary>Wires a prefab's listeners, as the inspector does; the scene builders use it.</summary>
+    public static class UnityEventTools
+    {
+        public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call) { unityEvent.persistentListeners += call; }
+
+        public static void AddPersistentListener<T0>(UnityEvent<T0> unityEvent, UnityAction<T0> call) { unityEvent.persistentListeners += call; }
     }
 }

@@ -39,6 +39,19 @@ public class HR1Tests
         Assert.Contains("gameTiles", client.Do("click exitBtn\nwait 1"));
     }
 
+    /// <summary>Seed 7 draws horse 5 and then horse 4: 10 on 1 and on 5 (wins 50), then 50 on 4 (wins 250).</summary>
+    [Fact]
+    public void TheInfoPanelShowsTodaysResultsAtOnceAndTheReportSumsTheRounds()
+    {
+        Client client = Enter();
+        client.Do("click chip10\nclick 1\nclick 5\nwait 45\nclick chip50\nclick 4\nwait 45\nclick infoBtn\nwait 1");
+        string screen = client.Do("click resultBtn\nwait 1");
+        Assert.Contains("0R\n                Time \"" + Client.Text("his0/time") + "\"\n                Result \"4\"\n              1R\n                Time \"" + Client.Text("his1/time") + "\"\n                Result \"5\"", screen);
+
+        screen = client.Do("click reportBtn");
+        Assert.Contains("reportTab\n        playedTxt \"70\"\n        wonTxt \"300\"", screen);
+    }
+
     [Fact]
     public void UndoTakesBackOneStepAndRemoveModeEndsWithTheLastChip()
     {
