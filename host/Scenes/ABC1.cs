@@ -27,7 +27,7 @@ public static partial class Scenes
         game.spadeSprites = faces[1];
         game.diamondSprites = faces[2];
         game.clubSprites = faces[3];
-        game.powerSpinImg = new[] { new Sprite("1x") };
+        game.powerSpinImg = new[] { new Sprite("1x"), new Sprite("2x"), new Sprite("3x") };
 
         // Seats: one per card, named by suit letter and value as the server names them ("H1".."C13").
         // Child 0 is the face, child 1 holds the chips text.
@@ -79,6 +79,7 @@ public static partial class Scenes
         }
 
         game.winDialog = Obj("winDialog", root.transform, typeof(Windialog2X)).GetComponent<Windialog2X>();
+        game.winDialog.powerSpinImages = game.powerSpinImg;
         BuildInfoPanel(game.infoPanel);
 
         // The dealer: the house card and three slots a side; a card shows when its CanvasGroup does.
