@@ -70,7 +70,7 @@ public static partial class Scenes
 
         // Result strip, newest first: child 0 the horse, 1 its number, 2 the bonus, 3 the time.
         game.scoreCard = Obj("scoreCard", root.transform, typeof(ScoreCard_TZ)).GetComponent<ScoreCard_TZ>();
-        game.scoreCard.bonusImages = new[] { new Sprite("bonus1") };
+        game.scoreCard.bonusImages = new[] { new Sprite("1x"), new Sprite("2x"), new Sprite("3x") };
         game.scoreCard.gamehistoryObjs = new Transform[10];
         for (int i = 0; i < 10; i++)
         {
@@ -88,6 +88,7 @@ public static partial class Scenes
         Under(win.betWinPanel.transform, win.winTxt);
         Label(win.horseBadge.transform, "number", "");
         Obj("picture", win.finishPanel.transform, typeof(Image));
+        win.bonusSprites = game.scoreCard.bonusImages;
         game.winDialog = win;
 
         // The info panel carries both panels GameTez asks for.
