@@ -56,7 +56,7 @@ public static partial class Scenes
         Label(wheel.resultObj, "value", "");
         Obj("suit", wheel.resultObj, typeof(Image));
         wheel.cardSuiteI = new[] { new Sprite("heart"), new Sprite("spade"), new Sprite("diamond"), new Sprite("club") };
-        wheel.bonusValSprite = new[] { new Sprite("BONUS_1"), new Sprite("BONUS_2") };
+        wheel.bonusValSprite = new[] { new Sprite("1x"), new Sprite("2x"), new Sprite("3x") };
         wheel.outerWheel = Obj("outerWheel", wheel.transform, typeof(Wheel_TFC)).GetComponent<Wheel_TFC>();
         wheel.outerWheel.slots = 6;
         wheel.innerWheel = Obj("innerWheel", wheel.transform, typeof(Wheel_TFC)).GetComponent<Wheel_TFC>();

@@ -339,7 +339,14 @@ namespace TFC1
             {
                 yield return null;
             }
+            // The centre animation and the after-spin layout follow the bonus type, and the
+            // multiplier shows while the wheels turn.
+            wheelController.bonusType = bonus ? WheelController_TFC.BonusType.BONUS_1 : WheelController_TFC.BonusType.NO_BONUS;
             wheelController.StartSpin(winNumber, bonus, bonusValue);
+            if (bonus)
+            {
+                wheelController.ShowBonusOnSpin();
+            }
         }
 
         public void UpdateCheckNetworkResponse(string cmd, SFSObject obj)
@@ -388,6 +395,7 @@ namespace TFC1
             gameTime = rData.gameTime;
             ChangeState(GameState.COUNTDOWN);
             EnableBettingState();
+            wheelController.ShowBonusOnReset();
             StartCountdown();
         }
 
