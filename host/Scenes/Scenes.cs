@@ -1,4 +1,4 @@
-// The scenes a Unity build would hold, built in code (see DESIGN.md "Scenes"): each builder makes
+// The scenes a Unity build would hold, built in code: each builder makes
 // its objects inactive, sets the fields and listeners a scene would hold, then activates them.
 using System;
 using UnityEngine;

@@ -39,7 +39,7 @@ namespace GameServer
             if (roomCode == "HR1") return new HR1Game(odds);
             if (roomCode == "RT1") return new RT1Game(odds);
             if (roomCode == "SC1" || roomCode == "FC1") return new CardsGame(odds, roomCode == "SC1" ? 16 : 52);
-            return new DigitGame(odds);
+            throw new InvalidOperationException("the server has no game for room " + roomCode);
         }
 
         /// <summary>A new result, in the text form the client shows (`tc`, `lucky_no`).</summary>
@@ -56,35 +56,5 @@ namespace GameServer
 
         /// <summary>The rules text sent with `init`, `reconnect` and `reset`.</summary>
         public abstract string Rules { get; }
-    }
-
-    /// <summary>
-    /// The default game until each game brings its own: the result is one digit "0".."9", and a bet
-    /// on that one seat pays stake × odds.single. The payout includes the stake (the stake was
-    /// taken from the balance when the bet was placed), so odds 9 turns a stake of 10 into 90.
-    /// </summary>
-    public class DigitGame : Game
-    {
-        public DigitGame(Dictionary<string, int> odds) : base(odds) { }
-
-        public override string Draw(Random random)
-        {
-            return random.Next(10).ToString();
-        }
-
-        public override int Win(Bet bet, string result)
-        {
-            return bet.Seats.Count == 1 && bet.Seats[0] == result ? bet.Stake * Odds["single"] : 0;
-        }
-
-        public override string Kind(Bet bet)
-        {
-            return "single";
-        }
-
-        public override string Rules
-        {
-            get { return "A digit 0-9 is drawn. A bet on that digit pays " + Odds["single"] + " times its stake."; }
-        }
     }
 }

@@ -330,11 +330,6 @@ namespace UnityEngine
             invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invocations.Any(i => i.owner == owner && i.method == method);
-        }
-
         static void RunInvocations()
         {
             foreach (Invocation i in invocations.OrderBy(x => x.due).ToArray())

@@ -11,12 +11,6 @@ namespace UnityEngine
 
         public static Vector2 zero { get { return new Vector2(0, 0); } }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-
-        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -35,14 +29,6 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-
-        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-
-        public static Vector3 down { get { return new Vector3(0, -1, 0); } }
-
-        public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-
-        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
@@ -107,13 +93,6 @@ namespace UnityEngine
         static Vector3 Wrap(Vector3 e) { return new Vector3(Mathf.Repeat(e.x, 360), Mathf.Repeat(e.y, 360), Mathf.Repeat(e.z, 360)); }
     }
 
-    public struct Rect
-    {
-        public float x, y, width, height;
-
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-    }
-
     public struct Color
     {
         public float r, g, b, a;
@@ -157,10 +136,6 @@ namespace UnityEngine
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
         public static float Floor(float f) { return (float)Math.Floor(f); }
-
-        public static float Abs(float f) { return Math.Abs(f); }
-
-        public static int Abs(int f) { return Math.Abs(f); }
 
         public static float Min(float a, float b) { return Math.Min(a, b); }
 

@@ -65,15 +65,11 @@ namespace UnityEngine
 
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 
-        public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-
         public static bool HasKey(string key) { return values.ContainsKey(key); }
 
         public static void DeleteKey(string key) { values.Remove(key); }
 
         public static void DeleteAll() { values.Clear(); }
-
-        public static void Save() { }
     }
 
     public static class Application
@@ -96,19 +92,12 @@ namespace UnityEngine
     public static class Screen
     {
         public static int sleepTimeout { get; set; }
-
-        public static int width { get { return 1920; } }
-
-        public static int height { get { return 1080; } }
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get { return "host-device"; } }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class HideInInspector : Attribute { }
@@ -140,15 +129,12 @@ namespace UnityEngine
         public AudioClip() { }
 
         public AudioClip(string name) { this.name = name; }
-
-        public float length { get; set; } = 1f;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
 
         public bool isPlaying { get; private set; }
 
@@ -226,12 +212,6 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
 
         public void Play(bool withChildren) { isPlaying = true; }
-
-        public void Stop() { isPlaying = false; }
-
-        public void Stop(bool withChildren) { isPlaying = false; }
-
-        public void Clear() { }
     }
 
     public class CanvasGroup : Behaviour
@@ -259,8 +239,6 @@ namespace UnityEngine
         public T CallStatic<T>(string method, params object[] args) { return Default<T>(); }
 
         public T GetStatic<T>(string field) { return Default<T>(); }
-
-        public T Get<T>(string field) { return Default<T>(); }
 
         public void Dispose() { }
 

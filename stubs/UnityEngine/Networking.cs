@@ -23,8 +23,6 @@ namespace UnityEngine.Networking
         readonly float start = Engine.Time;
         readonly float duration;
         public readonly byte[] body;
-        public readonly string error;
-        public readonly long code;
 
         public Transfer(string url)
         {
@@ -33,7 +31,6 @@ namespace UnityEngine.Networking
                 WebHosts.Servers.TryGetValue(uri.Host + ":" + uri.Port, out server);
             if (server == null)
             {
-                error = "Cannot resolve destination host";
                 body = new byte[0];
                 duration = Engine.FrameTime;
                 return;
@@ -47,12 +44,7 @@ namespace UnityEngine.Networking
                 Engine.Log(e);
                 body = null;
             }
-            code = body == null ? 404 : 200;
-            if (body == null)
-            {
-                error = "HTTP/1.1 404 Not Found";
-                body = new byte[0];
-            }
+            if (body == null) body = new byte[0];   // 404
             duration = Math.Max(Engine.FrameTime, body.Length / WebHosts.BytesPerSecond);
         }
 
@@ -66,8 +58,6 @@ namespace UnityEngine.Networking
         internal Transfer transfer;
 
         public bool isDone { get { return transfer != null && transfer.isDone; } }
-
-        public byte[] data { get { return isDone ? transfer.body : null; } }
 
         public string text { get { return isDone ? Encoding.UTF8.GetString(transfer.body) : ""; } }
     }
@@ -88,11 +78,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
-
         public string url { get; set; }
-
-        public string method { get; set; } = "GET";
 
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
 
@@ -105,17 +91,6 @@ namespace UnityEngine.Networking
         }
 
         public bool isDone { get { return downloadHandler.isDone; } }
-
-        public string error { get { return isDone ? downloadHandler.transfer.error : null; } }
-
-        public bool isNetworkError { get { return isDone && downloadHandler.transfer.code == 0; } }
-
-        public bool isHttpError { get { return isDone && downloadHandler.transfer.code >= 400; } }
-
-        public Result result
-        {
-            get { return !isDone ? Result.InProgress : isNetworkError ? Result.ConnectionError : isHttpError ? Result.ProtocolError : Result.Success; }
-        }
 
         public void Dispose() { }
     }
@@ -139,8 +114,6 @@ namespace UnityEngine
         public bool isDone { get { return transfer.isDone; } }
 
         public float progress { get { return transfer.progress; } }
-
-        public string error { get { return isDone ? transfer.error : null; } }
 
         public byte[] bytes { get { return isDone ? transfer.body : new byte[0]; } }
 

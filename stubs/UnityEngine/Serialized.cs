@@ -21,14 +21,14 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!serializedOnly || ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized))
+                    if (!serializedOnly || (f.IsPublic && !f.IsNotSerialized))
                         yield return f;
         }
 
         static bool IsEngineType(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
         /// <summary>
-        /// Each empty public or [SerializeField] field of an engine type gets a child object named
+        /// Each empty public field of an engine type gets a child object named
         /// after the field with that component; Sprite and AudioClip fields get a blank asset.
         /// [HideInInspector] fields stay empty, as no scene can assign them.
         /// </summary>
@@ -77,8 +77,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name);
             Engine.Roots.Remove(copy);
             copy.components.Clear();
-            copy.tag = source.tag;
-            copy.layer = source.layer;
             copy.activeSelfValue = source.activeSelf;
             map[source] = copy;
             foreach (Component c in source.components)

@@ -27,10 +27,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-
         public Sprite sprite;
-        public Type type;
         float fill = 1f;
 
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
@@ -48,8 +45,6 @@ namespace UnityEngine.UI
         public virtual void OnPointerEnter(PointerEventData eventData) { }
 
         public virtual void OnPointerExit(PointerEventData eventData) { }
-
-        public virtual void Select() { }
 
         public Selectable FindSelectableOnUp() { return null; }
 
@@ -77,7 +72,6 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public Graphic graphic;
         bool isOnValue;
 
         public bool isOn
@@ -105,7 +99,6 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
-        public Graphic placeholder;
         string textValue = "";
 
         public string text
@@ -196,8 +189,6 @@ namespace UnityEngine.EventSystems
         public InputButton button { get; set; }
 
         public GameObject pointerPress { get; set; }
-
-        public Vector2 position { get; set; }
 
     }
 

@@ -8,10 +8,6 @@ namespace Sfs2X.Entities.Data
     {
         void AddSFSObject(ISFSObject value);
 
-        /// <summary>The object at index; InvalidCastException if that element is not an object.</summary>
-        ISFSObject GetSFSObject(int index);
-
-        int Size();
         int Count { get; }
     }
 }

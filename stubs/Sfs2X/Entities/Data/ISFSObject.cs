@@ -10,12 +10,9 @@ namespace Sfs2X.Entities.Data
         void PutText(string key, string value);
         void PutUtfString(string key, string value);
         void PutInt(string key, int value);
-        void PutLong(string key, long value);
-        void PutBool(string key, bool value);
         void PutSFSArray(string key, ISFSArray value);
 
         string GetText(string key);
-        string GetUtfString(string key);
         int GetInt(string key);
         long GetLong(string key);
         bool GetBool(string key);
@@ -24,6 +21,5 @@ namespace Sfs2X.Entities.Data
         bool ContainsKey(string key);
         /// <summary>The keys in the order they were first put.</summary>
         string[] GetKeys();
-        int Size();
     }
 }

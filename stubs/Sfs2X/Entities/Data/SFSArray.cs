@@ -10,9 +10,6 @@ namespace Sfs2X.Entities.Data
 
         public void AddSFSObject(ISFSObject value) { items.Add(value); }
 
-        public ISFSObject GetSFSObject(int index) { return (ISFSObject)items[index]; }
-
-        public int Size() { return items.Count; }
         public int Count { get { return items.Count; } }
 
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }

@@ -30,7 +30,6 @@ namespace Sfs2X.Entities.Data
         public void PutSFSArray(string key, ISFSArray value) { Put(key, value); }
 
         public string GetText(string key) { return Get<string>(key); }
-        public string GetUtfString(string key) { return Get<string>(key); }
         public int GetInt(string key) { return Get<int>(key); }
         public long GetLong(string key) { return Get<long>(key); }
         public bool GetBool(string key) { return Get<bool>(key); }
@@ -38,7 +37,6 @@ namespace Sfs2X.Entities.Data
 
         public bool ContainsKey(string key) { return values.ContainsKey(key); }
         public string[] GetKeys() { return keys.ToArray(); }
-        public int Size() { return keys.Count; }
 
         public override string ToString()
         {

@@ -4,7 +4,6 @@ namespace Sfs2X.Entities.Variables
     public interface UserVariable
     {
         string Name { get; }
-        object Value { get; }
 
         /// <summary>The value as a string (null if null); InvalidCastException if it is not a string.</summary>
         string GetStringValue();
