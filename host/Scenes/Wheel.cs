@@ -74,6 +74,8 @@ public static partial class Scenes
         Label(ui.exitPopup.transform, "msg", "Exit?");
         Btn(ui.exitPopup.transform, "yesBtn", gameManager.Exit);
         Btn(ui.exitPopup.transform, "noBtn", () => gameManager.closeGO(ui.exitPopup));
+        Object.Destroy(gameManager.AlertBox);
+        gameManager.AlertBox = ui.exitPopup;
         UpdateDialog updateDialog = ui.updateDialog.AddComponent<UpdateDialog>();
         updateDialog.url = ServerUrl + "/games/update.apk";
         Btn(ui.updateDialog.transform, "closeBtn", updateDialog.Close);
