@@ -54,22 +54,27 @@ namespace UnityEngine
 
     }
 
-    /// <summary>Kept in memory for the run.</summary>
+    /// <summary>Kept between starts, as on a device: each change is written to a file beside the program.</summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static readonly string path = System.IO.Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
+        static readonly Dictionary<string, string> values = System.IO.File.Exists(path)
+            ? System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(System.IO.File.ReadAllText(path))
+            : new Dictionary<string, string>();
 
-        public static void SetString(string key, string value) { values[key] = value; }
+        public static void SetString(string key, string value) { values[key] = value; Write(); }
 
         public static string GetString(string key) { return GetString(key, ""); }
 
-        public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+        public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out string v) ? v : defaultValue; }
 
         public static bool HasKey(string key) { return values.ContainsKey(key); }
 
-        public static void DeleteKey(string key) { values.Remove(key); }
+        public static void DeleteKey(string key) { values.Remove(key); Write(); }
 
-        public static void DeleteAll() { values.Clear(); }
+        public static void DeleteAll() { values.Clear(); Write(); }
+
+        static void Write() { System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(values)); }
     }
 
     public static class Application
