@@ -173,6 +173,9 @@ namespace GameServer
                 }
                 entry.Key.Balance += byKind.Values.Sum();
                 wins[entry.Key] = byKind;
+                // A user paid while out of the room (in the lobby or another room) gets the new balance variable.
+                Session away = server.SessionOf(entry.Key);
+                if (byKind.Values.Sum() > 0 && away != null && away.Room != Room) server.SendBalance(away);
                 if (entry.Value.Count > 0) Rounds.Insert(0, new Round { Account = entry.Key, GameId = gameId, LuckyNo = result, Bets = entry.Value, Wins = wonByBet, EndChips = entry.Key.Balance });
             }
 

@@ -166,8 +166,7 @@ namespace GameServer
             Account account;
             if (!accounts.TryGetValue(request.UserName, out account)) return 202;
             if (account.Password != request.Password) return 201;
-            foreach (Session s in sessions.Values)
-                if (s.Account == account) return 203;
+            if (SessionOf(account) != null) return 203;
             string version = request.Params == null ? null : request.Params.GetText("game_version");
             if (version != Settings.Version) return 204;
             return 0;
@@ -241,6 +240,12 @@ namespace GameServer
             session.Room = lobby;
             session.Client.LastJoinedRoom = lobby;
             // Back in the lobby the user's balance variable shows what the rounds left.
+            SendBalance(session);
+        }
+
+        /// <summary>Sets the user's balance variable to the balance the server holds and sends it.</summary>
+        internal void SendBalance(Session session)
+        {
             session.User.SetVariable(new SFSUserVariable("balance", session.Account.Balance.ToString(CultureInfo.InvariantCulture)));
             Send(session.Client, SFSEvent.USER_VARIABLES_UPDATE, "user", session.User);
         }
@@ -270,6 +275,14 @@ namespace GameServer
             foreach (Session s in sessions.Values)
                 if (s.LoggedIn && s.Room == room) found.Add(s);
             return found;
+        }
+
+        /// <summary>The session the account is logged in on, or null.</summary>
+        internal Session SessionOf(Account account)
+        {
+            foreach (Session s in sessions.Values)
+                if (s.Account == account) return s;
+            return null;
         }
 
         internal void Respond(Session session, string cmd, SFSObject data)

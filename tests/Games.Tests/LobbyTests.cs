@@ -19,6 +19,18 @@ public class LobbyTests
     }
 
     [Fact]
+    public void AWinOfARoomLeftWithBetsInPlayShowsInTheLobbyBalance()
+    {
+        Client client = new Client();
+        client.LogIn();
+        client.Do("click ABC1\nwait 2\nclick chip100\nclick ANDAR\nclick BAHAR\nwait 11\nclick exitBtn\nwait 0.5");
+        Assert.Equal("4800", Client.Text("balChipTxt"));
+        client.Do("wait 5");
+        Assert.Equal("5000", Client.Text("balChipTxt"));
+        Assert.Equal(5000, client.Host.Server.Balance("player1"));
+    }
+
+    [Fact]
     public void AServerStopBringsBackTheLoginWithTheAlert()
     {
         Client client = new Client();
