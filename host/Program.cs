@@ -125,6 +125,14 @@ public class Host
                 Engine.SendApplicationFocus(true);
                 Engine.Frame();
                 return "";
+            case "stop":
+                Server.Stop();
+                Engine.Frame();
+                return "";
+            case "drop":
+                Server.DropAll("unknown");
+                Engine.Frame();
+                return "";
             case "screen":
                 return Screen();
             case "quit":

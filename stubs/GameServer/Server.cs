@@ -85,14 +85,13 @@ namespace GameServer
             UnityEngine.Object.Destroy(runner);
         }
 
-        // ---- for tests ----
+        // ---- for the operator (the host's `stop` and `drop`) ----
 
-        /// <summary>Sends `stop` to every user in that game room.</summary>
-        public void Stop(string roomName)
+        /// <summary>Stops the game rooms: sends `stop` to every user in one.</summary>
+        public void Stop()
         {
-            GameRoom room = rooms.Find(r => r.Room.Name == roomName);
-            if (room == null) return;
-            foreach (Session s in SessionsIn(room.Room)) Respond(s, "stop", new SFSObject());
+            foreach (GameRoom room in rooms)
+                foreach (Session s in SessionsIn(room.Room)) Respond(s, "stop", new SFSObject());
         }
 
         /// <summary>The connection is lost: every client gets CONNECTION_LOST {reason}, and the server forgets them.</summary>

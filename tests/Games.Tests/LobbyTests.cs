@@ -36,8 +36,7 @@ public class LobbyTests
         Client client = new Client();
         client.LogIn();
         client.Do("click ABC1\nwait 1");
-        client.Host.Server.Stop("ABC1");
-        string screen = client.Do("wait 0.5");
+        string screen = client.Do("stop\nwait 0.5");
         Assert.Contains("messageTxt \"Unable to connect server...\"", screen);
         Assert.Contains("loginButton", screen);
         client.Do("click okBtn");

@@ -67,8 +67,7 @@ public class LoginTests
     {
         Client client = new Client();
         client.LogIn();
-        client.Host.Server.DropAll("idle");
-        string screen = client.Do("wait 0.5");
+        string screen = client.Do("drop\nwait 0.5");
         Assert.Contains("retryConPanel", screen);
         Assert.Contains("loginButton", screen);
         Assert.DoesNotContain("gameTiles", screen);
