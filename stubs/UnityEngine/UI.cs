@@ -28,10 +28,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-
         public Sprite sprite;
-        public Type type;
         float fill = 1f;
 
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
@@ -49,8 +46,6 @@ namespace UnityEngine.UI
         public virtual void OnPointerEnter(PointerEventData eventData) { }
 
         public virtual void OnPointerExit(PointerEventData eventData) { }
-
-        public virtual void Select() { }
 
         public Selectable FindSelectableOnUp() { return null; }
 
@@ -78,7 +73,6 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public Graphic graphic;
         bool isOnValue;
 
         public bool isOn
@@ -106,7 +100,6 @@ namespace UnityEngine.UI
 
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
-        public Graphic placeholder;
         string textValue = "";
 
         public string text
@@ -198,8 +191,6 @@ namespace UnityEngine.EventSystems
 
         public GameObject pointerPress { get; set; }
 
-        public Vector2 position { get; set; }
-
     }
 
     public class EventSystem : UIBehaviour
@@ -277,8 +268,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners += call; }
 
-        public void RemoveListener(UnityAction call) { listeners -= call; }
-
         public void RemoveAllListeners() { listeners = null; }
 
         public void Invoke() { Run(persistentListeners + listeners); }
@@ -291,8 +280,6 @@ namespace UnityEngine.Events
         internal UnityAction<T0> persistentListeners;
 
         public void AddListener(UnityAction<T0> call) { listeners += call; }
-
-        public void RemoveListener(UnityAction<T0> call) { listeners -= call; }
 
         public void RemoveAllListeners() { listeners = null; }
 

@@ -19,13 +19,24 @@ public class LobbyTests
     }
 
     [Fact]
+    public void AWinOfARoomLeftWithBetsInPlayShowsInTheLobbyBalance()
+    {
+        Client client = new Client();
+        client.LogIn();
+        client.Do("click ABC1\nwait 2\nclick chip100\nclick ANDAR\nclick BAHAR\nwait 11\nclick exitBtn\nwait 0.5");
+        Assert.Equal("4800", Client.Text("balChipTxt"));
+        client.Do("wait 5");
+        Assert.Equal("5000", Client.Text("balChipTxt"));
+        Assert.Equal(5000, client.Host.Server.Balance("player1"));
+    }
+
+    [Fact]
     public void AServerStopBringsBackTheLoginWithTheAlert()
     {
         Client client = new Client();
         client.LogIn();
         client.Do("click ABC1\nwait 1");
-        client.Host.Server.Stop("ABC1");
-        string screen = client.Do("wait 0.5");
+        string screen = client.Do("stop\nwait 0.5");
         Assert.Contains("messageTxt \"Unable to connect server...\"", screen);
         Assert.Contains("loginButton", screen);
         client.Do("click okBtn");
