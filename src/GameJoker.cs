@@ -630,6 +630,10 @@ public class GameJoker : MonoBehaviour, GameCentre
     /// </summary>
     public void SendClearSingleBetRequest(int lastBet, string seat, bool group = false)
     {
+        if (!canBet())
+        {
+            return;
+        }
         balance += lastBet;
         inPlay -= lastBet;
         UpdateBalance(balance);
@@ -646,6 +650,10 @@ public class GameJoker : MonoBehaviour, GameCentre
     /// </summary>
     public void SendUndoGroupBetRequest(ISFSArray betArray)
     {
+        if (!canBet())
+        {
+            return;
+        }
         int bets = 0;
         foreach (ISFSObject item in betArray)
         {

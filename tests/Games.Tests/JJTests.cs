@@ -74,6 +74,24 @@ public class JJTests
         Assert.Contains("balanceTxt \"4970\"", screen);
     }
 
+    /// <summary>
+    /// Once betting has closed and the board is sent, a right click takes nothing back. Seed 7
+    /// draws the jack of spades ("01") in this round.
+    /// </summary>
+    [Fact]
+    public void NoTakeBackAfterBettingHasClosed()
+    {
+        Client client = Enter("JJ1");
+        string screen = client.Do("click chip50\nclick 21\nclick 21\nwait 13\nrclick 21");
+        Assert.Contains("txtMsg \"Your bet have been accepted\"", screen);
+        Assert.Equal("100", Client.Text("21/chip/amount"));
+
+        screen = client.Do("wait 7");
+        Assert.Contains("Result <JS>", screen);
+        Assert.Contains("balanceTxt \"4900\"", screen);
+        Assert.Equal(4900, client.Host.Server.Balance("player1"));
+    }
+
     /// <summary>The limit is 100 a card and player2 has 100; a refused group places no chip.</summary>
     [Theory]
     [InlineData("JJ1", "player1", "pass1", "21", "Maximum bet limit reached")]
