@@ -759,7 +759,7 @@ public class Game : MonoBehaviour, GameCentre
     public void UpdateBetNotSavedResponse(int bal)
     {
         UpdateStatusMsg(Constants.BET_NOT_ACCEPTED);
-        UpdateBalance(bal);
+        UpdateBalance(balance = bal);
     }
 
     public void UpdateBetErrorResponse()

@@ -518,6 +518,7 @@ namespace STW2
         public void UpdateBetNotSavedResponse(int bal)
         {
             UpdateStatusMsg(Constants.BET_NOT_ACCEPTED);
+            UpdateBalance(balance = bal);
         }
 
         public void UpdateBetErrorResponse()
