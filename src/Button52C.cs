@@ -194,13 +194,14 @@ public class Button52C : MonoBehaviour, IPointerClickHandler
     }
 
     /// <summary>
-    /// Removes the newest increment and shows chip as the new total. When no increments remain, the
-    /// seat leaves seatBetDict and the spot is reset.
+    /// Removes the newest increment of the amount taken back (a group's chip may lie under later
+    /// ones) and shows chip as the new total. When no increments remain, the seat leaves
+    /// seatBetDict and the spot is reset.
     /// </summary>
     public void OnUndo(int chip)
     {
-        int lastChip = betHistory.LastOrDefault();
-        betHistory.RemoveLast();
+        int lastChip = lastBet - chip;
+        betHistory.Remove(betHistory.FindLast(lastChip) ?? betHistory.Last);
         lastBet -= lastChip;
         valueUpdates(chip, true);
         if (betHistory.Count <= 0)

@@ -206,10 +206,11 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
 		UIManager.Instance.UpdatePlayForChips (UIManager.Instance.inPlay);
 	}
 	public void OnUndo(int chip){
-		// This local holds the removed step, not the field. RemoveLast throws when betHistory is
-		// empty, and chip is the new total to show.
-		int lastBet = betHistory.LastOrDefault ();
-		betHistory.RemoveLast ();
+		// This local holds the step taken back (old total less chip, the new total to show), not
+		// the field: the newest step of that amount leaves, so a group's chip taken back leaves
+		// the chips placed after it. Remove throws when betHistory is empty.
+		int lastBet = this.lastBet - chip;
+		betHistory.Remove (betHistory.FindLast (lastBet) ?? betHistory.Last);
 		this.lastBet = this.lastBet - lastBet;
 		valueUpdates (chip, true);
 		// Once no steps remain, the seat leaves seatBetDict before the display resets.

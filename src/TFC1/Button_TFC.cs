@@ -221,14 +221,15 @@ namespace TFC1
         }
 
         /// <summary>
-        /// chip is the seat's new total after removal. The history must be non-empty, because
-        /// RemoveLast throws on an empty LinkedList. Example: history [10,20], lastBet 30 → history
-        /// [10], lastBet 10.
+        /// chip is the seat's new total after removal; the newest increment of the amount taken
+        /// back leaves, so a group's chip under later ones can go. The history must be non-empty,
+        /// or Remove throws. Example: history [10,50], lastBet 60, chip 50 → history [50], lastBet
+        /// 50.
         /// </summary>
         public void OnUndo(int chip)
         {
-            int curChip = betHistory.LastOrDefault();
-            betHistory.RemoveLast();
+            int curChip = lastBet - chip;
+            betHistory.Remove(betHistory.FindLast(curChip) ?? betHistory.Last);
             lastBet -= curChip;
             // undo is true so the new total is not recorded as another increment.
             ValueUpdates(chip, true);

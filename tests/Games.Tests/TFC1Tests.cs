@@ -78,6 +78,23 @@ public class TFC1Tests
         Assert.Contains("inplayTxt \"70\"", screen);
     }
 
+    /// <summary>
+    /// A group's undo takes its own chip off each card, not a newer one on it: JJ1's spades row
+    /// (AS) under 10 on K♠ (21), TFC1's hearts row (AH) under 50 on A♥ (00). The right click on the
+    /// card then takes the card's own chip, and the table is empty.
+    /// </summary>
+    [Theory]
+    [InlineData("JJ1", "click chip50\nclick AS\nclick chip10\nclick 21\nclick removeBtn\nclick AS\nrclick 21", "balanceTxt", "txtInPlay")]
+    [InlineData("TFC1", "click chip10\nclick AH\nclick chip50\nclick 00\nrclick AH\nrclick 00", "balTxt", "inplayTxt")]
+    public void GroupUndoTakesTheGroupsChipUnderANewerOne(string room, string clicks, string balance, string inPlay)
+    {
+        Client client = new Client();
+        client.LogIn();
+        string screen = client.Do("click " + room + "\nwait 2\n" + clicks);
+        Assert.Contains(balance + " \"5000\"", screen);
+        Assert.Contains(inPlay + " \"0\"", screen);
+    }
+
     [Fact]
     public void BetsPastTheLimitAreRefusedWhole()
     {
