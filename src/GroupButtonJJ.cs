@@ -79,9 +79,9 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
 
     /// <summary>
     /// Builds one SFSArray with an entry for each connected spot found in seatBetDict and sends it
-    /// as a single undo request. Each connected ButtonJJ loses one groupBetCount. The value comes
-    /// from the last chipValueHistory entry, or from that spot's own betHistory once the history is
-    /// empty.
+    /// as a single undo request. Each connected ButtonJJ (or FC1's Button52C) loses one
+    /// groupBetCount. The value comes from the last chipValueHistory entry, or from that spot's own
+    /// betHistory once the history is empty.
     /// </summary>
     private void Undo()
     {
@@ -121,6 +121,10 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
                             GameObject.Find(button).GetComponent<ButtonJJ>().groupBetCount -= 1;
                             UpdateTotalAmount();
                         }
+                        else
+                        {
+                            Undo52C(button);
+                        }
 
                         // The same last chip value is used for every connected spot, because one
                         // group chip covers them all.
@@ -145,6 +149,10 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
                         {
                             GameObject.Find(button).GetComponent<ButtonJJ>().groupBetCount -= 1;
                             UpdateTotalAmount();
+                        }
+                        else
+                        {
+                            Undo52C(button);
                         }
 
                         var previousValue = chipValueHistory[chipValueHistory.Count - 1];
@@ -182,7 +190,7 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
                         }
 
                         // LastOrDefault gives 0 when that spot's betHistory is empty.
-                        var previousValue = betButtonToLook.betHistory.LastOrDefault();
+                        var previousValue = betButtonToLook ? betButtonToLook.betHistory.LastOrDefault() : Undo52C(button);
                         ISFSObject bet = new SFSObject();
                         bet.PutText("seat", button);
                         bet.PutInt("bet", previousValue);
@@ -209,7 +217,7 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
                             UpdateTotalAmount();
                         }
 
-                        var previousValue = betButtonToLook.betHistory.LastOrDefault();
+                        var previousValue = betButtonToLook ? betButtonToLook.betHistory.LastOrDefault() : Undo52C(button);
                         ISFSObject bet = new SFSObject();
                         bet.PutText("seat", button);
                         bet.PutInt("bet", previousValue);
@@ -227,6 +235,16 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
     }
 
     
+    /// <summary>
+    /// Undo's part for a Button52C card: one groupBetCount less; returns the card's last step.
+    /// </summary>
+    private int Undo52C(string button)
+    {
+        Button52C card = GameObject.Find(button).GetComponent<Button52C>();
+        card.groupBetCount -= 1;
+        return card.betHistory.LastOrDefault();
+    }
+
     /// <summary>
     /// Only the two known exceptions map to a message; any other exception shows an empty status.
     /// The status updates only while a game exists.

@@ -83,6 +83,20 @@ public class CardsTests
         Assert.Contains("balanceTxt \"4940\"", screen);
     }
 
+    /// <summary>
+    /// AK is FC1's kings row (012, 112, 212, 312). Once a card's undo has taken the row's chip off
+    /// 012, the row's undo takes each other card's own last chip.
+    /// </summary>
+    [Fact]
+    public void GroupUndoAfterACardUndoTakesBackTheOtherCards()
+    {
+        Client client = Enter("FC1");
+        string screen = client.Do("click chip10\nclick AK\nclick removeBtn\nclick 012\nclick AK");
+        Assert.Equal("", Stake("312"));
+        Assert.Contains("balanceTxt \"5000\"", screen);
+        Assert.Contains("txtInPlay \"0\"", screen);
+    }
+
     /// <summary>The limit is 100 a card and player2 has 100; a refused group places no chip.</summary>
     [Theory]
     [InlineData("SC1", "player1", "pass1", "32", "AD", "02", "Maximum bet limit reached")]
