@@ -669,22 +669,22 @@ public class GameJoker : MonoBehaviour, GameCentre
     }
 
     /// <summary>
-    /// Doubles the seats in turn until one is refused.
+    /// Doubles each seat that the balance and the limit allow; the others keep their bet.
     /// </summary>
     private void SendDoubleRequest()
     {
         if (canBet())
         {
-            try
+            foreach (string seat in new List<string>(seatBetDict.Keys))
             {
-                foreach (string seat in new List<string>(seatBetDict.Keys))
+                try
                 {
                     AddBet(seat, seatBetDict[seat]);
                 }
-            }
-            catch (Exception e)
-            {
-                OnError(e);
+                catch (Exception e)
+                {
+                    OnError(e);
+                }
             }
         }
     }
