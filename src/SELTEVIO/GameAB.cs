@@ -2685,6 +2685,7 @@ namespace SELTEVIO
 			{
 				try
 				{
+					ValidateRebet();
 					// Let's release all chips on the board
 					List<string> addedSeats = new List<string>();
 
