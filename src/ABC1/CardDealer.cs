@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace ABC1
@@ -52,11 +53,20 @@ namespace ABC1
         }
 
         /// <summary>
-        /// The house card has the drawn value in another suit and the fillers any other value.
-        /// Andar is dealt first, so four fillers put the drawn card on Andar and five on Bahar.
+        /// The house card has the drawn value in another suit and the fillers any other value,
+        /// dealt from one deck (suit × 13 + value) so none shows twice. Andar is dealt first, so
+        /// four fillers put the drawn card on Andar and five on Bahar.
         /// </summary>
         IEnumerator Deal(bool bahar, CardSuite suit, CardValue value)
         {
+            List<int> deck = new List<int>();
+            for (int c = 0; c < 52; c++)
+            {
+                if (c % 13 != (int)value)
+                {
+                    deck.Add(c);
+                }
+            }
             houseCard.UpdateWinCardValue(suit, value);
             houseCard.ShowCard(true);
             gameS.PlayMusic(GameUtils.Music.HOUSE_CARD);
@@ -67,7 +77,9 @@ namespace ABC1
                 CardAB card = i % 2 == 0 ? andarCards[i / 2] : baharCards[i / 2];
                 if (i < fillers)
                 {
-                    card.UpdateRandomCard(value);
+                    int c = deck[Random.Range(0, deck.Count)];
+                    deck.Remove(c);
+                    card.UpdateCardValue((CardSuite)(c / 13), (CardValue)(c % 13));
                 }
                 else
                 {
