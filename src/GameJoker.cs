@@ -630,6 +630,10 @@ public class GameJoker : MonoBehaviour, GameCentre
     /// </summary>
     public void SendClearSingleBetRequest(int lastBet, string seat, bool group = false)
     {
+        if (!canBet())
+        {
+            return;
+        }
         balance += lastBet;
         inPlay -= lastBet;
         UpdateBalance(balance);
@@ -646,6 +650,10 @@ public class GameJoker : MonoBehaviour, GameCentre
     /// </summary>
     public void SendUndoGroupBetRequest(ISFSArray betArray)
     {
+        if (!canBet())
+        {
+            return;
+        }
         int bets = 0;
         foreach (ISFSObject item in betArray)
         {
@@ -661,22 +669,22 @@ public class GameJoker : MonoBehaviour, GameCentre
     }
 
     /// <summary>
-    /// Doubles the seats in turn until one is refused.
+    /// Doubles each seat that the balance and the limit allow; the others keep their bet.
     /// </summary>
     private void SendDoubleRequest()
     {
         if (canBet())
         {
-            try
+            foreach (string seat in new List<string>(seatBetDict.Keys))
             {
-                foreach (string seat in new List<string>(seatBetDict.Keys))
+                try
                 {
                     AddBet(seat, seatBetDict[seat]);
                 }
-            }
-            catch (Exception e)
-            {
-                OnError(e);
+                catch (Exception e)
+                {
+                    OnError(e);
+                }
             }
         }
     }
