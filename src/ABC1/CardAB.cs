@@ -84,6 +84,49 @@ namespace ABC1
             }
 
         }
+        /// <summary>
+        /// Any suit, and any value except exValue out of 12 candidates. For example, exValue ACE
+        /// picks from TWO to KING.
+        /// </summary>
+        public void UpdateRandomCard(CardValue exValue)
+        {
+            List<int> tempCardValue = new List<int>();
+
+            for (int i = 0; i < 13; i++)
+            {
+                if (GetCurrentCardValue(exValue) != i)
+                {
+                   
+                    tempCardValue.Add(i);
+                }
+            }
+
+            List<int> tempCardSuite = new List<int>();
+            for (int i = 0; i < 4; i++)
+            {
+                tempCardSuite.Add(i);
+            }
+            cardSuite = GetCardSuiteObj(tempCardSuite[Random.Range(0, tempCardSuite.Count)]);
+            cardValue = GetCardValueObj(tempCardValue[Random.Range(0, tempCardValue.Count)]);
+
+            switch (cardSuite)
+            {
+                case CardSuite.Spade:
+                    GetComponent<Image>().sprite = gameS.spadeSprites[GetCurrentCardValue(cardValue)];
+                    break;
+                case CardSuite.Heart:
+                    GetComponent<Image>().sprite = gameS.heartSprites[GetCurrentCardValue(cardValue)];
+                    break;
+                case CardSuite.Club:
+                    GetComponent<Image>().sprite = gameS.clubSprites[GetCurrentCardValue(cardValue)];
+                    break;
+                case CardSuite.Diamond:
+                    GetComponent<Image>().sprite = gameS.diamondSprites[GetCurrentCardValue(cardValue)];
+                    break;
+                default:
+                    break;
+            }
+        }
 
         /// <summary>
         /// A CanvasGroup keeps the card active while hiding it and letting clicks pass through.
@@ -123,6 +166,59 @@ namespace ABC1
                     break;
                 case 3:
                     tempVal = CardSuite.Club;
+                    break;
+                default:
+                    break;
+            }
+            return tempVal;
+        }
+        /// <summary>
+        /// 0 is ACE through 12 KING, and an out-of-range index gives ACE. This is the inverse of
+        /// GetCurrentCardValue.
+        /// </summary>
+        CardValue GetCardValueObj(int cValue)
+        {
+            CardValue tempVal = CardValue.ACE;
+            switch (cValue)
+            {
+                case 0:
+                    tempVal = CardValue.ACE;
+                    break;
+                case 1:
+                    tempVal= CardValue.TWO;
+                    break;
+                case 2:
+                    tempVal = CardValue.THREE;
+                    break;
+                case 3:
+                    tempVal = CardValue.FOUR;
+                    break;
+                case 4:
+                    tempVal = CardValue.FIVE;
+                    break;
+                case 5:
+                    tempVal = CardValue.SIX;
+                    break;
+                case 6:
+                    tempVal = CardValue.SEVEN;
+                    break;
+                case 7:
+                    tempVal = CardValue.EIGHT;
+                    break;
+                case 8:
+                    tempVal = CardValue.NINE;
+                    break;
+                case 9:
+                    tempVal = CardValue.TEN;
+                    break;
+                case 10:
+                    tempVal = CardValue.JACK;
+                    break;
+                case 11:
+                    tempVal = CardValue.QUEEN;
+                    break;
+                case 12:
+                    tempVal = CardValue.KING;
                     break;
                 default:
                     break;
