@@ -176,9 +176,10 @@ namespace GameServer
                 List<int> wonByBet = new List<int>();
                 foreach (Bet bet in entry.Value)
                 {
+                    int win = game.Win(bet, result) * powerSpin;
                     byKind.TryGetValue(game.Kind(bet), out int won);
-                    byKind[game.Kind(bet)] = won + game.Win(bet, result) * powerSpin;
-                    wonByBet.Add(game.Win(bet, result) * powerSpin);
+                    byKind[game.Kind(bet)] = won + win;
+                    wonByBet.Add(win);
                 }
                 entry.Key.Balance += byKind.Values.Sum();
                 wins[entry.Key] = byKind;
