@@ -13,7 +13,7 @@ public class ForceAcceptAll : CertificateHandler
 		{
 			X509Certificate2 certificate = new X509Certificate2(certificateData);
 			X509Chain chain = new X509Chain();
-			return chain.Build(certificate);
+			return chain.Build(certificate) && certificate.MatchesHostname(new System.Uri(Galnevio.GameController.baseURL).Host);
 		}
 		catch (CryptographicException)
 		{

@@ -25,11 +25,11 @@ public class InfiniteScroll : MonoBehaviour
     {
         if(left)
         {
-            constant.localPosition = leftCursor.position;
+            constant.position = leftCursor.position;
         }
         else
         {
-            constant.localPosition = rightCursor.position;
+            constant.position = rightCursor.position;
         }
     }
 

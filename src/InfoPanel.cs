@@ -130,7 +130,7 @@ public class InfoPanel : MonoBehaviour {
 
         // This request carries only username and offset, with no gameName, unlike the first-page
         // requests in OnHistoryPressed.
-        string _url = URL + "gameHistoryREST/playerGamesNew?username=" + GameController.Instance.userName+"&offset="+currentOffset;
+        string _url = URL + "playerGamesNew?username=" + GameController.Instance.userName+"&offset="+currentOffset;
         Debug.Log(_url);
 
         WWW www = new WWW(_url);
@@ -258,6 +258,7 @@ public class InfoPanel : MonoBehaviour {
             yield return null;
 
         data = this.jsonData(url);
+        url.Dispose();
         JsonData jsonData = JsonMapper.ToObject(data);
 
         // The shared list is emptied before parsing. If any cast below throws, the list keeps only
@@ -738,6 +739,7 @@ public class InfoPanel : MonoBehaviour {
         resulthistory.Clear();
 
         data = this.jsonData(url);
+        url.Dispose();
 
 
         JsonData jsonData = JsonMapper.ToObject(data);

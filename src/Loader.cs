@@ -51,7 +51,7 @@ public class Loader : MonoBehaviour
 
             while (!webRequest.downloadHandler.isDone) yield return null;
 
-            if (webRequest.isDone)
+            if (string.IsNullOrEmpty(webRequest.error))
             {
                 data = webRequest.downloadHandler.text;
 
@@ -61,6 +61,7 @@ public class Loader : MonoBehaviour
                 alertDialog.gameObject.SetActive(true);
                 alertDialog.SetText("Error Connecting to server");
                 Debug.Log("Error Connecting to server");
+                yield break;
             }
 
         }

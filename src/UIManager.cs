@@ -419,7 +419,7 @@ public class UIManager : MonoBehaviour
 
 	public void OnMinimizeButtonClick()
 	{
-#if UNITY_STAND_ALONE_WIN
+#if UNITY_STANDALONE_WIN
 		ShowWindow(GetActiveWindow(), 2);
 #endif
 	}
@@ -513,7 +513,7 @@ public class UIManager : MonoBehaviour
 	public void SaveUser()
 	{
 		LoginController con = GameObject.Find("Main Camera").GetComponent<LoginController>();
-		string _tempStr = con.nameInput.text + "," + con.passInput.text + "," + (rememberMe ? "1" : "0");
+		string _tempStr = con.nameInput.text + "," + (rememberMe ? con.passInput.text : "") + "," + (rememberMe ? "1" : "0");
 		Debug.Log("Saving Data : " + con.nameInput.text + "," + (rememberMe ? "1" : "0"));
 		PlayerPrefs.SetString(Application.identifier+Application.version, _tempStr);
 	}
@@ -1710,7 +1710,8 @@ public class UIManager : MonoBehaviour
 		alertDialog.GetComponent < AlertDialog >().ButtonEnable(true);
 		alertDialog.SetActive(true);
 
-		gc.UpdateStopResponse();
+		if (gc != null)
+			gc.UpdateStopResponse();
 	}
 
 	public void UpdateBonusResponse(bool powerMode, int powerValue)

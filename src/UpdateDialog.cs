@@ -24,7 +24,7 @@ public class UpdateDialog : MonoBehaviour
 	public void Upgrade()
 	{
 		Debug.Log(Application.persistentDataPath + "temp");
-		pathToDownload = Application.persistentDataPath + "\\NPL-Live.apk";
+		pathToDownload = Application.persistentDataPath + "/NPL-Live.apk";
 		Debug.Log("pathToDownload: " + pathToDownload);
 		StartCoroutine(DownloadAndSave());
 	}
@@ -47,6 +47,11 @@ public class UpdateDialog : MonoBehaviour
 		www = new WWW(url);
 		StartCoroutine(ShowProgress(www));
 		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			text.text = www.error;
+			yield break;
+		}
 		byte[] bytes = www.bytes;
 		Debug.Log("Download Completed");
 		text.text = "Saving to disk...";
@@ -67,8 +72,8 @@ public class UpdateDialog : MonoBehaviour
 
 	private void WriteAllBytes(string fileName, byte[] bytes, int chunkSizeDesired = 4096)
 	{
-		System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
-		System.IO.BinaryWriter binaryWriter = new System.IO.BinaryWriter(fileStream);
+		using System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
+		using System.IO.BinaryWriter binaryWriter = new System.IO.BinaryWriter(fileStream);
 		int remaining = bytes.Length;
 		int offset = 0;
 		while (remaining > 0)

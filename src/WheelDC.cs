@@ -57,6 +57,8 @@ public class WheelDC : MonoBehaviour
         // Running tweens on the image are cancelled first, so they cannot override the alpha and
         // placement set below.
         LeanTween.cancel (powerSpinImg.gameObject);
+        LeanTween.cancel(UIManager.Instance.GetResultTxt().gameObject);
+        UIManager.Instance.GetResultTxt().transform.localScale = new Vector3(1f, 1f, 1f);
         if (powerSpinMode)
         {
             powerSpinImg.transform.localPosition = new Vector3(0, -95f, 0);

@@ -104,7 +104,7 @@ public class WheelJJ : MonoBehaviour
         switch (gameType)
         {
             case GameUtils.GameType.GameJJ:
-                LeanTween.moveLocalY(powerSpinImg.gameObject, .1f, 65);
+                LeanTween.moveLocalY(powerSpinImg.gameObject, 65, .1f);
                 break;
             case GameUtils.GameType.GameJJ2:
                 LeanTween.moveLocalY(powerSpinImg.gameObject, -50, 65);

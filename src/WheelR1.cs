@@ -13,7 +13,8 @@ public class WheelR1 : MonoBehaviour
 
     public void StartWheelSpin(int speed)
     {
-        LeanTween.rotateAroundLocal(gameObject, Vector3.back, 360, speed).setLoopType(LeanTweenType.animationCurve); ;
+        LeanTween.cancel(gameObject);
+        LeanTween.rotateAroundLocal(gameObject, Vector3.back, 360, speed).setLoopCount(-1); ;
     }
     public void StopWheelSpin()
     {

@@ -59,8 +59,9 @@ public class WheelRT : MonoBehaviour
     /// </summary>
     public void StartWheelSpin(int speed)
     {
-        LeanTween.rotateAroundLocal(gameObject, Vector3.back, 360, speed).setLoopType(LeanTweenType.animationCurve); ;
-        LeanTween.rotateAroundLocal(wheelImage, Vector3.back, 360, speed).setLoopType(LeanTweenType.animationCurve);
+        ResetWheel();
+        LeanTween.rotateAroundLocal(gameObject, Vector3.back, 360, speed).setLoopCount(-1); ;
+        LeanTween.rotateAroundLocal(wheelImage, Vector3.back, 360, speed).setLoopCount(-1);
     }
     public void StopWheelSpin()
     {
@@ -371,7 +372,7 @@ public class WheelRT : MonoBehaviour
         }
         else
         {
-            for (int j = 26 + lnum; j < 37; j++)
+            for (int j = 26 + lnum; j < 38; j++)
             {
                 Debug.Log(j + " i");
                 if (num2 == 4)

@@ -75,6 +75,11 @@ namespace Galnevio
 			SFSConnect.Instance.onPingPong += OnPingPong;
 		}
 
+		private void OnDestroy()
+		{
+			SFSConnect.Instance.onPingPong -= OnPingPong;
+		}
+
 		private void Start()
 		{
 			Screen.sleepTimeout = -1;
@@ -506,8 +511,8 @@ namespace Galnevio
 				bets = bets + gameHistory.bet + "\n";
 				wins = wins + gameHistory.win + "\n";
 				UIManager.Instance.UpdateHID(gameIds);
-				UIManager.Instance.UpdatePlayForChips(int.Parse(bets));
-				UIManager.Instance.UpdateWonChips(int.Parse(wins));
+				UIManager.Instance.UpdatePlayForChips(gameHistory.bet);
+				UIManager.Instance.UpdateWonChips(gameHistory.win);
 			}
 		}
 

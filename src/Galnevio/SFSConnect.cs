@@ -170,7 +170,7 @@ namespace Galnevio
             // Seconds within a 60-second window. OnConnection takes the same reading and treats a
             // gap of 8 or more as slow. Example: start 10.0 and end 19.5 give 9.5, which is
             // flagged slow.
-            conAttemptStartTime = Time.time % 60;
+            conAttemptStartTime = Time.time;
             sfs.Connect(cfg);
         }
 
@@ -318,7 +318,7 @@ namespace Galnevio
 
         void OnConnection(BaseEvent evt)
         {
-            conAttemptEndTime = Time.time % 60;
+            conAttemptEndTime = Time.time;
             if ((bool)evt.Params["success"])
             {
                 // Success resets the retry budget and stops the reconnect timer.

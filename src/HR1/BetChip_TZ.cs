@@ -56,7 +56,7 @@ namespace HR1
             }
 
             // Turns child 0 a full 360 degrees every 8 seconds. ResetChip cancels it.
-            LeanTween.rotateAroundLocal(transform.GetChild(0).gameObject, Vector3.back, 360, 8).setLoopType(LeanTweenType.animationCurve);
+            LeanTween.rotateAroundLocal(transform.GetChild(0).gameObject, Vector3.back, 360, 8).setLoopCount(-1);
             isSelected = true;
         }
 

@@ -79,7 +79,7 @@ namespace SELTEVIO
             gameS.PlayMusic(GameUtils.Music.CHIPS);
             // The face turns 360 degrees over 8 s and keeps looping until ResetChip cancels tweens
             // on the same child.
-            LeanTween.rotateAroundLocal(transform.GetChild(0).gameObject, Vector3.back, 360, 8).setLoopType(LeanTweenType.animationCurve);
+            LeanTween.rotateAroundLocal(transform.GetChild(0).gameObject, Vector3.back, 360, 8).setLoopCount(-1);
             transform.localScale = new Vector3(1f, 1f, 1f);
             gameS.betChipsController.chipHighlight.gameObject.SetActive(true);
             gameS.betChipsController.chipHighlight.position = transform.position;

@@ -313,7 +313,7 @@ namespace GameServer
                     return UpdatePackage();
                 case "/gameserver/gameHistoryREST/index":
                     return History(query["username"], rooms.Find(r => r.Room.Name == query["gameName"]), int.Parse(query["offset"]), false);
-                case "/gameserver/gameHistoryREST/gameHistoryREST/playerGamesNew":
+                case "/gameserver/gameHistoryREST/playerGamesNew":
                     // The next pages name no game: they are of the room the user is in.
                     return History(query["username"], RoomOf(query["username"]), int.Parse(query["offset"]), false);
                 case "/history/gameHistoryREST/gameHistoryREST/index":

@@ -23,6 +23,7 @@ namespace UnityEngine.Networking
         readonly float start = Engine.Time;
         readonly float duration;
         public readonly byte[] body;
+        readonly string failure;
 
         public Transfer(string url)
         {
@@ -31,6 +32,7 @@ namespace UnityEngine.Networking
                 WebHosts.Servers.TryGetValue(uri.Host + ":" + uri.Port, out server);
             if (server == null)
             {
+                failure = "Cannot connect to destination host";
                 body = new byte[0];
                 duration = Engine.FrameTime;
                 return;
@@ -44,13 +46,20 @@ namespace UnityEngine.Networking
                 Engine.Log(e);
                 body = null;
             }
-            if (body == null) body = new byte[0];   // 404
+            if (body == null)
+            {
+                failure = "HTTP/1.1 404 Not Found";
+                body = new byte[0];
+            }
             duration = Math.Max(Engine.FrameTime, body.Length / WebHosts.BytesPerSecond);
         }
 
         public float progress { get { return Mathf.Clamp01((Engine.Time - start) / duration); } }
 
         public bool isDone { get { return Engine.Time - start >= duration - 0.0001f; } }
+
+        /// <summary>Why the request failed, once it is done; null when it succeeded.</summary>
+        public string error { get { return isDone ? failure : null; } }
     }
 
     public class DownloadHandler
@@ -92,6 +101,8 @@ namespace UnityEngine.Networking
 
         public bool isDone { get { return downloadHandler.isDone; } }
 
+        public string error { get { return downloadHandler.transfer == null ? null : downloadHandler.transfer.error; } }
+
         public void Dispose() { }
     }
 }
@@ -118,6 +129,8 @@ namespace UnityEngine
         public byte[] bytes { get { return isDone ? transfer.body : new byte[0]; } }
 
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
+
+        public string error { get { return transfer.error; } }
 
         public override bool keepWaiting { get { return !isDone; } }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -43,8 +44,10 @@ public class DC1Tests
         Assert.Contains("winTxt \"1980\"", screen);
         Assert.Contains("gameBalTxt \"6920\"", screen);
         Assert.Contains("his0 \"74\"", screen);
+        client.Do("wait 1.3");
+        Assert.Equal(Vector3.one, UIManager.Instance.GetResultTxt().transform.localScale);
 
-        screen = client.Do("wait 4.5\nclick rebetBtn");
+        screen = client.Do("wait 3.2\nclick rebetBtn");
         Assert.Contains("txtMsg \"Place your chips\"", screen);
         Assert.Contains("txtInPlay \"60\"", screen);
         Assert.Contains("gameBalTxt \"6860\"", screen);

@@ -55,6 +55,19 @@ public class JJTests
         Assert.Contains("gameTiles", screen);
     }
 
+    /// <summary>Every round a power spin: as the wheel stops, JJ1's multiplier comes back to its place.</summary>
+    [Fact]
+    public void APowerSpinShowsItsMultiplierInItsPlace()
+    {
+        Client client = new Client(s => { s.Rooms = new List<string> { "JJ1" }; s.PowerSpinChance = 1; });
+        client.LogIn();
+        client.Do("click JJ1\nwait 2");
+        for (int i = 0; i < 300 && GameObject.Find("powerSpinImg") != null; i++) client.Do("wait 0.1");
+        for (int i = 0; i < 300 && GameObject.Find("powerSpinImg") == null; i++) client.Do("wait 0.1");
+        client.Do("wait 0.2");
+        Assert.Equal(65f, GameObject.Find("powerSpinImg").transform.localPosition.y);
+    }
+
     /// <summary>
     /// AS is the spades row (01, 11, 21). Each undo takes back the newest chip on the card, so a
     /// single chip placed after an undone group chip leaves the group's total alone; a group undo

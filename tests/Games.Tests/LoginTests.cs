@@ -12,6 +12,7 @@ public class LoginTests
         Assert.Contains("balChipTxt \"5000\"", screen);
         Assert.Contains("ABC1 <", screen);
         Assert.DoesNotContain("loginButton", screen);
+        Assert.Equal("player1,,0", PlayerPrefs.GetString(Application.identifier + Application.version));
     }
 
     [Theory]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 public class RT1Tests
@@ -45,6 +46,9 @@ public class RT1Tests
         Assert.Contains("txtTimer \"20\"", screen);
         Assert.Equal("20", Client.Text("28/betChip(Clone)/value"));
         Assert.Contains("balanceTxt \"5680\"", screen);
+        Quaternion turned = GameObject.Find("wheelPanel/wheel").transform.localRotation;
+        client.Do("wait 2");
+        Assert.NotEqual(turned, GameObject.Find("wheelPanel/wheel").transform.localRotation);
 
         screen = client.Do("click closeBtn\nwait 3");
         Assert.Contains("gameTiles", screen);
