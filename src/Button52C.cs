@@ -35,16 +35,11 @@ public class Button52C : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        // Right-click sends only the newest increment for removal. It leaves parentName and
-        // groupBetCount unchanged.
+        // Right-click takes back the newest increment as remove mode does, popping parentName and
+        // groupBetCount with it.
         if (eventData.button == PointerEventData.InputButton.Right)
         {
-            int lastAction = 0;
-            if (betHistory.Count > 0)
-            {
-                lastAction = betHistory.LastOrDefault();
-                UIManager.Instance.SendClearSingleBetRequest(lastAction, seat);
-            }
+            UndoBet();
             AudioManager.Instance.PlayMusic(GameUtils.Music.UNDO);
         }
     }
@@ -60,11 +55,11 @@ public class Button52C : MonoBehaviour, IPointerClickHandler
         {
             AudioManager.Instance.PlayMusic(GameUtils.Music.BUTTON);
             UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.REPEAT, false);
-            UIManager.Instance.SendBetRequest(gameObject.name, new System.Action<System.Exception>(OnError));
             // Each direct bet pushes "S", so UndoBet can tell it apart from bets placed through a
-            // group.
+            // group. OnError pops it again when the bet is refused.
             groupBetCount++;
             parentName.Insert(groupBetCount - 1, "S");
+            UIManager.Instance.SendBetRequest(gameObject.name, new System.Action<System.Exception>(OnError));
         }
     }
 
@@ -127,6 +122,7 @@ public class Button52C : MonoBehaviour, IPointerClickHandler
 
     public void OnError(System.Exception e)
     {
+        groupBetCount--;
         if (UIManager.Instance.game != null)//if we are out of game scene. return nothing
         {
             // Any other exception type shows no message.

@@ -47,14 +47,10 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
 
 	public void OnPointerClick(PointerEventData eventData){
 
-		// A right click only requests removal of the last step. betHistory changes later, in
-		// OnUndo.
+		// A right click takes back the last step as remove mode does, its source popped with it.
+		// betHistory changes later, in OnUndo.
 		if (eventData.button == PointerEventData.InputButton.Right) {
-			int chip = 0;
-			if (betHistory.Count > 0) {
-				chip = betHistory.LastOrDefault ();
-                UIManager.Instance.SendClearSingleBetRequest(chip, seat);
-			}
+			UndoBet();
             AudioManager.Instance.PlayMusic(GameUtils.Music.UNDO);
 		}
 	}
@@ -72,9 +68,9 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
         {
             AudioManager.Instance.PlayMusic(GameUtils.Music.BUTTON);
             UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.REPEAT, false);
-            UIManager.Instance.SendBetRequest(this.gameObject.name, OnError);
             groupBetCount++;
             parentName.Insert(groupBetCount - 1, "S");
+            UIManager.Instance.SendBetRequest(this.gameObject.name, OnError);
         }
 	}
 
@@ -127,6 +123,8 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
 	}
 	public void OnError(Exception e)
 	{
+		// The refused bet's "S" comes off the stack again.
+		groupBetCount--;
 		if (e is NotEnoughCoinsException)
 			UIManager.Instance.UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
 		else if (e is MaxLimitReachedException)

@@ -81,7 +81,7 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
     /// Builds one SFSArray with an entry for each connected spot found in seatBetDict and sends it
     /// as a single undo request. Each connected ButtonJJ (or FC1's Button52C) loses one
     /// groupBetCount. The value comes from the last chipValueHistory entry, or from that spot's own
-    /// betHistory once the history is empty.
+    /// betHistory once the history is empty. With no group bet on this group nothing is sent.
     /// </summary>
     private void Undo()
     {
@@ -93,6 +93,11 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
         {
             // Never drops below zero, so repeated undos leave the count at zero.
             GroupbetCount--;
+        }
+        else
+        {
+            // No group bet stands on this group, so its spots' own bets stay.
+            return;
         }
 
         Debug.Log(chipValueHistory.Count + " chipvalue history");

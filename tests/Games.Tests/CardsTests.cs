@@ -97,6 +97,21 @@ public class CardsTests
         Assert.Contains("txtInPlay \"0\"", screen);
     }
 
+    /// <summary>
+    /// An undo of 08 whose newest chip is the nines row's takes the row's chip off A9 too: by a
+    /// right click, or in remove mode after a chip refused at the limit (100 a card).
+    /// </summary>
+    [Theory]
+    [InlineData("click 08\nclick A9\nrclick 08", "10")]
+    [InlineData("click chip50\nclick 08\nclick A9\nclick 08\nclick removeBtn\nclick 08", "50")]
+    public void AnUndoOfACardTakesTheRowsChipOffTheRow(string commands, string stake)
+    {
+        Client client = Enter("FC1");
+        client.Do(commands);
+        Assert.Equal(stake, Stake("08"));
+        Assert.Equal("Play", Client.Text("A9/chip/amount"));
+    }
+
     /// <summary>The limit is 100 a card and player2 has 100; a refused group places no chip.</summary>
     [Theory]
     [InlineData("SC1", "player1", "pass1", "32", "AD", "02", "Maximum bet limit reached")]

@@ -75,6 +75,23 @@ public class JJTests
     }
 
     /// <summary>
+    /// AS is the spades row (01, 11, 21). An undo of 21 whose newest chip is the row's takes the
+    /// row's chip off AS too: by a right click, or in remove mode after a chip refused at the
+    /// limit (100 a card). AS in remove mode with no chip of its own takes nothing back.
+    /// </summary>
+    [Theory]
+    [InlineData("click 21\nclick AS\nrclick 21", "10")]
+    [InlineData("click chip50\nclick 21\nclick AS\nclick 21\nclick removeBtn\nclick 21", "50")]
+    [InlineData("click 21\nclick removeBtn\nclick AS", "10")]
+    public void AnUndoKeepsTheCardAndItsRowInStep(string commands, string stake)
+    {
+        Client client = Enter("JJ1");
+        client.Do(commands);
+        Assert.Equal(stake, Client.Text("21/chip/amount"));
+        Assert.Equal("Play", Client.Text("AS/chip/amount"));
+    }
+
+    /// <summary>
     /// Once betting has closed and the board is sent, a right click takes nothing back. Seed 7
     /// draws the jack of spades ("01") in this round.
     /// </summary>
