@@ -167,11 +167,11 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
         }
         lastBet -= sum;
         valueUpdates(sum, true);
-        // clear() runs before inPlay is reduced, so its inPlay check still counts this spot's
-        // amount.
-        clear();
         //update in play in case of more than one bet.
         UIManager.Instance.inPlay -= sum;
+        // inPlay is reduced before clear(), so its inPlay check no longer counts this spot's
+        // amount.
+        clear();
         UIManager.Instance.UpdatePlayForChips(UIManager.Instance.inPlay);
     }
 
@@ -200,6 +200,10 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
                 int added = chip - lastBet;
                 betHistory.AddLast(added);
                 lastBet = chip;
+            }
+            // A spot that started with no game has no chip view yet.
+            if(!chipV) {
+                updateChip();
             }
             for(int i = 0; i < UIManager.Instance.selectedChip.Length; i++) {
                 // The chip view takes the sprite of the currently selected chip denomination.

@@ -162,8 +162,8 @@ public class ButtonConnecter : MonoBehaviour, IPointerEnterHandler, IPointerExit
     }
 
     /// <summary>
-    /// Takes back every chip on this spot. For example, history [5, 20] gives a sum of 25. clear()
-    /// runs before inPlay is reduced, so its inPlay check still counts this amount.
+    /// Takes back every chip on this spot. For example, history [5, 20] gives a sum of 25. inPlay
+    /// is reduced before clear(), so its inPlay check no longer counts this amount.
     /// </summary>
     public void Undo() {
         int sum = 0;
@@ -172,9 +172,9 @@ public class ButtonConnecter : MonoBehaviour, IPointerEnterHandler, IPointerExit
         }
         lastBet -= sum;
         valueUpdates(sum, true);
-        clear();
         //update in play in case of more than one bet.
         UIManager.Instance.inPlay -= sum;
+        clear();
         UIManager.Instance.UpdatePlayForChips(UIManager.Instance.inPlay);
     }
 
@@ -206,7 +206,7 @@ public class ButtonConnecter : MonoBehaviour, IPointerEnterHandler, IPointerExit
 
             //activate the chip Value
             for(int i = 0; i < UIManager.Instance.selectedChip.Length; i++) {
-                if(UIManager.Instance.curChip == UIManager.Instance.selectedChip[i].GetComponent<HoverButton>().chips) {
+                if(chipV && UIManager.Instance.curChip == UIManager.Instance.selectedChip[i].GetComponent<HoverButton>().chips) {
                     chipV.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[i].GetComponent<Image>().sprite;
                 }
             }

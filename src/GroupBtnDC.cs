@@ -77,8 +77,8 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
             // This will send all the seat names and remove the last bet attached to that seat
             ISFSArray d = new SFSArray();
             string seatName = null;
-            // Right click only builds section 2 seat names. Row "3" gives seats 30 to 39, and
-            // column "3" gives 03, 13, up to 93.
+            // The seat names are those of remove mode's Undo. Row "3" gives seats 30 to 39, and
+            // column "3" gives 03, 13, up to 93; section 3 adds the tab as hundreds.
             for (int i=0; i<10; i++)
             {
                 if (row)
@@ -87,12 +87,20 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                     {
                         seatName = (i + System.Convert.ToInt32(name) * 10).ToString("D2");
                     }
+                    else if (section == 3)
+                    {
+                        seatName = ((tab == 0 ? 0 : tab * 100) + (i + System.Convert.ToInt32(name) * 10)).ToString("D3");
+                    }
                 }
                 else
                 {
                     if (section == 2)
                     {
                         seatName = (i * 10 + System.Convert.ToInt32(name)).ToString("D2");
+                    }
+                    else if (section == 3)
+                    {
+                        seatName = ((tab == 0 ? 0 : tab * 100) + (i * 10 + System.Convert.ToInt32(name))).ToString("D3");
                     }
                 }
 
@@ -171,7 +179,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
     }
 
     /// <summary>
-    /// Adds up the amounts in seatBetDict for the ten section 2 seats of this row or column.
+    /// Adds up the amounts in seatBetDict for the ten seats of this row or column.
     /// </summary>
     public int GetTotalWinAmt() {
         int totalWinAmt = 0;
@@ -185,12 +193,20 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 {
                     seatName = (i + System.Convert.ToInt32(name) * 10).ToString("D2");
                 }
+                else if (section == 3)
+                {
+                    seatName = ((tab == 0 ? 0 : tab * 100) + (i + System.Convert.ToInt32(name) * 10)).ToString("D3");
+                }
             }
             else
             {
                 if (section == 2)
                 {
                     seatName = (i * 10 + System.Convert.ToInt32(name)).ToString("D2");
+                }
+                else if (section == 3)
+                {
+                    seatName = ((tab == 0 ? 0 : tab * 100) + (i * 10 + System.Convert.ToInt32(name))).ToString("D3");
                 }
             }
 

@@ -82,7 +82,6 @@ public class GroupBtnScript : MonoBehaviour, IPointerClickHandler
             AudioManager.Instance.PlayMusic(GameUtils.Music.UNDO);
             var betArr = new SFSArray();
             string seat = null;
-            var tripleNumPan = GameObject.Find("Triple").GetComponent<tripleNumberPanelSwitch>(); 
             // Row, section 2, name "4" gives seats "40".."49". Column gives "04","14",…,"94".
             // Section 3 on tab 2 gives "240".."249" or "204","214",…,"294".
             for (int i = 0; i < 10; i++)
@@ -115,16 +114,17 @@ public class GroupBtnScript : MonoBehaviour, IPointerClickHandler
                 if (UIManager.Instance.seatBetDict.ContainsKey(seat))
                 {
                     UISetup uiSetup = null;
-                    if (GameObject.Find(seat).GetComponent<UISetup>())
+                    if (seat.Length != 3 && GameObject.Find(seat).GetComponent<UISetup>())
                     {
                         uiSetup = GameObject.Find(seat).GetComponent<UISetup>();
                     }
 
-                    // For three-digit seats the UISetup under the tab panel is used. The first
-                    // digit is the tab, and Transform.Find also reaches children of an inactive
-                    // panel.
+                    // For three-digit seats the UISetup under the tab panel is used, as
+                    // GameObject.Find sees no seat of an inactive panel. The first digit is the
+                    // tab, and Transform.Find also reaches children of an inactive panel.
                     if (seat.Length == 3)
                     {
+                        var tripleNumPan = GameObject.Find("Triple").GetComponent<tripleNumberPanelSwitch>(); 
                         var tabId = Convert.ToInt32(seat.Substring(0, 1));
                         var obj = tripleNumPan.GetTabById(tabId).transform.Find("InnerFrame/" + seat);
                         uiSetup = obj.GetComponent<UISetup>();
@@ -183,7 +183,7 @@ public class GroupBtnScript : MonoBehaviour, IPointerClickHandler
             if (UIManager.Instance.seatBetDict.ContainsKey(seat))
             {
                 UISetup uiSetup = null;
-                if (GameObject.Find(seat).GetComponent<UISetup>())
+                if (seat.Length != 3 && GameObject.Find(seat).GetComponent<UISetup>())
                 {
                     uiSetup = GameObject.Find(seat).GetComponent<UISetup>();
                 }
