@@ -1333,7 +1333,8 @@ namespace ABC1
 
 		/// <summary>
 		/// A positive in-play amount from the server means the stake was recorded. Zero means
-		/// nothing was taken, so local bets are cleared and refunded.
+		/// nothing was taken, so the server's balance and in-play replace the local ones: betting
+		/// has closed by then, so SendClearRequest refunds nothing.
 		/// </summary>
 		public void UpdateBetResponse(int bal, int betInplay)
 		{
@@ -1345,6 +1346,10 @@ namespace ABC1
 			{
 				betSaved = false;
 				SendClearRequest();
+				balance = bal;
+				inPlay = betInplay;
+				UpdateBalance(balance);
+				UpdatePlayForChips(inPlay);
 			}
 		}
 
@@ -1353,11 +1358,17 @@ namespace ABC1
 			UpdateStatusMsg(Constants_AB.BET_NOT_ACCEPTED);
 		}
 
+		/// <summary>
+		/// The server took nothing, so its balance replaces the one the stakes were taken from.
+		/// </summary>
 		public void UpdateBetNotSavedResponse(int bal)
 		{
 			UpdateStatusMsg(Constants_AB.BET_NOT_ACCEPTED);
 			SendClearRequest();
+			balance = bal;
+			inPlay = 0;
 			UpdateBalance(bal);
+			UpdatePlayForChips(inPlay);
 		}
 
 		/// <summary>

@@ -3420,7 +3420,8 @@ namespace SELTEVIO
 
 		/// <summary>
 		/// A positive stake means the server saved the bet. Otherwise the board is cleared and the
-		/// stake returned, provided betting is still open.
+		/// stake returned, provided betting is still open; the server's balance and in-play replace
+		/// the local ones either way.
 		/// </summary>
 		public void UpdateBetResponse(int bal, int betInplay)
 		{
@@ -3432,6 +3433,10 @@ namespace SELTEVIO
 			{
 				betSaved = false;
 				this.SendClearRequest();
+				balance = bal;
+				inPlay = betInplay;
+				UpdateBalance(balance);
+				UpdatePlayForChips(inPlay);
 			}
 
 		}
@@ -3452,10 +3457,17 @@ namespace SELTEVIO
 			}
 		}
 
+		/// <summary>
+		/// The server took nothing, so its balance replaces the one the stakes were taken from.
+		/// </summary>
 		public void UpdateBetNotSavedResponse(int bal)
 		{
 			this.UpdateStatusMsg(Constants.BET_NOT_ACCEPTED);
 			SendClearRequest();
+			balance = bal;
+			inPlay = 0;
+			UpdateBalance(balance);
+			UpdatePlayForChips(inPlay);
 		}
 
 		/// <summary>

@@ -436,10 +436,15 @@ namespace TFC1
             betSaved = false;
         }
 
+        /// <summary>
+        /// The server took nothing. Its balance also replaces the one a result already received
+        /// holds, which the stakes were still taken from.
+        /// </summary>
         public void UpdateBetNotSavedResponse(int bal)
         {
             betSaved = false;
             balance = bal;
+            newBalance = bal;
         }
 
         public void UpdateStopBettingResponse()

@@ -61,6 +61,24 @@ public class ABC1Tests
         Assert.Equal("100", Client.Text("S7/bet/chips"));
     }
 
+    /// <summary>
+    /// The client goes to the background 6 s before the round ends and comes back after it: its
+    /// board goes out late, the server refuses it, and the stake comes back.
+    /// </summary>
+    [Theory]
+    [InlineData("ABC1", "click chip50\nclick ANDAR\nclick S7", "balanceTxt", "5000", "txtInPlay")]
+    [InlineData("TFC1", "click chip50\nclick 00\nclick 10", "balTxt", "5000", "inplayTxt")]
+    [InlineData("AB1", "click chip50\nclick A5\nclick 45", "gameBalTxt", "5000.00", "txtInPlay")]
+    public void ABoardTheServerRefusesIsGivenBack(string room, string bets, string balance, string shown, string inPlay)
+    {
+        Client client = new Client();
+        client.LogIn();
+        client.Do("click " + room + "\nwait 11\n" + bets + "\nleave 7\nwait 20");
+        Assert.Equal(shown, Client.Text(balance));
+        Assert.Equal("0", Client.Text(inPlay));
+        Assert.Equal(5000, client.Host.Server.Balance("player1"));
+    }
+
     static string Card(string path)
     {
         return GameObject.Find(path).GetComponent<Image>().sprite.name;
