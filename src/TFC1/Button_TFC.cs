@@ -20,7 +20,7 @@ namespace TFC1
         private int lastBet;
         /// <summary>
         /// A stack of who placed each bet: "S" for a direct click, otherwise a group object's name.
-        /// groupBetCount points just past the top.
+        /// groupBetCount points just past the top; an undo lowers it without removing the entry.
         /// </summary>
         public List<string> parentName = new List<string>();
         public int groupBetCount;
@@ -147,11 +147,12 @@ namespace TFC1
             }
             else//Add chips
             {
-                  // The "S" entry is pushed here, and the right-click undo pops it.
+                  // The "S" entry is pushed at the top, ahead of entries an undo left behind, and
+                  // the right-click undo pops it.
                   gameS.SendBetRequest(seat, OnError);
                   gameS.PlayMusic(Music.BUTTON);
                   groupBetCount++;
-                  parentName.Add("S");
+                  parentName.Insert(groupBetCount - 1, "S");
             }
         }
 

@@ -568,7 +568,7 @@ namespace TFC1
                         string seat = group.ConnectButtons[i];
                         PlaceBet(seat, Stake(seat) + chip);
                         SeatButton(seat).groupBetCount++;
-                        SeatButton(seat).parentName.Add(name);
+                        SeatButton(seat).parentName.Insert(SeatButton(seat).groupBetCount - 1, name);
                         group.childBetValue[i]++;
                     }
                     group.chipValueHistory.Add(chip);

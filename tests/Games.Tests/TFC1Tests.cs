@@ -79,6 +79,22 @@ public class TFC1Tests
     }
 
     /// <summary>
+    /// A right click on a card finds who placed its newest chip, also after an earlier right click:
+    /// 10 on the hearts row (AH) and 10 on A♥ (00), that 10 taken back, then 50 on the row; the
+    /// right click on 00 takes the row's 50, so the row's undo takes its 10 off each card.
+    /// </summary>
+    [Fact]
+    public void UndoAfterAnUndoneChipFindsWhoPlacedTheNewest()
+    {
+        Client client = Enter();
+        string screen = client.Do("click chip10\nclick AH\nclick 00\nrclick 00\nclick chip50\nclick AH\nrclick 00\nrclick AH");
+        Assert.Equal("", Client.Text("00/chip/amount"));
+        Assert.Equal("50", Client.Text("10/chip/amount"));
+        Assert.Contains("balTxt \"4750\"", screen);
+        Assert.Contains("inplayTxt \"250\"", screen);
+    }
+
+    /// <summary>
     /// A group's undo takes its own chip off each card, not a newer one on it: JJ1's spades row
     /// (AS) under 10 on K♠ (21), TFC1's hearts row (AH) under 50 on A♥ (00). The right click on the
     /// card then takes the card's own chip, and the table is empty.
