@@ -2043,7 +2043,7 @@ namespace ABC1
 				case GameUtils.GameDeviceType.PRINTER:
 					// The printer device takes its repeat snapshot at send time, because the
 					// printer clear after sending wipes the table before the round ends.
-					if (spinHistoryDict.Count > 0 || groupBetDict.Count > 0)
+					if (seatBetDict.Count > 0 || groupBetDict.Count > 0)
 					{
 						EnablePlayButton(GameUtils.ButtonType.REPEAT, true);
 						previousBet.Clear();
@@ -2067,9 +2067,9 @@ namespace ABC1
 		
 
 		/// <summary>
-		/// Seats from the previous random bet are removed only when the new array has entries.
-		/// Their stake, prevRandBets, is refunded before the new bets are charged. Bets over their
-		/// seat limit are dropped and only the accepted ones are charged.
+		/// Seats from the previous random bet are removed only when the new array has entries, and
+		/// only then is their stake, prevRandBets, refunded before the new bets are charged. Bets
+		/// over their seat limit are dropped and only the accepted ones are charged.
 		/// </summary>
 		public void SendRandomBetRequest(int section, ISFSArray betArray, int tripleBetTabIndex,
 			int prevRandBets, List<string> prevBetSeatList, int reqChips, int prevBet)
@@ -2090,8 +2090,11 @@ namespace ABC1
 				obj.PutInt("section", section);
 				obj.PutInt("tab_index", tripleBetTabIndex);
 				obj.PutUtfString("cmd", "randomBet");
-				balance += prevRandBets;
-				inPlay -= prevRandBets;
+				if (betArray.Count > 0)
+				{
+					balance += prevRandBets;
+					inPlay -= prevRandBets;
+				}
 				int sum = 0;
 				bool maxLimit = false;
 				if (betArray != null && betArray.Count > 0)
