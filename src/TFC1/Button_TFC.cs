@@ -349,7 +349,7 @@ namespace TFC1
 
         public void ClearPlay(bool enable)
         {
-            if (gameObject.transform.GetChild(4).GetChild(0).GetComponent<Text>().text == "")
+            if (gameObject.transform.GetChild(4).GetChild(0).GetComponent<Text>().text != "")
             {
 
                 if (enable)
@@ -364,7 +364,8 @@ namespace TFC1
             transform.GetChild(3).gameObject.SetActive(true);
             wheelButton.GetChild(3).gameObject.SetActive(true);
             // Invoke calls by method name, so renaming DisableHighlight breaks this without an
-            // error. An earlier pending call can hide a newer highlight before its 4 s pass.
+            // error. An earlier pending call is cancelled, so each highlight stays its full 4 s.
+            CancelInvoke("DisableHighlight");
             Invoke("DisableHighlight", 4);
         }
 
@@ -380,6 +381,7 @@ namespace TFC1
             transform.GetChild(5).transform.GetChild(1).GetComponent<Text>().text = totalWinAmount.ToString();
             // The same name-based timer applies: the panel hides after 4 s through
             // DisableWinPanel.
+            CancelInvoke("DisableWinPanel");
             Invoke("DisableWinPanel", 4);
         }
 

@@ -102,9 +102,9 @@ namespace TFC1
         private void ClickBtn()
         {
             gameS.PlayMusic(Music.BUTTON);
-            // The selected chip is stored before the request, so the later total can be split into
+            // The prior total is stored before the request, so the later total can be split into
             // increments.
-            lastBet = gameS.betChipsController.curSelectedChip;
+            lastBet = ChipValue;
             gameS.SendBetArrayRequest(2, row, tab, name, OnError);
         }
 
