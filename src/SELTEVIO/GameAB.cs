@@ -1574,11 +1574,12 @@ namespace SELTEVIO
 			catch (Exception e)
 			{
 				onError(e);
+				return GameUtils.RandomBet.NONE;
 			}
 
 
 			// FULL when every drawn seat fit the budget, PARTIAL when only some did, NONE when
-			// none did.
+			// none did or the bet failed.
 			if (totalChipsBet <= balance + seatBetDictTotal)
 			{
 				return GameUtils.RandomBet.FULL;
@@ -3312,6 +3313,7 @@ namespace SELTEVIO
 		/// </summary>
 		public void UpdateClrSbResponse(int bal, string seatNo, int lastBet, int betInplay)
 		{
+			balance = bal;
 			UpdateBalance(balance);
 			UpdatePlayForChips(betInplay);
 
