@@ -1333,7 +1333,8 @@ namespace ABC1
 
 		/// <summary>
 		/// A positive in-play amount from the server means the stake was recorded. Zero means
-		/// nothing was taken, so local bets are cleared and refunded.
+		/// nothing was taken, so the server's balance and in-play replace the local ones: betting
+		/// has closed by then, so SendClearRequest refunds nothing.
 		/// </summary>
 		public void UpdateBetResponse(int bal, int betInplay)
 		{
@@ -1345,6 +1346,10 @@ namespace ABC1
 			{
 				betSaved = false;
 				SendClearRequest();
+				balance = bal;
+				inPlay = betInplay;
+				UpdateBalance(balance);
+				UpdatePlayForChips(inPlay);
 			}
 		}
 
@@ -1353,11 +1358,17 @@ namespace ABC1
 			UpdateStatusMsg(Constants_AB.BET_NOT_ACCEPTED);
 		}
 
+		/// <summary>
+		/// The server took nothing, so its balance replaces the one the stakes were taken from.
+		/// </summary>
 		public void UpdateBetNotSavedResponse(int bal)
 		{
 			UpdateStatusMsg(Constants_AB.BET_NOT_ACCEPTED);
 			SendClearRequest();
+			balance = bal;
+			inPlay = 0;
 			UpdateBalance(bal);
+			UpdatePlayForChips(inPlay);
 		}
 
 		/// <summary>
@@ -2032,7 +2043,7 @@ namespace ABC1
 				case GameUtils.GameDeviceType.PRINTER:
 					// The printer device takes its repeat snapshot at send time, because the
 					// printer clear after sending wipes the table before the round ends.
-					if (spinHistoryDict.Count > 0 || groupBetDict.Count > 0)
+					if (seatBetDict.Count > 0 || groupBetDict.Count > 0)
 					{
 						EnablePlayButton(GameUtils.ButtonType.REPEAT, true);
 						previousBet.Clear();
@@ -2056,9 +2067,9 @@ namespace ABC1
 		
 
 		/// <summary>
-		/// Seats from the previous random bet are removed only when the new array has entries.
-		/// Their stake, prevRandBets, is refunded before the new bets are charged. Bets over their
-		/// seat limit are dropped and only the accepted ones are charged.
+		/// Seats from the previous random bet are removed only when the new array has entries, and
+		/// only then is their stake, prevRandBets, refunded before the new bets are charged. Bets
+		/// over their seat limit are dropped and only the accepted ones are charged.
 		/// </summary>
 		public void SendRandomBetRequest(int section, ISFSArray betArray, int tripleBetTabIndex,
 			int prevRandBets, List<string> prevBetSeatList, int reqChips, int prevBet)
@@ -2079,8 +2090,11 @@ namespace ABC1
 				obj.PutInt("section", section);
 				obj.PutInt("tab_index", tripleBetTabIndex);
 				obj.PutUtfString("cmd", "randomBet");
-				balance += prevRandBets;
-				inPlay -= prevRandBets;
+				if (betArray.Count > 0)
+				{
+					balance += prevRandBets;
+					inPlay -= prevRandBets;
+				}
 				int sum = 0;
 				bool maxLimit = false;
 				if (betArray != null && betArray.Count > 0)

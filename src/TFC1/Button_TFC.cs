@@ -20,7 +20,7 @@ namespace TFC1
         private int lastBet;
         /// <summary>
         /// A stack of who placed each bet: "S" for a direct click, otherwise a group object's name.
-        /// groupBetCount points just past the top.
+        /// groupBetCount points just past the top; an undo lowers it without removing the entry.
         /// </summary>
         public List<string> parentName = new List<string>();
         public int groupBetCount;
@@ -147,11 +147,12 @@ namespace TFC1
             }
             else//Add chips
             {
-                  // The "S" entry is pushed here, and the right-click undo pops it.
+                  // The "S" entry is pushed at the top, ahead of entries an undo left behind, and
+                  // the right-click undo pops it.
                   gameS.SendBetRequest(seat, OnError);
                   gameS.PlayMusic(Music.BUTTON);
                   groupBetCount++;
-                  parentName.Add("S");
+                  parentName.Insert(groupBetCount - 1, "S");
             }
         }
 
@@ -348,7 +349,7 @@ namespace TFC1
 
         public void ClearPlay(bool enable)
         {
-            if (gameObject.transform.GetChild(4).GetChild(0).GetComponent<Text>().text == "")
+            if (gameObject.transform.GetChild(4).GetChild(0).GetComponent<Text>().text != "")
             {
 
                 if (enable)
@@ -363,7 +364,8 @@ namespace TFC1
             transform.GetChild(3).gameObject.SetActive(true);
             wheelButton.GetChild(3).gameObject.SetActive(true);
             // Invoke calls by method name, so renaming DisableHighlight breaks this without an
-            // error. An earlier pending call can hide a newer highlight before its 4 s pass.
+            // error. An earlier pending call is cancelled, so each highlight stays its full 4 s.
+            CancelInvoke("DisableHighlight");
             Invoke("DisableHighlight", 4);
         }
 
@@ -379,6 +381,7 @@ namespace TFC1
             transform.GetChild(5).transform.GetChild(1).GetComponent<Text>().text = totalWinAmount.ToString();
             // The same name-based timer applies: the panel hides after 4 s through
             // DisableWinPanel.
+            CancelInvoke("DisableWinPanel");
             Invoke("DisableWinPanel", 4);
         }
 

@@ -436,10 +436,15 @@ namespace TFC1
             betSaved = false;
         }
 
+        /// <summary>
+        /// The server took nothing. Its balance also replaces the one a result already received
+        /// holds, which the stakes were still taken from.
+        /// </summary>
         public void UpdateBetNotSavedResponse(int bal)
         {
             betSaved = false;
             balance = bal;
+            newBalance = bal;
         }
 
         public void UpdateStopBettingResponse()
@@ -563,7 +568,7 @@ namespace TFC1
                         string seat = group.ConnectButtons[i];
                         PlaceBet(seat, Stake(seat) + chip);
                         SeatButton(seat).groupBetCount++;
-                        SeatButton(seat).parentName.Add(name);
+                        SeatButton(seat).parentName.Insert(SeatButton(seat).groupBetCount - 1, name);
                         group.childBetValue[i]++;
                     }
                     group.chipValueHistory.Add(chip);
