@@ -885,6 +885,8 @@ namespace HR1
 
             UpdateBalance(balance);
 
+            if (countdownTimerCo != null)
+                StopCoroutine(countdownTimerCo);
             countdownTimerCo = StartCountdown();
             StartCoroutine(countdownTimerCo);
 
@@ -1258,8 +1260,9 @@ namespace HR1
                     UpdateStatusMsg(Constants.NO_MORE_PLAY);
                 }
                 // At 3 seconds a normal device reports whether the server accepted the bet, using
-                // betSaved set by UpdateBetResponse. A rejected bet is refunded locally through
-                // SendClearRequest.
+                // betSaved set by UpdateBetResponse. A rejected bet comes off the table here, as
+                // betting is closed and SendClearRequest would do nothing; the balance is the
+                // server's, which UpdateBetNotSavedResponse took.
                 if (gameTime == 3)
                 {
                     trackSection.StartCountDown();
@@ -1272,7 +1275,12 @@ namespace HR1
                         else
                         {
                             UpdateStatusMsg(Constants.BET_NOT_ACCEPTED);
-                            SendClearRequest();
+                            if (inPlay > 0)
+                            {
+                                inPlay = 0;
+                                UpdatePlayForChips(inPlay);
+                                Clear();
+                            }
                             UpdateBalance(balance);
                         }
                     }
@@ -1995,9 +2003,11 @@ namespace HR1
             UpdateNextSpinTxt(resetData.nextSpin);
             UpdateGameTimer(gameTime, TimeFormat.SEC);
             ChangeState(GameState.COUNTDOWN);
+            EnableBettingState();
             StopCoroutine(countdownTimerCo);
             StartCoroutine(countdownTimerCo);
             SendCurrentTimeRequest();
+            resetData.hasData = false;
         }
 
         /// <summary>
