@@ -83,8 +83,8 @@ namespace HR1
         }
 
         /// <summary>
-        /// Opens the history tab with the loading overlay up. The overlay comes down only at the
-        /// end of PopulateGameHistory.
+        /// Opens the history tab with the loading overlay up. The overlay comes down at the end of
+        /// PopulateGameHistory, or in LoadData when the request fails.
         /// </summary>
         internal void OnHistoryClicked()
         {
@@ -110,8 +110,8 @@ namespace HR1
             historyloadingpanel.SetActive(true);
             string url = "http://203.0.113.10:9097/history/gameHistoryREST/gameHistoryREST/index?username=" + Galnevio.GameController.Instance.userName + "&gameName=" + gameS.gameID;
             Debug.Log(url);
-            StartCoroutine(LoadData(url));
             gameObject.SetActive(true);
+            StartCoroutine(LoadData(url));
         }
 
         private void OnResultClicked()
@@ -145,6 +145,13 @@ namespace HR1
                 while (!www.downloadHandler.isDone)
                 {
                     yield return null;
+                }
+
+                // A failed request has nothing to parse: the overlay comes down and the rows stay.
+                if (!string.IsNullOrEmpty(www.error))
+                {
+                    historyloadingpanel.SetActive(false);
+                    yield break;
                 }
 
                 string json = www.downloadHandler.text;

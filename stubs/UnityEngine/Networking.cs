@@ -23,6 +23,8 @@ namespace UnityEngine.Networking
         readonly float start = Engine.Time;
         readonly float duration;
         public readonly byte[] body;
+        /// <summary>Null when the server answered; otherwise what Unity reports.</summary>
+        public readonly string error;
 
         public Transfer(string url)
         {
@@ -31,6 +33,7 @@ namespace UnityEngine.Networking
                 WebHosts.Servers.TryGetValue(uri.Host + ":" + uri.Port, out server);
             if (server == null)
             {
+                error = "Cannot connect to destination host";
                 body = new byte[0];
                 duration = Engine.FrameTime;
                 return;
@@ -44,7 +47,11 @@ namespace UnityEngine.Networking
                 Engine.Log(e);
                 body = null;
             }
-            if (body == null) body = new byte[0];   // 404
+            if (body == null)
+            {
+                error = "HTTP/1.1 404 Not Found";
+                body = new byte[0];
+            }
             duration = Math.Max(Engine.FrameTime, body.Length / WebHosts.BytesPerSecond);
         }
 
@@ -91,6 +98,8 @@ namespace UnityEngine.Networking
         }
 
         public bool isDone { get { return downloadHandler.isDone; } }
+
+        public string error { get { return isDone ? downloadHandler.transfer.error : null; } }
 
         public void Dispose() { }
     }
