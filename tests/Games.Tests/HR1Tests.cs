@@ -7,9 +7,9 @@ public class HR1Tests
     /// Logs in and enters the horse race, the server's only room (so the seed alone sets its
     /// draws); `reset` comes after the race and the win dialog.
     /// </summary>
-    static Client Enter(string name = "player1", string password = "pass1", int limit = 5000)
+    static Client Enter(string name = "player1", string password = "pass1", int limit = 5000, int resultSeconds = 25)
     {
-        Client client = new Client(s => { s.Rooms = new List<string> { "HR1" }; s.ResultSeconds = 25; s.SingleBetLimit = limit; });
+        Client client = new Client(s => { s.Rooms = new List<string> { "HR1" }; s.ResultSeconds = resultSeconds; s.SingleBetLimit = limit; });
         client.LogIn(name, password);
         client.Do("click HR1\nwait 1");
         return client;
@@ -50,6 +50,32 @@ public class HR1Tests
 
         screen = client.Do("click reportBtn");
         Assert.Contains("reportTab\n        playedTxt \"70\"\n        wonTxt \"300\"", screen);
+    }
+
+    /// <summary>
+    /// Away from 8 seconds before the end until just after it (the timer stands still meanwhile): the
+    /// bet sent on return is refused, and the next round's reset comes while the timer still runs.
+    /// </summary>
+    [Fact]
+    public void ABetRefusedAfterTheBackgroundComesOffAndTheRoundAfterTheLateResetTakesBets()
+    {
+        Client client = Enter(resultSeconds: 6);
+        client.Do("click chip50\nclick 1\nwait 8\nleave 9\nwait 4.5");
+        Assert.Equal("0", Client.Text("gameHR(Clone)/inplayTxt"));
+        Assert.Equal("5000", Client.Text("gameHR(Clone)/balTxt"));
+
+        client.Do("wait 30\nclick chip50\nclick 2");
+        Assert.Equal("50", Client.Text("2/stake/amount"));
+    }
+
+    [Fact]
+    public void TheHistoryTabDropsItsLoadingPanelWhenTheServerCannotBeReached()
+    {
+        Client client = Enter();
+        UnityEngine.Networking.WebHosts.Servers.Clear();
+        string screen = client.Do("click infoBtn\nwait 1\nclick historyBtn\nwait 1");
+        Assert.Contains("historyBtn <enableBtnBg>", screen);
+        Assert.DoesNotContain("historyLoadingPanel", screen);
     }
 
     [Fact]
