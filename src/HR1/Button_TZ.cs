@@ -50,6 +50,7 @@ namespace HR1
             GameTez.betButtons.Add(this);
             transform.GetChild(1).GetChild(0).GetComponent<Text>().text = seat;
             betHistory = new LinkedList<int>();
+            GetComponent<Button>().onClick.RemoveAllListeners();
             GetComponent<Button>().onClick.AddListener(ButtonClick);
 
             UpdateState(ButtonState.NORMAL);

@@ -255,8 +255,9 @@ namespace HR1
                             printerToggles.SetActive(true);
 
                             // Removes earlier handlers so re-entering INITIATED does not attach a
-                            // second auto-claim handler.
+                            // second auto-claim or print handler.
                             autoClaimToggle.onValueChanged.RemoveAllListeners();
+                            printT.onValueChanged.RemoveAllListeners();
 
                             autoClaimToggle.onValueChanged.AddListener((bool changed) => { AutoClaimToggle(); });
                             printT.onValueChanged.AddListener((bool changed) => { PrintToggle(); });
@@ -287,7 +288,15 @@ namespace HR1
                     // bet buttons are initialised below.
                     betButtons.Clear();
 
-                    //Play Button handlers
+                    //Play Button handlers. Earlier ones are removed first, so re-entering
+                    // INITIATED adds each once.
+                    clearBtn.onClick.RemoveAllListeners();
+                    doubleBtn.onClick.RemoveAllListeners();
+                    repeatBtn.onClick.RemoveAllListeners();
+                    infoBtn.onClick.RemoveAllListeners();
+                    exitBtn.onClick.RemoveAllListeners();
+                    betBtn.onClick.RemoveAllListeners();
+                    removeBtn.onClick.RemoveAllListeners();
                     clearBtn.onClick.AddListener(() => { PlayMusic(Music.UNDO); OnClearBtnClick(); });
                     doubleBtn.onClick.AddListener(() => { PlayMusic(Music.BUTTON); OnDoubleBtnClick(); });
                     repeatBtn.onClick.AddListener(() => { PlayMusic(Music.BUTTON); OnRepeatBtnClick(); });
@@ -1448,7 +1457,8 @@ namespace HR1
             {
                 try
                 {
-                        ValidateSingleBet(currentBet, seat);
+                        // Checked on the difference, as the old stake comes back.
+                        ValidateSingleBet(currentBet - (seatBetDict.ContainsKey(seat) ? seatBetDict[seat] : 0), seat);
 
                     if (seatBetDict.ContainsKey(seat))
                     {
@@ -1820,7 +1830,7 @@ namespace HR1
 
         /// <summary>
         /// A bet on EVENS or ODDS places one chip on five seats, so five chips must fit in the
-        /// balance. Both cases add every seat 0–9, so the per-seat limit is checked on all ten.
+        /// balance. The per-seat limit is checked on those five seats only.
         /// </summary>
         void ValidateOEBet(string bType)
         {
@@ -1837,12 +1847,18 @@ namespace HR1
                 switch (bType)
                 {
                     case "EVENS":
-                        seatNo = i.ToString();
-                        seatNoList.Add(seatNo);
+                        if (i % 2 == 0)
+                        {
+                            seatNo = i.ToString();
+                            seatNoList.Add(seatNo);
+                        }
                         break;
                     case "ODDS":
-                        seatNo = i.ToString();
-                        seatNoList.Add(seatNo);
+                        if (i % 2 != 0)
+                        {
+                            seatNo = i.ToString();
+                            seatNoList.Add(seatNo);
+                        }
                         break;
                 }
             }
@@ -2173,6 +2189,7 @@ namespace HR1
                     GroupBets gB = new GroupBets(group, seatNo, chips, prize);
                     GroupBetList.Add(gB);
                 }
+                gameHistoryList.Add(new History(secondGameID, int.Parse(chipsWon), int.Parse(chipsPlayed), int.Parse(chipsPlayed) - int.Parse(chipsWon), luckyNum, seatNoBetList, seatNo1BetList, seatNo2BetList, GroupBetList));
             }
         }
 

@@ -50,15 +50,12 @@ namespace HR1
                 {
                     case GameUtils.GameDeviceType.MULTI:
 
+                        horse.totalBetAmount = 0;
                         foreach (var multiBet in gameS.multiBetHistory)
                         {
                             if (multiBet.multibetDict.ContainsKey(horse.horseIndex))
                             {
                                 horse.totalBetAmount += multiBet.multibetDict[horse.horseIndex];
-                            }
-                            else
-                            {
-                                horse.totalBetAmount = 0;
                             }
                         }
                         break;
