@@ -55,7 +55,7 @@ public static partial class Scenes
             track.horses[i].horseIndex = number;
             track.horses[i].reachPos = 1000;
             track.horses[i].GetComponent<Animator>().AddClip("horse" + number, 0.5f, null);
-            track.resultBoard.resultObjs[i] = Obj("rank" + i, track.resultBoard.transform, typeof(ResultBoardObj)).GetComponent<ResultBoardObj>();
+            track.resultBoard.resultObjs[i] = Obj("rank" + i, track.resultBoard.transform, typeof(Image), typeof(ResultBoardObj)).GetComponent<ResultBoardObj>();
         }
         game.trackSection = track;
 

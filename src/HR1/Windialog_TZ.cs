@@ -63,10 +63,10 @@ namespace HR1
                 // The sprite index is bonus - 1, so bonus 3 uses bonusSprites[2]. The array needs
                 // at least as many entries as the largest bonus.
                 bonusImage.sprite = bonusSprites[bonus - 1];
-                // Fades the bonus image out now so the final step of ShowPanel can fade it back
-                // in.
+                // Fades the bonus image out and shrinks it now so the final step of ShowPanel can
+                // fade it back in and grow it.
                 LeanTween.alpha(bonusImage.gameObject, 0f, 0.1f);
-                bonusImage.transform.localScale = new Vector3(608f, -326f, 0f);
+                bonusImage.transform.localScale = new Vector3(0f, 0f, 0f);
                 bonusImage.gameObject.SetActive(GameController.Instance.playerBonus);
             }
             else {
