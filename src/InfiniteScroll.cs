@@ -14,10 +14,10 @@ public class InfiniteScroll : MonoBehaviour
 
     void Start()
     {
-         ((Transform)tabs[0]).localPosition = defaultPos;
+         tabs[0].localPosition = defaultPos;
          for (int i = 1; i < tabs.Length; i++)
          {
-            ((Transform)tabs[i]).position = rightCursor.position;
+            tabs[i].position = rightCursor.position;
          }
     }
 

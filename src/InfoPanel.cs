@@ -1244,12 +1244,12 @@ public class InfoPanel : MonoBehaviour {
                     newHistorySlot.transform.SetParent(gameHistoryCont.transform.GetChild(0).GetChild(0), true);
 
                     newHistorySlot.transform.Find("SNOTxt").GetComponent<Text>().text = (gameHistoryObjCount + 1).ToString();
-                    newHistorySlot.transform.Find("GameIdTxt").GetComponent<Text>().text = _gh.gameId.ToString();
+                    newHistorySlot.transform.Find("GameIdTxt").GetComponent<Text>().text = _gh.gameId;
                     newHistorySlot.transform.Find("BetTxt").GetComponent<Text>().text = _gh.bet.ToString();
                     newHistorySlot.transform.Find("WonTxt").GetComponent<Text>().text = _gh.win.ToString();
                     int unMatch = _gh.bet - _gh.win;
                     newHistorySlot.transform.Find("BalTxt").GetComponent<Text>().text = unMatch.ToString();
-                    newHistorySlot.transform.Find("ResultTxt").GetComponent<Text>().text = _gh.luckyNo.ToString();
+                    newHistorySlot.transform.Find("ResultTxt").GetComponent<Text>().text = _gh.luckyNo;
 
                     totalPlay += _gh.bet;
                     totalWin += _gh.win;
@@ -1279,12 +1279,12 @@ public class InfoPanel : MonoBehaviour {
                     newHistorySlot.transform.SetParent(gameHistoryCont.transform.GetChild(0).GetChild(0), true);
 
                     newHistorySlot.transform.Find("SNOTxt").GetComponent<Text>().text = (gameHistoryObjCount + 1).ToString();
-                    newHistorySlot.transform.Find("GameIdTxt").GetComponent<Text>().text = _gh.gameId.ToString();
+                    newHistorySlot.transform.Find("GameIdTxt").GetComponent<Text>().text = _gh.gameId;
                     newHistorySlot.transform.Find("BetTxt").GetComponent<Text>().text = _gh.bet.ToString();
                     newHistorySlot.transform.Find("WonTxt").GetComponent<Text>().text = _gh.win.ToString();
                     int unMatch = _gh.bet - _gh.win;
                     newHistorySlot.transform.Find("BalTxt").GetComponent<Text>().text = unMatch.ToString();
-                    newHistorySlot.transform.Find("ResultTxt").GetComponent<Text>().text = _gh.luckyNo.ToString();
+                    newHistorySlot.transform.Find("ResultTxt").GetComponent<Text>().text = _gh.luckyNo;
 
                     totalPlay += _gh.bet;
                     totalWin += _gh.win;
@@ -1320,12 +1320,12 @@ public class InfoPanel : MonoBehaviour {
                     newHistorySlot.transform.SetParent(gameHistoryCont.transform.GetChild(0).GetChild(0), true);
 
                     newHistorySlot.transform.Find("SNOTxt").GetComponent<Text>().text = (gameHistoryObjCount + 1).ToString();
-                    newHistorySlot.transform.Find("GameIdTxt").GetComponent<Text>().text = _gh.gameId.ToString();
+                    newHistorySlot.transform.Find("GameIdTxt").GetComponent<Text>().text = _gh.gameId;
                     newHistorySlot.transform.Find("BetTxt").GetComponent<Text>().text = _gh.bet.ToString();
                     newHistorySlot.transform.Find("WonTxt").GetComponent<Text>().text = _gh.win.ToString();
                     int unMatch = _gh.bet - _gh.win;
                     newHistorySlot.transform.Find("BalTxt").GetComponent<Text>().text = unMatch.ToString();
-                    newHistorySlot.transform.Find("ResultTxt").GetComponent<Text>().text = _gh.luckyNo.ToString();
+                    newHistorySlot.transform.Find("ResultTxt").GetComponent<Text>().text = _gh.luckyNo;
 
                     totalPlay += _gh.bet;
                     totalWin += _gh.win;

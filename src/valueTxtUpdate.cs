@@ -16,8 +16,8 @@ public class valueTxtUpdate : MonoBehaviour
 	private IEnumerator Txt()
 	{
 		yield return new WaitForSeconds(0.5f);
-		Number.text = transform.gameObject.name.ToString();
-		Number.text = transform.parent.name.ToString();
+		Number.text = gameObject.name;
+		Number.text = transform.parent.name;
 	}
 
 	private void Update()

@@ -408,7 +408,7 @@ namespace Galnevio
 			GameUtils.GameType gameType = UIManager.Instance.gameType;
 			if (gameType == GameUtils.GameType.TRIPLE_CHANCE)
 			{
-				if ((bool)GameObject.Find("Container/" + seatNo).GetComponent<UISetup>())
+				if (GameObject.Find("Container/" + seatNo).GetComponent<UISetup>())
 				{
 					GameObject.Find("Container/" + seatNo).GetComponent<UISetup>().clear();
 					return;
@@ -455,7 +455,7 @@ namespace Galnevio
 				{
 					return;
 				}
-				if ((bool)GameObject.Find("Container/" + seatNo).GetComponent<UISetup>())
+				if (GameObject.Find("Container/" + seatNo).GetComponent<UISetup>())
 				{
 					GameObject.Find("Container/" + seatNo).GetComponent<UISetup>().clear();
 					return;
@@ -534,7 +534,7 @@ namespace Galnevio
 		private void UpdateGameHistory(ISFSObject dt)
 		{
 			string gameId = dt.GetInt("gid").ToString();
-			if (gameId.ToString().Length >= 2)
+			if (gameId.Length >= 2)
 			{
 				int half = gameId.Length / 2;
 				string firstHalf = gameId.Substring(0, half);
