@@ -304,9 +304,9 @@ public class InfoPanel : MonoBehaviour {
 
             luckyNo = (string)gameHistories[i]["luckyNo"];
 
-            List<Bets> s1bs = new List<Bets>();
-            List<Bets> sdbs = new List<Bets>();
-            List<Bets> stbs = new List<Bets>();
+            List<Bets> singleBets = new List<Bets>();
+            List<Bets> doubleBets = new List<Bets>();
+            List<Bets> tripleBets = new List<Bets>();
 
 
             
@@ -362,19 +362,19 @@ public class InfoPanel : MonoBehaviour {
                 Bets _bet = new Bets(seatNo, chips, prize);
                 
                 if (seatNo.Length == 1) {
-                    s1bs.Add(_bet);
+                    singleBets.Add(_bet);
                 } else if(seatNo.Length == 2) {
-                    sdbs.Add(_bet);
+                    doubleBets.Add(_bet);
                 } else if (seatNo.Length == 3) {
-                    stbs.Add(_bet);
+                    tripleBets.Add(_bet);
                 }
                 
             }
 
             // Each list is sorted in place, and the returned list is the same instance.
-            sort(s1bs);
-            sort(sdbs);
-            sort(stbs);
+            sort(singleBets);
+            sort(doubleBets);
+            sort(tripleBets);
 
             List<GroupBets> grpbets = new List<GroupBets>();
 
@@ -397,7 +397,7 @@ public class InfoPanel : MonoBehaviour {
 
             // History takes the win before the stake, the reverse of the order the two values are
             // read above.
-            History lastGameHis = new History(strGameID, winChips, playedChips, unMatch, luckyNo, s1bs, sdbs, stbs,grpbets);
+            History lastGameHis = new History(strGameID, winChips, playedChips, unMatch, luckyNo, singleBets, doubleBets, tripleBets,grpbets);
             GameController.Instance.gameHistoryList.Add(lastGameHis);
         }
 
@@ -447,9 +447,9 @@ public class InfoPanel : MonoBehaviour {
                 int seat, nextSeat;
                 if (int.TryParse(array[j].seatNo, out seat) && int.TryParse(array[j + 1].seatNo, out nextSeat) ? seat > nextSeat
                     : string.CompareOrdinal(array[j].seatNo, array[j + 1].seatNo) > 0) {
-                    Bets gdbs = array[j];
+                    Bets swapped = array[j];
                     array[j] = array[j + 1];
-                    array[j + 1] = gdbs;
+                    array[j + 1] = swapped;
                 }
             }
         }
@@ -749,17 +749,16 @@ public class InfoPanel : MonoBehaviour {
             string result = (string)jsonData[i]["luckyNo"];
             int bonusSpinVal = (int)jsonData[i]["bonusSpinVal"];
 
-            string bonusSpinTime;
+            string bonusSpinLabel;
             // A multiplier of 1 is shown as "N". Any other value is shown with an X, so 3 becomes
             // "3X" and 0 becomes "0X".
             if (bonusSpinVal == 1) {
-                bonusSpinTime = "N";
+                bonusSpinLabel = "N";
             } else {
-                bonusSpinTime = bonusSpinVal + "X";
+                bonusSpinLabel = bonusSpinVal + "X";
             }
 
-            ResultHistory resulthisdum = new ResultHistory(date, result, bonusSpinTime);
-            resulthistory.Add(resulthisdum);
+            resulthistory.Add(new ResultHistory(date, result, bonusSpinLabel));
             
         }
 
@@ -1136,9 +1135,9 @@ public class InfoPanel : MonoBehaviour {
     /// lengths are priced but dropped.
     /// </summary>
     private void PreparePayslip() {
-        LinkedList<PayslipSlot> oddSeats = new LinkedList<PayslipSlot>();
-        LinkedList<PayslipSlot> evenSeats = new LinkedList<PayslipSlot>();
-        LinkedList<PayslipSlot> combinationSeats = new LinkedList<PayslipSlot>();
+        LinkedList<PayslipSlot> singleSeats = new LinkedList<PayslipSlot>();
+        LinkedList<PayslipSlot> doubleSeats = new LinkedList<PayslipSlot>();
+        LinkedList<PayslipSlot> tripleSeats = new LinkedList<PayslipSlot>();
 
         GameController gameController = GameController.Instance;
         Dictionary<string, int> betMap = UIManager.Instance.seatBetDict;
@@ -1150,25 +1149,25 @@ public class InfoPanel : MonoBehaviour {
 
             switch (seat.Length) {
                 case 1:
-                    oddSeats.AddLast(slot);
+                    singleSeats.AddLast(slot);
                     break;
                 case 2:
-                    evenSeats.AddLast(slot);
+                    doubleSeats.AddLast(slot);
                     break;
                 case 3:
-                    combinationSeats.AddLast(slot);
+                    tripleSeats.AddLast(slot);
                     break;
             }
 
         }
         // Convert.ToInt32 throws FormatException on a seat that is not a number.
-        List<PayslipSlot> D = oddSeats.OrderBy(t => System.Convert.ToInt32(t.seat)).ToList();
-        List<PayslipSlot> S = evenSeats.OrderBy(t => System.Convert.ToInt32(t.seat)).ToList();
-        List<PayslipSlot> T = combinationSeats.OrderBy(t => System.Convert.ToInt32(t.seat)).ToList();
+        List<PayslipSlot> singles = singleSeats.OrderBy(t => System.Convert.ToInt32(t.seat)).ToList();
+        List<PayslipSlot> doubles = doubleSeats.OrderBy(t => System.Convert.ToInt32(t.seat)).ToList();
+        List<PayslipSlot> triples = tripleSeats.OrderBy(t => System.Convert.ToInt32(t.seat)).ToList();
 
-        PopulatePaySlip(D, 1);
-        PopulatePaySlip(S, 2);
-        PopulatePaySlip(T, 3);
+        PopulatePaySlip(singles, 1);
+        PopulatePaySlip(doubles, 2);
+        PopulatePaySlip(triples, 3);
     }
 
     private void ClearPayslip(GameObject payslipContainer) {
