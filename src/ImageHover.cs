@@ -40,9 +40,9 @@ public class ImageHover : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
             onClick(gameName,index);
     }
 
-    internal void MoveUp(bool v)
+    internal void MoveUp(bool up)
     {
-        if(v == true)
+        if(up == true)
         {
             // Fixed slots at y = ±105. This also resets x and z to 0.
             this.transform.localPosition = new Vector3(0, 105, 0);

@@ -759,22 +759,22 @@ public class UIManager : MonoBehaviour
 		}
 	}
 
-	public void OpenPanel(bool b)
+	public void OpenPanel(bool open)
 	{
 		switch (gameType)
 		{
 			case GameType.GameJJ:
 			case GameType.GameJJ2:
-				game.GetComponent < GameJoker >().OpenPanel(b);
+				game.GetComponent < GameJoker >().OpenPanel(open);
 				break;
 			case GameType.GameJJ16C:
-				game.GetComponent < Game16C >().OpenPanel(b);
+				game.GetComponent < Game16C >().OpenPanel(open);
 				break;
 			case GameType.GameJJ52C:
-				game.GetComponent < Game52C >().OpenPanel(b);
+				game.GetComponent < Game52C >().OpenPanel(open);
 				break;
 			case GameType.RT1:
-				game.GetComponent < GameR >().OpenPanel(b);
+				game.GetComponent < GameR >().OpenPanel(open);
 				break;
 			case GameType.DOUBLE_CHANCE:
 			case GameType.ABC1:
@@ -792,22 +792,22 @@ public class UIManager : MonoBehaviour
 		keyBtn.GetComponent < Button >().interactable = enable;
 	}
 
-	public void SwitchDouble(bool s)
+	public void SwitchDouble(bool showDouble)
 	{
 		switch (gameType)
 		{
 			case GameType.TRIPLE_CHANCE:	
-				game.GetComponent < Game >().SwitchDoubleBtn(s);
+				game.GetComponent < Game >().SwitchDoubleBtn(showDouble);
 				break;
 			case GameType.GameS2W:
 			case GameType.GameS2W2:
-				game.GetComponent < STW2.GameSpin >().SwitchDoubleBtn(s);
+				game.GetComponent < STW2.GameSpin >().SwitchDoubleBtn(showDouble);
 				break;
 			case GameType.DOUBLE_CHANCE:
-				game.GetComponent < GameDCPrint >().SwitchDoubleBtn(s);
+				game.GetComponent < GameDCPrint >().SwitchDoubleBtn(showDouble);
 				break;
 			case GameType.RT1:
-				game.GetComponent < GameR >().SwitchDoubleBtn(s);
+				game.GetComponent < GameR >().SwitchDoubleBtn(showDouble);
 				break;
 			case GameType.GameJJ:
 				break;
@@ -1638,9 +1638,9 @@ public class UIManager : MonoBehaviour
 		gc.UpdateReconnectResponse(balance, inplay, roomID, gameTime, rules, (int)singleBetLimit, (int)doubleBetLimit, (int)tripleBetLimit, powerSpinMode, powerSpinValue, spinHistory, gameStarted, spinID, drawT, autoC);
 	}
 
-    private void UpdateUserName(string v)
+    private void UpdateUserName(string userName)
     {
-        GameUI.Instance.UpdateUserName(v);
+        GameUI.Instance.UpdateUserName(userName);
     }
 
     internal void UpdateCurrentTimeResponse(int sec)
@@ -1820,14 +1820,14 @@ public class UIManager : MonoBehaviour
 		gc.SendBetRequest(betName, onError);
 	}
 
-	internal void SendClearSingleBetRequest(int lastB, string seat, bool v = false)
+	internal void SendClearSingleBetRequest(int lastBet, string seat, bool group = false)
 	{
-		gc.SendClearSingleBetRequest(lastB, seat, v);
+		gc.SendClearSingleBetRequest(lastBet, seat, group);
 	}
 	
-	internal void SendBetArrayRequest(int v, bool row, int tab, string name, Action<Exception> onError)
+	internal void SendBetArrayRequest(int section, bool row, int tab, string name, Action<Exception> onError)
 	{
-		gc.SendBetArrayRequest(v, row, tab, name, onError);
+		gc.SendBetArrayRequest(section, row, tab, name, onError);
 	}
 
 	internal void SendUndoGroupBetRequest(ISFSArray betArray)
@@ -1835,16 +1835,16 @@ public class UIManager : MonoBehaviour
 		gc.SendUndoGroupBetRequest(betArray);
 	}
 
-	internal void UpdateGameTimer(int v)
+	internal void UpdateGameTimer(int sec)
 	{
 		if (gc != null)
 		{
-			gc.UpdateTimer(v);
+			gc.UpdateTimer(sec);
 		}
 	}
 
-	internal void SendGroupBetRequest(string name1, string name2, Action<Exception> onError)
+	internal void SendGroupBetRequest(string seat, string groupName, Action<Exception> onError)
 	{
-		gc.SendGroupBetRequest(name1, name2, onError);
+		gc.SendGroupBetRequest(seat, groupName, onError);
 	}
 }
