@@ -83,23 +83,23 @@ public class UISetup : MonoBehaviour, IPointerClickHandler
     /// </summary>
     public void valueUpdates(int chip, bool undo = false)
     {
-        var font1 = 25;
-        var font2 = 18;
+        var chipFontSize = 25;
+        var seatFontSize = 18;
         // Three- and two-digit seats share one size, and single digits use another.
         if (this.seat.Length == 3)
         {
-            font1 = 16;
-            font2 = 15;
+            chipFontSize = 16;
+            seatFontSize = 15;
         }
         else if (this.seat.Length == 2)
         {
-            font1 = 16;
-            font2 = 15;
+            chipFontSize = 16;
+            seatFontSize = 15;
         }
         else if (this.seat.Length == 1)
         {
-            font1 = 20;
-            font2 = 18;
+            chipFontSize = 20;
+            seatFontSize = 18;
         }
 
         if (this.name.Length == 1)
@@ -112,10 +112,10 @@ public class UISetup : MonoBehaviour, IPointerClickHandler
         }
         this.transform.GetChild(0).GetComponent<Text>().alignment = TextAnchor.UpperCenter;
         this.transform.GetChild(0).GetComponent<Text>().text = this.name;
-        this.transform.GetChild(0).GetComponent<Text>().fontSize = font2;
+        this.transform.GetChild(0).GetComponent<Text>().fontSize = seatFontSize;
         this.transform.GetChild(0).GetComponent<Text>().color = Color.white;
 
-        this.transform.GetChild(1).GetComponent<Text>().fontSize = font1;
+        this.transform.GetChild(1).GetComponent<Text>().fontSize = chipFontSize;
         this.transform.GetChild(1).GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 
         string newChip = "";
