@@ -229,8 +229,8 @@ public class Button52C : MonoBehaviour, IPointerClickHandler
             
             if (!undo)
             {
-                int temp = chip - lastBet;
-                betHistory.AddLast(temp);
+                int added = chip - lastBet;
+                betHistory.AddLast(added);
                 lastBet = chip;
             }
             UIManager.Instance.EnablePlayButton(GameUtils.ButtonType.DOUBLE, true);
@@ -262,55 +262,55 @@ public class Button52C : MonoBehaviour, IPointerClickHandler
     /// </summary>
     private void betButtonChipUpdate()
     {
-        int temp = chipValue;
-        if (temp == UIManager.Instance.selectedChip[0].GetComponent<HoverButton>().chips)
+        int remainder = chipValue;
+        if (remainder == UIManager.Instance.selectedChip[0].GetComponent<HoverButton>().chips)
         {
 
             betChip.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[0].GetComponent<Image>().sprite;
             wheelButton.GetChild(1).GetChild(0).GetComponent<Image>().sprite = UIManager.Instance.selectedChip[0].GetComponent<Image>().sprite;
-            temp -= UIManager.Instance.selectedChip[0].GetComponent<HoverButton>().chips;
+            remainder -= UIManager.Instance.selectedChip[0].GetComponent<HoverButton>().chips;
         }
-        else if (temp >= UIManager.Instance.selectedChip[1].GetComponent<HoverButton>().chips && temp < UIManager.Instance.selectedChip[2].GetComponent<HoverButton>().chips)
+        else if (remainder >= UIManager.Instance.selectedChip[1].GetComponent<HoverButton>().chips && remainder < UIManager.Instance.selectedChip[2].GetComponent<HoverButton>().chips)
         {
 
             betChip.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[1].GetComponent<Image>().sprite;
             wheelButton.GetChild(1).GetChild(0).GetComponent<Image>().sprite = UIManager.Instance.selectedChip[1].GetComponent<Image>().sprite;
-            temp -= UIManager.Instance.selectedChip[1].GetComponent<HoverButton>().chips;
+            remainder -= UIManager.Instance.selectedChip[1].GetComponent<HoverButton>().chips;
         }
-        else if (temp >= UIManager.Instance.selectedChip[2].GetComponent<HoverButton>().chips && temp < UIManager.Instance.selectedChip[3].GetComponent<HoverButton>().chips)
+        else if (remainder >= UIManager.Instance.selectedChip[2].GetComponent<HoverButton>().chips && remainder < UIManager.Instance.selectedChip[3].GetComponent<HoverButton>().chips)
         {
 
             betChip.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[2].GetComponent<Image>().sprite;
             wheelButton.GetChild(1).GetChild(0).GetComponent<Image>().sprite = UIManager.Instance.selectedChip[2].GetComponent<Image>().sprite;
-            temp -= UIManager.Instance.selectedChip[2].GetComponent<HoverButton>().chips;
+            remainder -= UIManager.Instance.selectedChip[2].GetComponent<HoverButton>().chips;
         }
-        else if (temp >= UIManager.Instance.selectedChip[3].GetComponent<HoverButton>().chips && temp < UIManager.Instance.selectedChip[4].GetComponent<HoverButton>().chips)
+        else if (remainder >= UIManager.Instance.selectedChip[3].GetComponent<HoverButton>().chips && remainder < UIManager.Instance.selectedChip[4].GetComponent<HoverButton>().chips)
         {
 
             betChip.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[3].GetComponent<Image>().sprite;
             wheelButton.GetChild(1).GetChild(0).GetComponent<Image>().sprite = UIManager.Instance.selectedChip[3].GetComponent<Image>().sprite;
-            temp -= UIManager.Instance.selectedChip[3].GetComponent<HoverButton>().chips;
+            remainder -= UIManager.Instance.selectedChip[3].GetComponent<HoverButton>().chips;
         }
-        else if (temp >= UIManager.Instance.selectedChip[4].GetComponent<HoverButton>().chips && temp < UIManager.Instance.selectedChip[5].GetComponent<HoverButton>().chips)
+        else if (remainder >= UIManager.Instance.selectedChip[4].GetComponent<HoverButton>().chips && remainder < UIManager.Instance.selectedChip[5].GetComponent<HoverButton>().chips)
         {
 
             betChip.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[4].GetComponent<Image>().sprite;
             wheelButton.GetChild(1).GetChild(0).GetComponent<Image>().sprite = UIManager.Instance.selectedChip[4].GetComponent<Image>().sprite;
-            temp -= UIManager.Instance.selectedChip[4].GetComponent<HoverButton>().chips;
+            remainder -= UIManager.Instance.selectedChip[4].GetComponent<HoverButton>().chips;
         }
-        else if (temp >= UIManager.Instance.selectedChip[5].GetComponent<HoverButton>().chips && temp < UIManager.Instance.selectedChip[6].GetComponent<HoverButton>().chips)
+        else if (remainder >= UIManager.Instance.selectedChip[5].GetComponent<HoverButton>().chips && remainder < UIManager.Instance.selectedChip[6].GetComponent<HoverButton>().chips)
         {
 
             betChip.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[5].GetComponent<Image>().sprite;
             wheelButton.GetChild(1).GetChild(0).GetComponent<Image>().sprite = UIManager.Instance.selectedChip[5].GetComponent<Image>().sprite;
-            temp -= UIManager.Instance.selectedChip[5].GetComponent<HoverButton>().chips;
+            remainder -= UIManager.Instance.selectedChip[5].GetComponent<HoverButton>().chips;
         }
-        else if(temp >= UIManager.Instance.selectedChip[6].GetComponent<HoverButton>().chips)
+        else if(remainder >= UIManager.Instance.selectedChip[6].GetComponent<HoverButton>().chips)
         {
 
             betChip.GetComponent<Image>().sprite = UIManager.Instance.selectedChip[6].GetComponent<Image>().sprite;
             wheelButton.GetChild(1).GetChild(0).GetComponent<Image>().sprite = UIManager.Instance.selectedChip[6].GetComponent<Image>().sprite;
-            temp -= UIManager.Instance.selectedChip[6].GetComponent<HoverButton>().chips;
+            remainder -= UIManager.Instance.selectedChip[6].GetComponent<HoverButton>().chips;
         }
     }
 

@@ -204,12 +204,12 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
 		UIManager.Instance.UpdatePlayForChips (UIManager.Instance.inPlay);
 	}
 	public void OnUndo(int chip){
-		// This local holds the step taken back (old total less chip, the new total to show), not
-		// the field: the newest step of that amount leaves, so a group's chip taken back leaves
+		// lastChip is the step taken back (old total less chip, the new total to show): the
+		// newest step of that amount leaves, so a group's chip taken back leaves
 		// the chips placed after it. Remove throws when betHistory is empty.
-		int lastBet = this.lastBet - chip;
-		betHistory.Remove (betHistory.FindLast (lastBet) ?? betHistory.Last);
-		this.lastBet = this.lastBet - lastBet;
+		int lastChip = lastBet - chip;
+		betHistory.Remove (betHistory.FindLast (lastChip) ?? betHistory.Last);
+		lastBet = lastBet - lastChip;
 		valueUpdates (chip, true);
 		// Once no steps remain, the seat leaves seatBetDict before the display resets.
 		if (betHistory.Count <= 0) {

@@ -26,7 +26,7 @@ public class Button_STW : MonoBehaviour, IPointerClickHandler
     public GameObject ChipContainer;
     public GameObject chipImage;
 
-    int temp;
+    int remainder;
 
     void Start()
     {
@@ -105,8 +105,8 @@ public class Button_STW : MonoBehaviour, IPointerClickHandler
             if (!undo)
             {
                 // With lastBet 10 and chip 25, this records 15.
-                int temp = chip - lastBet;
-                betHistory.AddLast(temp);
+                int added = chip - lastBet;
+                betHistory.AddLast(added);
                 lastBet = chip;
             }
         }
@@ -118,17 +118,17 @@ public class Button_STW : MonoBehaviour, IPointerClickHandler
     }
     void BetButtonChipUpdate()
     {
-        temp = chipValue;
+        remainder = chipValue;
         int[] chips = new int[UIManager.Instance.selectedChip.Length];
         // Goes from the highest index down, so selectedChip must be sorted by ascending value.
         // Each denomination is taken at most once. For example, 27 with 1, 5, 10 and 50 shows 10,
         // 5 and 1.
         for (int i = UIManager.Instance.selectedChip.Length - 1; i > -1; i--)
         {
-            if (temp >= UIManager.Instance.selectedChip[i].GetComponent<HoverButton>().chips)
+            if (remainder >= UIManager.Instance.selectedChip[i].GetComponent<HoverButton>().chips)
             {
                 chips[i]++;
-                temp = temp - UIManager.Instance.selectedChip[i].GetComponent<HoverButton>().chips;
+                remainder = remainder - UIManager.Instance.selectedChip[i].GetComponent<HoverButton>().chips;
 
             }
         }
@@ -185,9 +185,9 @@ public class Button_STW : MonoBehaviour, IPointerClickHandler
     /// </summary>
     public void OnUndo(int chip)
     {
-        int newLastBet = betHistory.LastOrDefault();
+        int lastChip = betHistory.LastOrDefault();
         betHistory.RemoveLast();
-        lastBet = lastBet - newLastBet;
+        lastBet = lastBet - lastChip;
         valueUpdates(chip,true);
         if (betHistory.Count <= 0)
         {
