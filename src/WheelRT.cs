@@ -29,7 +29,7 @@ public class WheelRT : MonoBehaviour
     /// are indexed by position in this array.
     /// </summary>
     public int[] numbers = new int[38] { 0, 28, 9, 26, 30, 11, 7, 20, 32, 17, 5, 22, 34, 15, 3, 24, 36, 13, 1, 37, 27, 10, 25, 29, 12, 8, 19, 31, 18, 6, 21, 33, 16, 4, 23, 35, 14, 2 };
-    private int counterccc;
+    private int gizmoNumberIndex;
 
     private void Start()
     {
@@ -76,13 +76,13 @@ public class WheelRT : MonoBehaviour
         // wheel order, wrapping after the 38th.
         if (createPaths)
         {
-            if(counterccc >= numbers.Length)
+            if(gizmoNumberIndex >= numbers.Length)
             {
-                counterccc = 0;
+                gizmoNumberIndex = 0;
             }
-            winNum = numbers[counterccc].ToString();
+            winNum = numbers[gizmoNumberIndex].ToString();
             SpinWheelSeq1(winNum);
-            counterccc++;
+            gizmoNumberIndex++;
             createPaths = false;
         }
     }
@@ -94,11 +94,11 @@ public class WheelRT : MonoBehaviour
         Ball1.transform.localPosition = new Vector3(0f, -175f, -10f);
 
         int lNumber = int.Parse(lucky);
-        List<Vector3> list = new List<Vector3>();
-        List<Vector3> list2 = new List<Vector3>();
-        List<Vector3> list3 = new List<Vector3>();
+        List<Vector3> placeHolderPositions = new List<Vector3>();
+        List<Vector3> movePathPositions = new List<Vector3>();
+        List<Vector3> outerPathPositions = new List<Vector3>();
         placeHolderPathR.Clear();
-        list.Clear();
+        placeHolderPositions.Clear();
         int nextIndex = 0;
         int placeHolderCount;
         int missingCount;
@@ -122,7 +122,7 @@ public class WheelRT : MonoBehaviour
             if (placeHolderPathR.Count < 36)
             {
                 placeHolderPathR.Add(placeHolders[numbers[i]]);
-                list.Add(placeHolders[numbers[i]].localPosition);
+                placeHolderPositions.Add(placeHolders[numbers[i]].localPosition);
                 placeHolderCount = i + 1;
             }
         }
@@ -140,20 +140,20 @@ public class WheelRT : MonoBehaviour
             {
                 Debug.Log(i);
                 placeHolderPathR.Add(placeHolders[numbers[i]]);
-                list.Add(placeHolders[numbers[i]].localPosition);
+                placeHolderPositions.Add(placeHolders[numbers[i]].localPosition);
                 placeHolderCount = missingCount;
             }
         }
         Debug.Log("Placeholder length : " + placeHolderPathR.Count + " phase 2");
         Debug.Log(placeHolderCount);
         movePathR.Clear();
-        list2.Clear();
+        movePathPositions.Clear();
         for (int i = placeHolderCount; i < paths.Length; i++)
         {
             if (movePathR.Count < 36)
             {
                 movePathR.Add(paths[i]);
-                list2.Add(paths[i].localPosition);
+                movePathPositions.Add(paths[i].localPosition);
                 // startingPoint is a sibling index that is then used to index outerPaths, so the
                 // children of paths must keep the same order as the array.
                 startingPoint = paths[i].GetSiblingIndex();
@@ -167,20 +167,20 @@ public class WheelRT : MonoBehaviour
             for (int i = 0; i < placeHolderCount; i++)
             {
                 movePathR.Add(paths[i]);
-                list2.Add(paths[i].localPosition);
+                movePathPositions.Add(paths[i].localPosition);
                 startingPoint = paths[i].GetSiblingIndex();
             }
         }
 
         outerPathR.Clear();
-        list3.Clear();
+        outerPathPositions.Clear();
         Debug.Log(startingPoint + ((" outer start point")));
         for (int i = startingPoint; i< outerPaths.Length; i++)
         {
             if (outerPathR.Count < 36)
             {
                 outerPathR.Add(outerPaths[i]);
-                list3.Add(outerPaths[i].localPosition);
+                outerPathPositions.Add(outerPaths[i].localPosition);
             }
         }
         if (outerPathR.Count < 36)
@@ -189,14 +189,14 @@ public class WheelRT : MonoBehaviour
             for (int i = 0; i< startingPoint; i++)
             {
                 outerPathR.Add(outerPaths[i]);
-                list3.Add(outerPaths[i].localPosition);
+                outerPathPositions.Add(outerPaths[i].localPosition);
             }
         }
         // The list ran forward from the winner. Reversed, the path ends on the winning slot.
         placeHolderPathR.Reverse();
-        list.Reverse();
+        placeHolderPositions.Reverse();
 
-        Vector3[] placeHolderPoints = list.ToArray();
+        Vector3[] placeHolderPoints = placeHolderPositions.ToArray();
         // LTBezierPath reads points in groups of four (start, two controls, end), so each point
         // count must be a multiple of four. Here 36 gives nine curves.
         LTBezierPath bezierPHPath = new LTBezierPath(placeHolderPoints);
@@ -206,26 +206,26 @@ public class WheelRT : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             movePathR.RemoveAt(0);
-            list2.RemoveAt(0);
+            movePathPositions.RemoveAt(0);
         }
 
         movePathR.Reverse();
-        list2.Reverse();
+        movePathPositions.Reverse();
 
-        Vector3[] movePathPoints = list2.ToArray();
+        Vector3[] movePathPoints = movePathPositions.ToArray();
         LTBezierPath bezierMPath = new LTBezierPath(movePathPoints);
 
         for (int i = 0; i < 4; i++)
         {
             outerPathR.RemoveAt(0);
-            list3.RemoveAt(0);
+            outerPathPositions.RemoveAt(0);
         }
 
         outerPathR.Reverse();
-        list3.Reverse();
+        outerPathPositions.Reverse();
 
-        Debug.Log(list3.Count);
-        LTBezierPath bezierOPath = new LTBezierPath(list3.ToArray());
+        Debug.Log(outerPathPositions.Count);
+        LTBezierPath bezierOPath = new LTBezierPath(outerPathPositions.ToArray());
 
         // Points are localPosition values, so the ball is reparented to each stage's holder before
         // moving along that stage's points.
@@ -345,27 +345,27 @@ public class WheelRT : MonoBehaviour
                 lnum = i;
             }
         }
-        var num2 = 0;
+        var step = 0;
         if (lnum > 12)
         {
             for (int i = lnum - 12; i < lnum; i++)
             {
-                if (num2 == 4)
+                if (step == 4)
                 {
-                    num2 = 0;
+                    step = 0;
                 }
-                // num2 cycles 0 to 3, so points alternate as two slots, then two path points.
-                if (num2 < 2)
+                // step cycles 0 to 3, so points alternate as two slots, then two path points.
+                if (step < 2)
                 {
                     pointssss.Add(reversePlaceHolder[i]);
                     list.Add(reversePlaceHolder[i].localPosition);
-                    num2++;
+                    step++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[i]);
                     list.Add(reversePath[i].localPosition);
-                    num2++;
+                    step++;
                 }
 
             }
@@ -375,40 +375,40 @@ public class WheelRT : MonoBehaviour
             for (int j = 26 + lnum; j < 38; j++)
             {
                 Debug.Log(j + " i");
-                if (num2 == 4)
+                if (step == 4)
                 {
-                    num2 = 0;
+                    step = 0;
                 }
-                if (num2 < 2)
+                if (step < 2)
                 {
                     pointssss.Add(reversePlaceHolder[j]);
                     list.Add(reversePlaceHolder[j].localPosition);
-                    num2++;
+                    step++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[j]);
                     list.Add(reversePath[j].localPosition);
-                    num2++;
+                    step++;
                 }
             }
             for (int j = 0; j < lnum; j++)
             {
-                if (num2 == 4)
+                if (step == 4)
                 {
-                    num2 = 0;
+                    step = 0;
                 }
-                if (num2 < 2)
+                if (step < 2)
                 {
                     pointssss.Add(reversePlaceHolder[j]);
                     list.Add(reversePlaceHolder[j].localPosition);
-                    num2++;
+                    step++;
                 }
                 else
                 {
                     pointssss.Add(reversePath[j]);
                     list.Add(reversePath[j].localPosition);
-                    num2++;
+                    step++;
                 }
             }
         }
