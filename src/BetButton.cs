@@ -34,12 +34,12 @@ public class BetButton : MonoBehaviour, IPointerClickHandler {
             transform.GetChild(0).GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
             transform.GetChild(0).GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
             seat = this.name;
-            var r = FindObjectsOfType<WheelMarker>();
-            Debug.Log(r.Length + " win marker count");
+            var markers = FindObjectsOfType<WheelMarker>();
+            Debug.Log(markers.Length + " win marker count");
             // If more than one marker matches, the last one found is kept.
-            for(int i = 0; i < r.Length; i++) {
-                if(r[i].name == seat + "WP") {
-                    wheelPlaceHolder = r[i].gameObject;
+            for(int i = 0; i < markers.Length; i++) {
+                if(markers[i].name == seat + "WP") {
+                    wheelPlaceHolder = markers[i].gameObject;
                 }
             }
             if(UIManager.Instance.game) {

@@ -25,10 +25,10 @@ public class ButtonConnecter : MonoBehaviour, IPointerEnterHandler, IPointerExit
     // Use this for initialization
     void Start() {
         seat = this.name;
-        var r = FindObjectsOfType<WheelMarker>();
-        for(int i = 0; i < r.Length; i++) {
-            if(r[i].name == seat + "WP") {
-                wheelPlaceHolder = r[i].gameObject;
+        var markers = FindObjectsOfType<WheelMarker>();
+        for(int i = 0; i < markers.Length; i++) {
+            if(markers[i].name == seat + "WP") {
+                wheelPlaceHolder = markers[i].gameObject;
             }
         }
         gameController = Galnevio.GameController.Instance;

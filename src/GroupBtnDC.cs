@@ -75,7 +75,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
         {
             AudioManager.Instance.PlayMusic(GameUtils.Music.UNDO);
             // This will send all the seat names and remove the last bet attached to that seat
-            ISFSArray d = new SFSArray();
+            ISFSArray betArr = new SFSArray();
             string seatName = null;
             // The seat names are those of remove mode's Undo. Row "3" gives seats 30 to 39, and
             // column "3" gives 03, 13, up to 93; section 3 adds the tab as hundreds.
@@ -117,12 +117,12 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                     ISFSObject obj = new SFSObject();
                     obj.PutText("seat", seatName);
                     obj.PutInt("bet", value);
-                    d.AddSFSObject(obj);
+                    betArr.AddSFSObject(obj);
                 }
             }
             
             // The request is sent even when no seat in the group holds a bet.
-            UIManager.Instance.SendUndoGroupBetRequest(d);
+            UIManager.Instance.SendUndoGroupBetRequest(betArr);
         }
     }
 
@@ -130,7 +130,7 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
     {
         AudioManager.Instance.PlayMusic(GameUtils.Music.UNDO);
         // This will send all the seat names and remove the last bet attached to that seat
-        ISFSArray d = new SFSArray();
+        ISFSArray betArr = new SFSArray();
         for (int i = 0; i < 10; i++)
         {
             string seatName = null;
@@ -171,11 +171,11 @@ public class GroupBtnDC : MonoBehaviour, IPointerClickHandler
                 ISFSObject obj = new SFSObject();
                 obj.PutText("seat", seatName);
                 obj.PutInt("bet", value);
-                d.AddSFSObject(obj);
+                betArr.AddSFSObject(obj);
             }
         }
 
-        UIManager.Instance.SendUndoGroupBetRequest(d);
+        UIManager.Instance.SendUndoGroupBetRequest(betArr);
     }
 
     /// <summary>

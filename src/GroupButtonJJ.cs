@@ -34,7 +34,7 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
     public int[] childBetValue;
     public int GroupbetCount;
     public int totalGroupAmount;
-    private int[] a;
+    private int[] childBets;
     public int temp;
     public int totalWinAmt;
 
@@ -453,10 +453,10 @@ public class GroupButtonJJ : MonoBehaviour, IPointerClickHandler {
         // The total is the sum of chipValueHistory only when every connected spot holds a positive
         // single bet and GroupbetCount is above zero; otherwise it is 0.
         totalWinAmt = 0;
-        a = childBetValue;
-        temp = a[0];
+        childBets = childBetValue;
+        temp = childBets[0];
 
-        foreach (int i in a) {
+        foreach (int i in childBets) {
             if (i < temp) {
                 temp = i;
             }
