@@ -257,7 +257,7 @@ public class ButtonJJ : MonoBehaviour, IPointerClickHandler {
 
 	public void clearPlay(bool enable){
 		// The label is blanked only while it still reads "Play". A false enable changes nothing.
-		if(transform.gameObject.transform.GetChild(3).GetChild(0).GetComponent<Text>().text == "Play")
+		if(transform.GetChild(3).GetChild(0).GetComponent<Text>().text == "Play")
 		{
 			if(enable){
 			transform.GetChild (3).GetChild (0).GetComponent<Text> ().text = "";

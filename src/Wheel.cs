@@ -114,9 +114,9 @@ public class Wheel : MonoBehaviour
             this.powerSpinImg.sprite = this.powerValSprite[0];
         }
 
-        LeanTween.scale(this.powerSpinImg.rectTransform, new Vector3(1f, 1f, 1f), (float)0.1);
-        LeanTween.moveLocalY(this.powerSpinImg.gameObject, 0f, (float)0.1);
-        LeanTween.alpha(this.powerSpinImg.gameObject, 1f, (float)0.1);
+        LeanTween.scale(this.powerSpinImg.rectTransform, new Vector3(1f, 1f, 1f), 0.1f);
+        LeanTween.moveLocalY(this.powerSpinImg.gameObject, 0f, 0.1f);
+        LeanTween.alpha(this.powerSpinImg.gameObject, 1f, 0.1f);
 
         if (Galnevio.GameController.Instance.playerBonus)
         {

@@ -13,19 +13,19 @@ public class WinDialog : MonoBehaviour
 
 	public void SetWinData(string winChips, string singleWinChips, string doubleWinChips, string tripleWinChips)
 	{
-		if ((bool)winTxt)
+		if (winTxt)
 		{
 			winTxt.text = winChips;
 		}
-		if ((bool)winSingleTxt)
+		if (winSingleTxt)
 		{
 			winSingleTxt.text = singleWinChips;
 		}
-		if ((bool)winDoubleTxt)
+		if (winDoubleTxt)
 		{
 			winDoubleTxt.text = doubleWinChips;
 		}
-		if ((bool)winTripleTxt)
+		if (winTripleTxt)
 		{
 			winTripleTxt.text = tripleWinChips;
 		}
