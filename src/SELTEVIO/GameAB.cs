@@ -1658,8 +1658,8 @@ namespace SELTEVIO
 		{
 			wheel.GetComponent<WheelAB>().CancelTweens();
 
-			int twoDNo = int.Parse(luckyNo.Substring(0, 1).ToString());
-			int oneNo = int.Parse(luckyNo.Substring(1, 1).ToString());
+			int twoDNo = int.Parse(luckyNo.Substring(0, 1));
+			int oneNo = int.Parse(luckyNo.Substring(1, 1));
 
 			audioManager.wheelSpinSound.Play();
 
@@ -2026,7 +2026,7 @@ namespace SELTEVIO
 				currentList = new List<string>();
 				for (int i = s; i < e; i++)
 				{
-					currentList.Add(this.section3Slots[i].ToString());
+					currentList.Add(this.section3Slots[i]);
 				}
 			}
 			else if (section == 4)
@@ -3275,7 +3275,7 @@ namespace SELTEVIO
 			}
 
 			Debug.Log(balance);
-			Debug.Log(tid.ToString() + " delete ticket");
+			Debug.Log(tid + " delete ticket");
 
 			GameUtils.MultiBet removeMultiBet = null;
 			foreach (GameUtils.MultiBet bet in this.multiBetHistory)
