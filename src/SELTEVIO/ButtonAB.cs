@@ -246,11 +246,11 @@ namespace SELTEVIO
 
         public void OnUndo(int chip)
         {
-            int luckyUndo = betHistory.LastOrDefault();
+            int lastStep = betHistory.LastOrDefault();
             // RemoveLast throws on an empty list, so this must only run while this seat has a
             // recorded increment.
             betHistory.RemoveLast();
-            lastBet -= luckyUndo;
+            lastBet -= lastStep;
             // undo is true so the shown total updates without recording a new increment.
             valueUpdates(chip, true);
 

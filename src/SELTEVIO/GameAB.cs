@@ -1658,25 +1658,25 @@ namespace SELTEVIO
 		{
 			wheel.GetComponent<WheelAB>().CancelTweens();
 
-			int twoDNo = int.Parse(luckyNo.Substring(0, 1));
-			int oneNo = int.Parse(luckyNo.Substring(1, 1));
+			int midNo = int.Parse(luckyNo.Substring(0, 1));
+			int innerNo = int.Parse(luckyNo.Substring(1, 1));
 
 			audioManager.wheelSpinSound.Play();
 
 			Result.GetComponent<Text>().text = " ";
 
-			spinScriptCS2.temp = twoDNo;
-			spinScriptCS3.temp = oneNo;
+			spinScriptCS2.temp = midNo;
+			spinScriptCS3.temp = innerNo;
 
 			ShowResultTxt(luckyNo);
 
-			spinScriptCS2.startRotation(twoDNo.ToString(), 2);
-			spinScriptCS3.startRotation(oneNo.ToString(), 3);
+			spinScriptCS2.startRotation(midNo.ToString(), 2);
+			spinScriptCS3.startRotation(innerNo.ToString(), 3);
 
 			wheel.GetComponent<WheelAB>().StartCenterWheelRotation("Wheel2Xanim");
 
 
-			StartCoroutine(Highlight("", twoDNo.ToString(), oneNo.ToString(), totalWon, twa));
+			StartCoroutine(Highlight("", midNo.ToString(), innerNo.ToString(), totalWon, twa));
 		}
 
 		/// <summary>
@@ -2257,9 +2257,9 @@ namespace SELTEVIO
 					UpdateBalance(balance);
 					UpdatePlayForChips(inPlay);
 
-					int key = 0;
+					int chip = 0;
 
-					UpdateChipsOnSeat(GroupName, key);
+					UpdateChipsOnSeat(GroupName, chip);
 				}
 				catch (Exception e)
 				{
@@ -2521,14 +2521,14 @@ namespace SELTEVIO
 			{
 				foreach (SFSObject item in betArray)
 				{
-					int rndBet = item.GetInt("bet");
+					int undoneBet = item.GetInt("bet");
 					string seat = item.GetText("seat");
 
-					bet += rndBet;
-					int key = seatBetDict[seat];
-					key -= rndBet;
-					seatBetDict[seat] = key;
-					OnUndo(seat, key);
+					bet += undoneBet;
+					int seatBet = seatBetDict[seat];
+					seatBet -= undoneBet;
+					seatBetDict[seat] = seatBet;
+					OnUndo(seat, seatBet);
 				}
 			}
 
@@ -2844,10 +2844,10 @@ namespace SELTEVIO
 				// it without animation. luckyNo needs at least two digits.
 				if (index == 0)
 				{
-					int twoDNo = Convert.ToInt32(spinhisObj.Substring(0, 1));
-					int oneNo = Convert.ToInt32(spinhisObj.Substring(1, 1));
-					spinScriptCS2.temp = twoDNo;
-					spinScriptCS3.temp = oneNo;
+					int midNo = Convert.ToInt32(spinhisObj.Substring(0, 1));
+					int innerNo = Convert.ToInt32(spinhisObj.Substring(1, 1));
+					spinScriptCS2.temp = midNo;
+					spinScriptCS3.temp = innerNo;
 					
 
 					spinScriptCS2.startRotationImmediate(spinhisObj.Substring(0, 1), 2);
@@ -2958,10 +2958,10 @@ namespace SELTEVIO
 				spinHistoryDict.Add(index, thisSpinHistory);
 				if (index == 0)
 				{
-					int twoDNo = Convert.ToInt32(spinhisObj.Substring(0, 1));
-					int oneNo = Convert.ToInt32(spinhisObj.Substring(1, 1));
-					spinScriptCS2.temp = twoDNo;
-					spinScriptCS3.temp = oneNo;
+					int midNo = Convert.ToInt32(spinhisObj.Substring(0, 1));
+					int innerNo = Convert.ToInt32(spinhisObj.Substring(1, 1));
+					spinScriptCS2.temp = midNo;
+					spinScriptCS3.temp = innerNo;
 
 					spinScriptCS2.startRotationImmediate(spinhisObj.Substring(0, 1), 2);
 					spinScriptCS3.startRotationImmediate(spinhisObj.Substring(1, 1), 3);
