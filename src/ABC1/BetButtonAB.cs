@@ -132,8 +132,7 @@ namespace ABC1
             // Shows the seat total and records the step from the previous total. For example, 10
             // then 25 adds 15 to betHistory. With undo set, no step is recorded. Zero or less
             // clears the seat.
-            string tmpChip = chip.ToString();
-            gameObject.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = tmpChip;
+            gameObject.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = chip.ToString();
             chipValue = chip;
             if (chip > 0)
             {

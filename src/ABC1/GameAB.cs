@@ -714,11 +714,11 @@ namespace ABC1
 		private void UpdateSpinHistory(List<GameUtils.SpinHistory> dt)
 		{
 			spinHistoryDict.Clear();
-			var count1 = 0;
+			var idx = 0;
 			foreach (var temp in dt)
 			{
-				spinHistoryDict.Add(count1, temp);
-				count1++;
+				spinHistoryDict.Add(idx, temp);
+				idx++;
 			}
 		}
 
@@ -1427,7 +1427,7 @@ namespace ABC1
 			int chip = 0;
 			obj.PutSFSArray("undobets", betArray);
 			obj.PutUtfString("cmd", "clrmb");
-			int prItims = 0;
+			int undoneChips = 0;
 			chip = 0;
 			if (betArray != null && betArray.Count > 0)
 			{
@@ -1435,7 +1435,7 @@ namespace ABC1
 				{
 					int singleChip = bet.GetInt("bet");
 					var seatNo = bet.GetText("seat");
-					prItims += singleChip;
+					undoneChips += singleChip;
 					// Every seat in the array must already be in seatBetDict. Undone seats are
 					// kept at their reduced value rather than removed.
 					chip = seatBetDict[seatNo];
@@ -1446,8 +1446,8 @@ namespace ABC1
 				}
 			}
 
-			balance += prItims;
-			inPlay -= prItims;
+			balance += undoneChips;
+			inPlay -= undoneChips;
 			UpdateBalance(balance);
 			UpdatePlayForChips(inPlay);
 			if (seatBetDict.Count <= 0)
@@ -1609,30 +1609,30 @@ namespace ABC1
 							chip = seatBetDict[betPos];
 						}
 
-						int doubleChip = chip * 3;
-						Debug.Log("tripledChips: " + doubleChip +
+						int tripleChip = chip * 3;
+						Debug.Log("tripledChips: " + tripleChip +
 						          ",tripleBetLimit: " + tripleBetLimit);
 						switch (betPos.Length)
 						{
 							case 1:
-								if (doubleChip > singleBetLimit)
+								if (tripleChip > singleBetLimit)
 									limitReach = true;
 								break;
 							case 2:
-								if (doubleChip > doubleBetLimit)
+								if (tripleChip > doubleBetLimit)
 									limitReach = true;
 								break;
 
 							case 3:
-								if (doubleChip > tripleBetLimit)
+								if (tripleChip > tripleBetLimit)
 									limitReach = true;
 								break;
 						}
 
 						if (!limitReach)
 						{
-							UpdateChipsOnSeat(betPos, doubleChip);
-							seatBetDict[betPos] = doubleChip;
+							UpdateChipsOnSeat(betPos, tripleChip);
+							seatBetDict[betPos] = tripleChip;
 
 							doubledChips += (chip * 2);
 						}

@@ -192,11 +192,11 @@ namespace ABC1
 
         public void OnUndo(int chip)
         {
-            int luckyUndo = betHistory.LastOrDefault();
+            int lastStep = betHistory.LastOrDefault();
             // RemoveLast throws InvalidOperationException on an empty list, so this must only run
             // while a bet is recorded.
             betHistory.RemoveLast();
-            lastBet -= luckyUndo;
+            lastBet -= lastStep;
             valueUpdates(chip, true);
 
             if (betHistory.Count <= 0)
