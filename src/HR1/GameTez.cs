@@ -195,9 +195,9 @@ namespace HR1
 
         #region UI RESPONSIVENESS
 
-        public void GameHistoryItemClicked(string a)
+        public void GameHistoryItemClicked(string id)
         {
-            infoPanel.GetComponent<InfoPanel_TZ>().GameHistoryClciked(a);
+            infoPanel.GetComponent<InfoPanel_TZ>().GameHistoryClciked(id);
         }
 
         /// <summary>
@@ -664,9 +664,9 @@ namespace HR1
         {
             if (roomid.Length >= 2)
             {
-                int stringRoomID = roomid.Length / 2;
-                string wordString = roomid.Substring(0, stringRoomID);
-                string wordleft = roomid.Substring(stringRoomID, roomid.Length - stringRoomID);
+                int halfLength = roomid.Length / 2;
+                string wordString = roomid.Substring(0, halfLength);
+                string wordleft = roomid.Substring(halfLength, roomid.Length - halfLength);
                 roomid = wordString + "TZ" + wordleft;
             }
             else
@@ -1373,10 +1373,10 @@ namespace HR1
             ISFSArray bets = new SFSArray();
             foreach (var item in seatBetDict)
             {
-                ISFSObject obj1 = new SFSObject();
-                obj1.PutText("seat", item.Key);
-                obj1.PutInt("bet", item.Value);
-                bets.AddSFSObject(obj1);
+                ISFSObject betObj = new SFSObject();
+                betObj.PutText("seat", item.Key);
+                betObj.PutInt("bet", item.Value);
+                bets.AddSFSObject(betObj);
             }
             ISFSObject obj = new SFSObject();
             obj.PutSFSArray("bets", bets);
@@ -1423,11 +1423,11 @@ namespace HR1
             {
                 try
                 {
-                    int button = betChipsController.curSelectedChip;
-                    ValidateSingleBet(button, seat);                        
+                    int chip = betChipsController.curSelectedChip;
+                    ValidateSingleBet(chip, seat);                        
                         
-                    inPlay += button;
-                    balance -= button;
+                    inPlay += chip;
+                    balance -= chip;
                     UpdateBalance(balance);
                     UpdatePlayForChips(inPlay);
                     int betAmt = 0;
@@ -1435,7 +1435,7 @@ namespace HR1
                     {
                         betAmt = seatBetDict[seat];
                     }
-                    betAmt += button;
+                    betAmt += chip;
                     seatBetDict[seat] = betAmt;
                     UpdateChipsOnSeat(seat, betAmt);
                 }
@@ -1516,7 +1516,7 @@ namespace HR1
             inPlay -= prevRandBets;
 
             int inP = 0;
-            bool limitok = false;
+            bool limitReached = false;
             if (betArray != null && betArray.Count > 0)
             {
                 foreach (SFSObject item in betArray)
@@ -1542,7 +1542,7 @@ namespace HR1
                     }
                     else
                     {
-                        limitok = mLimitReached;
+                        limitReached = mLimitReached;
                     }
                 }
             }
@@ -1550,7 +1550,7 @@ namespace HR1
             inPlay += inP;
             UpdateBalance(balance);
             UpdatePlayForChips(inPlay);
-            if (limitok)
+            if (limitReached)
             {
                 UpdateStatusMsg(Constants.MAX_LIMIT_REACHED);
             }
@@ -1582,7 +1582,7 @@ namespace HR1
 
                 Debug.Log("chipsRequired after: " + chipsRequired);
                 int requiredChips = 0;
-                bool limitok = false;
+                bool limitReached = false;
                 foreach (var seatData in reqSeat)
                 {
                     bool mLimitReached = false;
@@ -1613,7 +1613,7 @@ namespace HR1
                     }
                     else
                     {
-                        limitok = mLimitReached;
+                        limitReached = mLimitReached;
                     }
                 }
                 Debug.Log("chipsRequired: " + chipsRequired + ", balance: " + balance);
@@ -1623,7 +1623,7 @@ namespace HR1
                 {
                     UpdateStatusMsg(Constants.NOT_ENOUGH_POINTS);
                 }
-                if (limitok)
+                if (limitReached)
                 {
                     UpdateStatusMsg(Constants.MAX_LIMIT_REACHED);
                 }
@@ -1646,7 +1646,7 @@ namespace HR1
                 try
                 {
                     ValidateRebet();
-                    int pChipsInPlay = 0, bal = 0;
+                    int pChipsInPlay = 0, rebetChips = 0;
                     List<string> seatN = new List<string>();
                     foreach (var item in seatBetDict)
                     {
@@ -1674,11 +1674,11 @@ namespace HR1
                         string seatNo = item.Key;
                         UpdateChipsOnSeat(seatNo, chips);
                         seatBetDict[seatNo] = chips;
-                        bal += chips;
+                        rebetChips += chips;
                     }
 
-                    balance -= bal;
-                    inPlay += bal;
+                    balance -= rebetChips;
+                    inPlay += rebetChips;
                     UpdateBalance(balance);
                     UpdatePlayForChips(inPlay);
                     EnablePlayButton(ButtonType.REPEAT, false);
@@ -1812,7 +1812,7 @@ namespace HR1
         /// </summary>
         public void ValidateRebet()
         {
-            int pChipsInPlay = 0, bal = 0;
+            int pChipsInPlay = 0, rebetChips = 0;
             foreach (var item in seatBetDict)
             {
                 pChipsInPlay += item.Value;
@@ -1820,10 +1820,10 @@ namespace HR1
 
             foreach (var item in previousBet)
             {
-                bal += item.Value;
+                rebetChips += item.Value;
             }
 
-            if (bal > balance)
+            if (rebetChips > balance)
             {
                 throw new NotEnoughCoinsException();
             }
@@ -1865,10 +1865,10 @@ namespace HR1
             }
             foreach (var item in seatNoList)
             {
-                int btnType = betChipsController.curSelectedChip;
+                int chip = betChipsController.curSelectedChip;
                 try
                 {
-                    ValidateSingleBet(btnType, item);
+                    ValidateSingleBet(chip, item);
                 }
                 catch (Exception e)
                 {
@@ -2099,11 +2099,11 @@ namespace HR1
             TimeSpan ts = (new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day)) - startTime;
             string timeStampFrom = ts.TotalMilliseconds.ToString("####");
             // Invariant culture keeps the timestamp format independent of the device locale.
-            string test = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
+            string utcTime = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
             // fromDate and toDate are the same midnight value, so the query covers a single day.
             string url = "http://203.0.113.10:9097/gameserver/gameHistoryREST/printerGameResultREST/index?username=" +
                          Galnevio.GameController.Instance.userName + "&game=" +
-                         gameID + "&gametype=2"+ "&fromDate=" + timeStampFrom + "&toDate=" + timeStampFrom + "&time=" + test;
+                         gameID + "&gametype=2"+ "&fromDate=" + timeStampFrom + "&toDate=" + timeStampFrom + "&time=" + utcTime;
             Debug.Log(url);
             StartCoroutine(LoadData(url, printType));
         }
@@ -2126,8 +2126,8 @@ namespace HR1
             gameHistoryList.Clear();
             // Expects a "data" array. Each explicit cast throws if the JSON field is missing or
             // has another type.
-            int sH1DataCnt = json["data"].Count;
-            for (int i = 0; i < sH1DataCnt; i++)
+            int dataCount = json["data"].Count;
+            for (int i = 0; i < dataCount; i++)
             {
                 string ticketIDVal = (string)(json["data"][i]["ticketId"]);
                 string chipsPlayed = (string)(json["data"][i]["playedChips"]);
@@ -2143,9 +2143,9 @@ namespace HR1
                 string bSpin = (string)(json["data"][i]["bonusSpin"]);
                 string sTChips = (string)(json["data"][i]["startChips"]);
                 string eChip = (string)(json["data"][i]["endChips"]);
-                List<Bets> seatNoBetList = new List<Bets>();
-                List<Bets> seatNo1BetList = new List<Bets>();
-                List<Bets> seatNo2BetList = new List<Bets>();
+                List<Bets> singleBetList = new List<Bets>();
+                List<Bets> doubleBetList = new List<Bets>();
+                List<Bets> tripleBetList = new List<Bets>();
                 List<GroupBets> GroupBetList = new List<GroupBets>();
                 // The same middle split is made with gameIDMark. Example: game 4821 gives "48" +
                 // gameIDMark + "21".
@@ -2165,22 +2165,22 @@ namespace HR1
                     // are dropped.
                     if (seatNo.Length == 1)
                     {
-                        seatNoBetList.Add(b);
+                        singleBetList.Add(b);
                     }
                     else if (seatNo.Length == 2)
                     {
-                        seatNo1BetList.Add(b);
+                        doubleBetList.Add(b);
                     }
                     else if (seatNo.Length == 3)
                     {
-                        seatNo2BetList.Add(b);
+                        tripleBetList.Add(b);
                     }
                 }
                 // Each list holds names of a single length, so string order matches numeric order
                 // for digit-only seats.
-                seatNoBetList.Sort((x, y) => x.seatNo.CompareTo(y.seatNo));
-                seatNo1BetList.Sort((x, y) => x.seatNo.CompareTo(y.seatNo));
-                seatNo2BetList.Sort((x, y) => x.seatNo.CompareTo(y.seatNo));
+                singleBetList.Sort((x, y) => x.seatNo.CompareTo(y.seatNo));
+                doubleBetList.Sort((x, y) => x.seatNo.CompareTo(y.seatNo));
+                tripleBetList.Sort((x, y) => x.seatNo.CompareTo(y.seatNo));
                 for (int k = 0; k < json["data"][i]["groupBets"].Count; k++)
                 {
                     string group = (string)(json["data"][i]["groupBets"][k]["group"]);
@@ -2190,7 +2190,7 @@ namespace HR1
                     GroupBets gB = new GroupBets(group, seatNo, chips, prize);
                     GroupBetList.Add(gB);
                 }
-                gameHistoryList.Add(new History(secondGameID, int.Parse(chipsWon), int.Parse(chipsPlayed), int.Parse(chipsPlayed) - int.Parse(chipsWon), luckyNum, seatNoBetList, seatNo1BetList, seatNo2BetList, GroupBetList));
+                gameHistoryList.Add(new History(secondGameID, int.Parse(chipsWon), int.Parse(chipsPlayed), int.Parse(chipsPlayed) - int.Parse(chipsWon), luckyNum, singleBetList, doubleBetList, tripleBetList, GroupBetList));
             }
         }
 
