@@ -246,7 +246,7 @@ namespace HR1
             }
         }
 
-        int temp = 0;
+        int remaining = 0;
         /// <summary>
         /// Walks from the last chip to the first and subtracts each value at most once, so each
         /// denomination gets at most one image. For example, chips 10, 50, 100 with a total of 160
@@ -254,14 +254,14 @@ namespace HR1
         /// </summary>
         private void BetButtonChipUpdate()
         {
-            temp = betButtonValue;
+            remaining = betButtonValue;
             int[] chipCount = new int[gameS.betChipsController.betChips.Length];
             for (int i = gameS.betChipsController.betChips.Length - 1; i > -1; i--)
             {
-                if (temp >= gameS.betChipsController.betChips[i].GetComponent<BetChip_TZ>().chipValue)
+                if (remaining >= gameS.betChipsController.betChips[i].GetComponent<BetChip_TZ>().chipValue)
                 {
                     chipCount[i]++;
-                    temp -= gameS.betChipsController.betChips[i].GetComponent<BetChip_TZ>().chipValue;
+                    remaining -= gameS.betChipsController.betChips[i].GetComponent<BetChip_TZ>().chipValue;
                 }
             }
             // Destroy is deferred to the end of the frame, so childCount does not shrink inside

@@ -115,10 +115,10 @@ namespace HR1
             for (int i = 0; i < horses.Length; i++)
             {
                 float dist = (horses[i].transform.localPosition.x * -1 + 85);
-                HorsePos temp = new HorsePos();
-                temp.horse = horses[i];
-                temp.distance = dist;
-                horsePosition.Add(temp);
+                HorsePos horsePos = new HorsePos();
+                horsePos.horse = horses[i];
+                horsePos.distance = dist;
+                horsePosition.Add(horsePos);
             }
 
             // List.Sort is not stable, so horses with equal x may swap ranks between frames.
