@@ -293,10 +293,10 @@ namespace HR1
 
             foreach (History his in gameHistoryList)
             {
-                GameObject historyobj = Instantiate(historyPrefab) as GameObject;
+                GameObject historyobj = Instantiate(historyPrefab);
                 historyobj.transform.SetParent(gameHistoryCont.transform.GetChild(0).GetChild(0), false);
                 historyobj.GetComponent<HistoryItem_TZ>().UpdateHistory(count + 1, his);
-                totalp = totalp + (float)his.bet;
+                totalp = totalp + his.bet;
                 totalw = totalw + his.win;
                 // Positive when the player bet more than they won in that game.
                 double endP = his.bet - his.win;
