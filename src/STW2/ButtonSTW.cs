@@ -32,7 +32,7 @@ namespace STW2
         
         public GameObject ChipContainer;
         public GameObject chipImage;
-        int temp;
+        int remaining;
 
         #region Unity Callbacks
 
@@ -118,8 +118,7 @@ namespace STW2
         {
             gameObject.transform.GetChild(0).GetComponent<Text>().text = name;
 
-			string _chip = chip.ToString();
-			gameObject.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = _chip;
+			gameObject.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = chip.ToString();
 			chipValue = chip;
             BetButtonChipUpdate();
 
@@ -133,8 +132,7 @@ namespace STW2
 				// Undo updates skip the history, because OnUndo has already removed the entry.
 				if (!undo)
 				{
-					int num = chip - lastBet;
-					betHistory.AddLast(num);
+					betHistory.AddLast(chip - lastBet);
 
 					lastBet = chip;
 				}
@@ -149,16 +147,16 @@ namespace STW2
 
         void BetButtonChipUpdate()
         {
-            temp = chipValue;
+            remaining = chipValue;
             int[] numberOfChips = new int[UIManager.Instance.game.GetComponent<GameSpin>().selectedChip.Length];
             // Walks the denominations from the last index down, taking each as often as it fits.
             // With chips 1, 5 and 10, a value of 20 shows two chips of 10.
             for (int i = UIManager.Instance.game.GetComponent<GameSpin>().selectedChip.Length - 1; i > -1; i--)
             {
-                while (temp >= UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<HoverButton>().chips)
+                while (remaining >= UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<HoverButton>().chips)
                 {
                     numberOfChips[i]++;
-                    temp = temp - (UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<HoverButton>().chips);
+                    remaining = remaining - (UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<HoverButton>().chips);
                 }
             }
             for (int i = 0; i < ChipContainer.transform.childCount; i++)
@@ -171,9 +169,9 @@ namespace STW2
             {
                 for (int j = 0; j < numberOfChips[i]; j++)
                 {
-                    var temp = Instantiate(chipImage, new Vector3(-50, -40, 0), Quaternion.identity, ChipContainer.transform);
-                    temp.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<Image>().sprite;
-                    temp.transform.localPosition = new Vector3(-40, -40, 0);
+                    var chip = Instantiate(chipImage, new Vector3(-50, -40, 0), Quaternion.identity, ChipContainer.transform);
+                    chip.GetComponent<Image>().sprite = UIManager.Instance.game.GetComponent<GameSpin>().selectedChip[i].GetComponent<Image>().sprite;
+                    chip.transform.localPosition = new Vector3(-40, -40, 0);
                 }
             }
         }
@@ -201,8 +199,7 @@ namespace STW2
             gameObject.transform.GetChild(0).GetComponent<Text>().text = name;
             gameObject.transform.GetChild(0).GetComponent<Text>().color = Color.white;
 
-            var temp = gameObject.transform.GetChild(0).GetComponent<RectTransform>();
-            temp.offsetMax = new Vector2(0, 0);
+            gameObject.transform.GetChild(0).GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
 
             gameObject.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "";
 

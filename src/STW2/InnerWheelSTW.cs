@@ -11,7 +11,6 @@ namespace STW2
         /// </summary>
         void OnXAnimComplete()
         {
-            var game = Galnevio.GameController.Instance;
             Debug.Log("spin complete");
             transform.parent.parent.GetComponent<WheelSTW>().ShowPowerModeOnSpin(UIManager.Instance.powerSpinValue,UIManager.Instance.powerSpinMode);
         }

@@ -29,7 +29,6 @@ namespace STW2
         void Awake()
         {
             firstRun = true;
-            var anim = centerWheel.GetComponent<Animator>();
 
             // One coin particle system is created here, centred on the centre wheel and kept
             // hidden until ThrowCoins.
@@ -57,10 +56,10 @@ namespace STW2
                 PowerSpinParticle();
             }
             centerWheel.transform.GetChild(0).gameObject.SetActive(true);
-            Animator x2 = centerWheel.transform.GetChild(0).GetComponent<Animator>();
-            x2.enabled = true;
+            Animator spinAnimator = centerWheel.transform.GetChild(0).GetComponent<Animator>();
+            spinAnimator.enabled = true;
             // A transition time of zero jumps straight to the clip with no blend.
-            x2.CrossFade(clip, 0.0f);
+            spinAnimator.CrossFade(clip, 0.0f);
         }
 
         /// <summary>
@@ -197,7 +196,6 @@ namespace STW2
             {
                 UIManager.Instance.GetResultTxt().transform.localPosition = new Vector3(-4.5f, 0f, 0f);
             }
-            var img = centerWheel.transform.GetChild(0).GetComponent<Image>();
             powerSpinImg.sprite = powerValSprite[(powerSpinValue == 0) ? 0 : (powerSpinValue - 1)];
             // Stops the alpha pulse so the image keeps its current alpha while it moves.
             LeanTween.cancel(powerSpinImg.GetComponent<RectTransform>());
