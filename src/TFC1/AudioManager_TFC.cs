@@ -80,10 +80,10 @@ namespace TFC1
         /// The wheel sound is stopped on every call, so it stays silent until StartWheelSpin runs
         /// again.
         /// </summary>
-        public void Mute(bool mute)
+        public void Mute(bool soundOn)
         {
-            effectsAudioSource.mute = !mute;
-            wheelSpinSound.mute = !mute;
+            effectsAudioSource.mute = !soundOn;
+            wheelSpinSound.mute = !soundOn;
             wheelSpinSound.Stop();
         }
     }

@@ -378,7 +378,7 @@ namespace TFC1
         internal void ShowWinData(int totalWinAmount)
         {
             transform.GetChild(5).gameObject.SetActive(true);
-            transform.GetChild(5).transform.GetChild(1).GetComponent<Text>().text = totalWinAmount.ToString();
+            transform.GetChild(5).GetChild(1).GetComponent<Text>().text = totalWinAmount.ToString();
             // The same name-based timer applies: the panel hides after 4 s through
             // DisableWinPanel.
             CancelInvoke("DisableWinPanel");

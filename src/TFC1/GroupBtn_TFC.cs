@@ -333,15 +333,15 @@ namespace TFC1
             bool hasAll = false;
             if (row)
             {
-                int ah;
-                gameS.seatBetDict.TryGetValue(ConnectButtons[0], out ah);
-                int ks;
-                gameS.seatBetDict.TryGetValue(ConnectButtons[1], out ks);
-                int kt;
-                gameS.seatBetDict.TryGetValue(ConnectButtons[2], out kt);
+                int bet0;
+                gameS.seatBetDict.TryGetValue(ConnectButtons[0], out bet0);
+                int bet1;
+                gameS.seatBetDict.TryGetValue(ConnectButtons[1], out bet1);
+                int bet2;
+                gameS.seatBetDict.TryGetValue(ConnectButtons[2], out bet2);
                 if (gameS.seatBetDict.ContainsKey(ConnectButtons[0]) && gameS.seatBetDict.ContainsKey(ConnectButtons[1]) && gameS.seatBetDict.ContainsKey(ConnectButtons[2]))
                 {
-                    if ((ah > 0) && (ks > 0) && (kt > 0))
+                    if ((bet0 > 0) && (bet1 > 0) && (bet2 > 0))
                     {
                         hasAll = true;
                     }
@@ -354,17 +354,17 @@ namespace TFC1
                 }
             }
             else {
-                int ah;
-                gameS.seatBetDict.TryGetValue(ConnectButtons[0], out ah);
-                int ks;
-                gameS.seatBetDict.TryGetValue(ConnectButtons[1], out ks);
-                int kt;
-                gameS.seatBetDict.TryGetValue(ConnectButtons[2], out kt);
-                int ka;
-                gameS.seatBetDict.TryGetValue(ConnectButtons[3], out ka);
+                int bet0;
+                gameS.seatBetDict.TryGetValue(ConnectButtons[0], out bet0);
+                int bet1;
+                gameS.seatBetDict.TryGetValue(ConnectButtons[1], out bet1);
+                int bet2;
+                gameS.seatBetDict.TryGetValue(ConnectButtons[2], out bet2);
+                int bet3;
+                gameS.seatBetDict.TryGetValue(ConnectButtons[3], out bet3);
                 if (gameS.seatBetDict.ContainsKey(ConnectButtons[0]) && gameS.seatBetDict.ContainsKey(ConnectButtons[1]) && gameS.seatBetDict.ContainsKey(ConnectButtons[2]) && gameS.seatBetDict.ContainsKey(ConnectButtons[3]))
                 {
-                    if ((ah > 0) && (ks > 0) && (kt > 0) && (ka > 0))
+                    if ((bet0 > 0) && (bet1 > 0) && (bet2 > 0) && (bet3 > 0))
                     {
                         hasAll = true;
                     }
