@@ -182,7 +182,6 @@ public class Host
         if (!go.activeInHierarchy) return false;
         CanvasGroup group = go.GetComponent<CanvasGroup>();
         if (group != null && group.alpha <= 0f) return false;
-        StringBuilder own = new StringBuilder();
         string shows = Shows(go);
         StringBuilder children = new StringBuilder();
         foreach (Transform child in go.transform) Print(child.gameObject, depth + 1, children);

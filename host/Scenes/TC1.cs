@@ -53,9 +53,8 @@ public static partial class Scenes
         triple.tripleBetTabHeader = new Button[10];
         for (int t = 0; t < 10; t++)
         {
-            tripleNumberPanelSwitch panels = triple;
             int tab = t;
-            Button header = Btn(game.rightPanel.transform, "tab" + t, () => panels.panSwitcher(tab));
+            Button header = Btn(game.rightPanel.transform, "tab" + t, () => triple.panSwitcher(tab));
             header.gameObject.AddComponent<Tab>();
             Label(header.transform, "label", (t * 100).ToString("D3")).gameObject.AddComponent<Shadow>();
             triple.tripleBetTabHeader[t] = header;

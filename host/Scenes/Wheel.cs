@@ -70,7 +70,7 @@ public static partial class Scenes
         Button retry = Btn(ui.networkErrorPanel.transform, "retryBtn", () => gameManager.closeGO(ui.networkErrorPanel));
         UnityEventTools.AddPersistentListener(retry.onClick, loginController.Reconnect);
         ui.networkErrorPanel.SetActive(false);
-        GenericLoader loader = ui.gameLoader.AddComponent<GenericLoader>();
+        ui.gameLoader.AddComponent<GenericLoader>();
         Label(ui.passwordDialog.transform, "msg", "Change password");
         Btn(ui.passwordDialog.transform, "closeBtn", () => gameManager.closeGO(ui.passwordDialog));
         Label(ui.exitPopup.transform, "msg", "Exit?");
