@@ -132,8 +132,7 @@ namespace Sfs2X
                 return;
             }
             if (!IsConnected) return;
-            IServer s = server;
-            s.OnDisconnect(this);
+            server.OnDisconnect(this);
             Drop("manual");
         }
 
