@@ -73,11 +73,8 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The argument means "sound on", as in the games' own audio managers.
-    /// </summary>
-    public void Mute(bool mute)
+    public void Mute(bool soundOn)
     {
-        effectsAudioSource.mute = !mute;
+        effectsAudioSource.mute = !soundOn;
     }
 }

@@ -75,10 +75,10 @@ namespace ABC1
             wheelSpinSound.Stop();
         }
 
-        public void Mute(bool mute)
+        public void Mute(bool soundOn)
         {
-            effectsAudioSource.mute = !mute;
-            wheelSpinSound.mute = !mute;
+            effectsAudioSource.mute = !soundOn;
+            wheelSpinSound.mute = !soundOn;
             // The spin sound is stopped on every call, whichever way mute is set.
             wheelSpinSound.Stop();
         }

@@ -75,10 +75,10 @@ namespace SELTEVIO
             wheelSpinSound.Stop();
         }
 
-        public void Mute(bool mute)
+        public void Mute(bool soundOn)
         {
-            effectsAudioSource.mute = !mute;
-            wheelSpinSound.mute = !mute;
+            effectsAudioSource.mute = !soundOn;
+            wheelSpinSound.mute = !soundOn;
             // The wheel loop is stopped whatever flag is passed.
             wheelSpinSound.Stop();
         }
